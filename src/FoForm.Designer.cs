@@ -1,0 +1,130 @@
+namespace Ber
+{
+    partial class FoForm
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.menuStrip = new System.Windows.Forms.MenuStrip();
+            this.fajlMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.kilepesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.valasztoPanel = new System.Windows.Forms.FlowLayoutPanel();
+            this.vallalatLabel = new System.Windows.Forms.Label();
+            this.vallalatComboBox = new System.Windows.Forms.ComboBox();
+            this.honapLabel = new System.Windows.Forms.Label();
+            this.honapComboBox = new System.Windows.Forms.ComboBox();
+            this.progressBar = new System.Windows.Forms.ProgressBar();
+            this.grafikonPanel = new System.Windows.Forms.FlowLayoutPanel();
+            this.menuStrip.SuspendLayout();
+            this.valasztoPanel.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // menuStrip
+            // 
+            this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.fajlMenuItem });
+            this.menuStrip.Name = "menuStrip";
+            // 
+            // fajlMenuItem
+            // 
+            this.fajlMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.kilepesMenuItem });
+            this.fajlMenuItem.Name = "fajlMenuItem";
+            this.fajlMenuItem.Text = "Fájl";
+            // 
+            // kilepesMenuItem
+            // 
+            this.kilepesMenuItem.Name = "kilepesMenuItem";
+            this.kilepesMenuItem.Text = "Kilépés";
+            this.kilepesMenuItem.Click += new System.EventHandler(this.kilepesMenuItem_Click);
+            // 
+            // valasztoPanel
+            // 
+            this.valasztoPanel.AutoSize = true;
+            this.valasztoPanel.Controls.Add(this.vallalatLabel);
+            this.valasztoPanel.Controls.Add(this.vallalatComboBox);
+            this.valasztoPanel.Controls.Add(this.honapLabel);
+            this.valasztoPanel.Controls.Add(this.honapComboBox);
+            this.valasztoPanel.Controls.Add(this.progressBar);
+            this.valasztoPanel.Dock = System.Windows.Forms.DockStyle.Top;
+            this.valasztoPanel.Name = "valasztoPanel";
+            // 
+            // vallalatLabel
+            // 
+            this.vallalatLabel.AutoSize = true;
+            this.vallalatLabel.Margin = new System.Windows.Forms.Padding(3, 7, 3, 0);
+            this.vallalatLabel.Name = "vallalatLabel";
+            this.vallalatLabel.Text = "Cég:";
+            // 
+            // vallalatComboBox
+            // 
+            this.vallalatComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.vallalatComboBox.Name = "vallalatComboBox";
+            this.vallalatComboBox.Size = new System.Drawing.Size(300, 21);
+            this.vallalatComboBox.SelectedIndexChanged += new System.EventHandler(this.vallalatComboBox_SelectedIndexChanged);
+            // 
+            // honapLabel
+            // 
+            this.honapLabel.AutoSize = true;
+            this.honapLabel.Margin = new System.Windows.Forms.Padding(3, 7, 3, 0);
+            this.honapLabel.Name = "honapLabel";
+            this.honapLabel.Text = "Hónap:";
+            // 
+            // honapComboBox
+            // 
+            this.honapComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.honapComboBox.Name = "honapComboBox";
+            this.honapComboBox.Size = new System.Drawing.Size(60, 21);
+            this.honapComboBox.SelectedIndexChanged += new System.EventHandler(this.honapComboBox_SelectedIndexChanged);
+            // 
+            // progressBar
+            // 
+            this.progressBar.Name = "progressBar";
+            this.progressBar.Size = new System.Drawing.Size(200, 21);
+            this.progressBar.Visible = false;
+            // 
+            // grafikonPanel
+            // 
+            this.grafikonPanel.AutoScroll = true;
+            this.grafikonPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.grafikonPanel.Name = "grafikonPanel";
+            // 
+            // FoForm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(1140, 660);
+            this.Controls.Add(this.grafikonPanel);
+            this.Controls.Add(this.valasztoPanel);
+            this.Controls.Add(this.menuStrip);
+            this.MainMenuStrip = this.menuStrip;
+            this.Name = "FoForm";
+            this.Text = "Bérszámfejtés";
+            this.menuStrip.ResumeLayout(false);
+            this.menuStrip.PerformLayout();
+            this.valasztoPanel.ResumeLayout(false);
+            this.valasztoPanel.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private System.Windows.Forms.MenuStrip menuStrip;
+        private System.Windows.Forms.ToolStripMenuItem fajlMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem kilepesMenuItem;
+        private System.Windows.Forms.FlowLayoutPanel valasztoPanel;
+        private System.Windows.Forms.Label vallalatLabel;
+        private System.Windows.Forms.ComboBox vallalatComboBox;
+        private System.Windows.Forms.Label honapLabel;
+        private System.Windows.Forms.ComboBox honapComboBox;
+        public System.Windows.Forms.ProgressBar progressBar;
+        private System.Windows.Forms.FlowLayoutPanel grafikonPanel;
+    }
+}

@@ -1,0 +1,35 @@
+namespace Ber
+{
+    using System;
+    using System.Configuration;
+    using System.IO;
+
+    /// <summary>
+    /// A program egészére érvényes beállítások és a kiválasztott cég, hónap
+    /// </summary>
+    public static class Globalis
+    {
+        public class ApplikaciosAdatok
+        {
+            public string SQLCEDBEleresiUt;
+        }
+
+        public static ApplikaciosAdatok kozoasApplikaciosAdatok = new ApplikaciosAdatok
+        {
+            SQLCEDBEleresiUt = string.IsNullOrEmpty(ConfigurationManager.AppSettings["SQLCEDBEleresiUt"])
+                ? Path.Combine(Segedeszkoz.ProgramMappa, "DBForintBer.sdf")
+                : ConfigurationManager.AppSettings["SQLCEDBEleresiUt"]
+        };
+
+        public static string AktualisVAzon = "";
+
+        public static int SzamfejtesiEvInt = 2016;
+
+        public static int AktualisHonapInt = 1;
+
+        public static DateTime AktualisSzamfejtesiDatum
+        {
+            get { return Segedeszkoz.HonapVege(AktualisHonapInt); }
+        }
+    }
+}

@@ -320,7 +320,15 @@ namespace System.Data.Objects
             entity.Set = set;
             entity.State = state;
             set.Rows.Add(entity);
-            var meta = set.Meta;
+            AttachRelated(entity);
+        }
+
+        /// <summary>
+        /// The entities that the references and collections of a tracked entity reach are attached as Added.
+        /// </summary>
+        private void AttachRelated(EntityObject entity)
+        {
+            var meta = entity.Set.Meta;
             foreach (var r in meta.References)
             {
                 var parent = (EntityObject)r.Property.GetValue(entity);
@@ -407,24 +415,7 @@ namespace System.Data.Objects
         {
             foreach (var e in Tracked().Where(t => t.State != EntityState.Deleted))
             {
-                var meta = e.Set.Meta;
-                foreach (var r in meta.References)
-                {
-                    var parent = (EntityObject)r.Property.GetValue(e);
-                    if (parent != null)
-                    {
-                        AttachGraph(parent, EntityState.Added);
-                        AddToInverse(parent, r.Property, e);
-                    }
-                }
-                foreach (var c in meta.Collections)
-                {
-                    foreach (EntityObject child in InverseItems(e, c.Inverse).Cast<EntityObject>().ToList())
-                    {
-                        c.Inverse.SetValue(child, e);
-                        AttachGraph(child, EntityState.Added);
-                    }
-                }
+                AttachRelated(e);
             }
         }
 

@@ -24,6 +24,11 @@ namespace Ber.Tests
             Assert.Equal("munkaviszony", db.JOGCIM.Single(j => j.JOGCIMAZON == "1101").JOGCIMMEGN);
             Assert.Contains(db.KOZTERULET, k => k.Nev == "utca");
             Assert.Equal(6, db.IRSZAM.Single(i => i.Szam == "6720").MegyeKod);
+            // Egy meglévő fájl megnyitása nem tölti fel újra.
+            int feorSzam = db.FEOR.Count();
+            Adatbazis.DB.AdatbazisContextFelepitese(ref Adatbazis.DB.DbForintBer);
+            Assert.Equal(feorSzam, Adatbazis.DB.DbForintBer.FEOR.Count());
+            Assert.Single(Adatbazis.DB.DbForintBer.VALLAL);
         }
 
         [Fact]

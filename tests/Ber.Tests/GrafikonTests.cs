@@ -1,5 +1,6 @@
 namespace Ber.Tests
 {
+    using System.Linq;
     using Ber.Grafikon;
     using Xunit;
 
@@ -18,6 +19,17 @@ namespace Ber.Tests
             grafikon.Betolt();
             Assert.Equal(new double[] { 2, 2, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0 }, TesztAdatbazis.Ertekek(grafikon));
             Assert.Equal("SZÁMFEJTETT LÉTSZÁM (FŐ)", grafikon.Cim);
+        }
+
+        [Fact]
+        public void HibasIdoszakraHibaCim()
+        {
+            var jogviszony = Adatbazis.DB.DbForintBer.JOGVISZONY.First();
+            jogviszony.SZAMFEJT.Add(new SZAMFEJT { IDOSZAK = 13, GyorsVAzon = TesztAdatbazis.CegVAzon });
+            Adatbazis.DB.DbForintBer.SaveChanges();
+            var grafikon = new GrafikonSzamfejtettLetszam();
+            grafikon.Betolt();
+            Assert.Equal("HIBA!", grafikon.Cim);
         }
 
         [Fact]

@@ -67,7 +67,15 @@ namespace System.Data.Objects.DataClasses
         }
     }
 
-    public sealed class EntityCollection<TEntity> : ICollection<TEntity> where TEntity : EntityObject
+    /// <summary>
+    /// The members of a collection as they are, without loading its set.
+    /// </summary>
+    internal interface IRelatedItems
+    {
+        IList RelatedItems { get; }
+    }
+
+    public sealed class EntityCollection<TEntity> : ICollection<TEntity>, IRelatedItems where TEntity : EntityObject
     {
         private readonly EntityObject owner;
         private readonly PropertyInfo inverse;
@@ -77,6 +85,11 @@ namespace System.Data.Objects.DataClasses
         {
             this.owner = owner;
             this.inverse = inverse;
+        }
+
+        IList IRelatedItems.RelatedItems
+        {
+            get { return items; }
         }
 
         private List<TEntity> Items

@@ -286,8 +286,7 @@ namespace System.Data.Objects
             {
                 return null;
             }
-            var collection = c.Property.GetValue(parent);
-            return (IList)collection.GetType().GetField("items", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(collection);
+            return ((IRelatedItems)c.Property.GetValue(parent)).RelatedItems;
         }
 
         private static void AddToInverse(EntityObject parent, PropertyInfo reference, EntityObject child)
@@ -355,10 +354,7 @@ namespace System.Data.Objects
 
         public void AddObject(string entitySetName, object entity)
         {
-            if (((EntityObject)entity).Context != this)
-            {
-                AttachGraph((EntityObject)entity, EntityState.Added);
-            }
+            AttachGraph((EntityObject)entity, EntityState.Added);
         }
 
         public void DeleteObject(object entity)

@@ -97,6 +97,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class DataPointCollection : Collection<DataPoint>
     {
+        internal Action Valtozott;
+
         /// <summary>
         /// Text X values become axis labels at positions 1, 2, …; each point takes the next value of every Y list.
         /// </summary>
@@ -114,6 +116,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
                     AxisLabel = szoveg ? (string)x[i] : "",
                     YValues = y.Select(l => l[i]).ToArray()
                 });
+            }
+            if (Valtozott != null)
+            {
+                Valtozott();
             }
         }
     }
@@ -137,6 +143,25 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public DataPointCollection Points { get; private set; }
     }
 
+    /// <summary>
+    /// A chart's series: when a series' points change, the chart repaints.
+    /// </summary>
+    public class SeriesCollection : ChartNamedElementCollection<Series>
+    {
+        private readonly Chart chart;
+
+        internal SeriesCollection(Chart chart)
+        {
+            this.chart = chart;
+        }
+
+        protected override void InsertItem(int index, Series item)
+        {
+            item.Points.Valtozott = chart.Invalidate;
+            base.InsertItem(index, item);
+        }
+    }
+
     public class Title : ChartNamedElement
     {
         public Font Font { get; set; }
@@ -149,7 +174,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public Chart()
         {
             ChartAreas = new ChartNamedElementCollection<ChartArea>();
-            Series = new ChartNamedElementCollection<Series>();
+            Series = new SeriesCollection(this);
             Titles = new ChartNamedElementCollection<Title>();
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             DoubleBuffered = true;
@@ -158,7 +183,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         public GradientStyle BackGradientStyle { get; set; }
         public int BorderlineWidth { get; set; }
         public ChartNamedElementCollection<ChartArea> ChartAreas { get; private set; }
-        public ChartNamedElementCollection<Series> Series { get; private set; }
+        public SeriesCollection Series { get; private set; }
         public ChartNamedElementCollection<Title> Titles { get; private set; }
 
         public void BeginInit()

@@ -41,7 +41,12 @@ namespace Ber.Tests
                 var letszam = foForm.Controls.Find("grafikonPanel", true).Single().Controls.OfType<GrafikonSzamfejtettLetszam>().Single();
                 vallalatok.SelectedValue = TesztAdatbazis.CegVAzon;
                 Assert.Equal(new double[] { 2, 2, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0 }, TesztAdatbazis.Ertekek(letszam));
+                var chart = letszam.Controls.OfType<System.Windows.Forms.DataVisualization.Charting.Chart>().Single();
+                var handle = chart.Handle;
+                bool ujrarajzol = false;
+                chart.Invalidated += (s, e) => ujrarajzol = true;
                 vallalatok.SelectedValue = TesztAdatbazis.MasikCegVAzon;
+                Assert.True(ujrarajzol);
                 Assert.Equal(TesztAdatbazis.MasikCegVAzon, Adatbazis.DB.vallalat.VAzon);
                 Assert.Equal(new double[] { 0, 0, 0, 0, 1, 1, 1, 0, 0, 0, 0, 0 }, TesztAdatbazis.Ertekek(letszam));
             }

@@ -18,6 +18,10 @@ namespace Ber
             this.menuStrip = new System.Windows.Forms.MenuStrip();
             this.fajlMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.kilepesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.riportokMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.nyomtatvanyokMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.torzsadatokMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.adatatvetelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.valasztoPanel = new System.Windows.Forms.FlowLayoutPanel();
             this.vallalatLabel = new System.Windows.Forms.Label();
             this.vallalatComboBox = new System.Windows.Forms.ComboBox();
@@ -31,7 +35,7 @@ namespace Ber
             // 
             // menuStrip
             // 
-            this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.fajlMenuItem });
+            this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.fajlMenuItem, this.riportokMenuItem, this.nyomtatvanyokMenuItem, this.torzsadatokMenuItem, this.adatatvetelMenuItem });
             this.menuStrip.Name = "menuStrip";
             // 
             // fajlMenuItem
@@ -45,6 +49,26 @@ namespace Ber
             this.kilepesMenuItem.Name = "kilepesMenuItem";
             this.kilepesMenuItem.Text = "Kilépés";
             this.kilepesMenuItem.Click += new System.EventHandler(this.kilepesMenuItem_Click);
+            // 
+            // riportokMenuItem
+            // 
+            this.riportokMenuItem.Name = "riportokMenuItem";
+            this.riportokMenuItem.Text = "Riportok";
+            // 
+            // nyomtatvanyokMenuItem
+            // 
+            this.nyomtatvanyokMenuItem.Name = "nyomtatvanyokMenuItem";
+            this.nyomtatvanyokMenuItem.Text = "Nyomtatványok";
+            // 
+            // torzsadatokMenuItem
+            // 
+            this.torzsadatokMenuItem.Name = "torzsadatokMenuItem";
+            this.torzsadatokMenuItem.Text = "Törzsadatok";
+            // 
+            // adatatvetelMenuItem
+            // 
+            this.adatatvetelMenuItem.Name = "adatatvetelMenuItem";
+            this.adatatvetelMenuItem.Text = "Adatátvétel";
             // 
             // valasztoPanel
             // 
@@ -119,6 +143,10 @@ namespace Ber
         private System.Windows.Forms.MenuStrip menuStrip;
         private System.Windows.Forms.ToolStripMenuItem fajlMenuItem;
         private System.Windows.Forms.ToolStripMenuItem kilepesMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem riportokMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem nyomtatvanyokMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem torzsadatokMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem adatatvetelMenuItem;
         private System.Windows.Forms.FlowLayoutPanel valasztoPanel;
         private System.Windows.Forms.Label vallalatLabel;
         private System.Windows.Forms.ComboBox vallalatComboBox;

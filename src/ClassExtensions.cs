@@ -1,0 +1,11 @@
+namespace ClassExtensions
+{
+    using System;
+
+    /// <summary>
+    /// Bővítő metódusok
+    /// </summary>
+    public static class Kiterjesztesek
+    {
+    }
+}

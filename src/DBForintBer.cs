@@ -20,18 +20,114 @@ namespace Ber
         public ObjectSet<SZEMELY> SZEMELY { get; private set; }
         public ObjectSet<JOGVISZONY> JOGVISZONY { get; private set; }
         public ObjectSet<SZAMFEJT> SZAMFEJT { get; private set; }
+        public ObjectSet<KTGHELY> KTGHELY { get; private set; }
+        public ObjectSet<BANKSZAM> BANKSZAM { get; private set; }
+        public ObjectSet<BerstatisztikaBellaitas> BerstatisztikaBellaitas { get; private set; }
+        public ObjectSet<CegAutoAdo> CegAutoAdo { get; private set; }
+        public ObjectSet<NAPTAR> NAPTAR { get; private set; }
+        public ObjectSet<NyomtatvanyKerekites> NyomtatvanyKerekites { get; private set; }
+        public ObjectSet<OLMImportBeallitas> OLMImportBeallitas { get; private set; }
+        public ObjectSet<OnellenorzesAdatlapAdat> OnellenorzesAdatlapAdat { get; private set; }
+        public ObjectSet<KontirElemAdat> KontirElemAdat { get; private set; }
+        public ObjectSet<KontirElemAdatErtek> KontirElemAdatErtek { get; private set; }
+        public ObjectSet<ELTARTOTT> ELTARTOTT { get; private set; }
+        public ObjectSet<EMLEKEZ> EMLEKEZ { get; private set; }
+        public ObjectSet<Vegzettseg> Vegzettseg { get; private set; }
+        public ObjectSet<Csatolmany> Csatolmany { get; private set; }
+        public ObjectSet<SzemelySZJAAdat> SzemelySZJAAdat { get; private set; }
+        public ObjectSet<SZJAAdatlapAdat> SZJAAdatlapAdat { get; private set; }
+        public ObjectSet<EGBiztJarulekElozoEv> EGBiztJarulekElozoEv { get; private set; }
+        public ObjectSet<ElozoEvNemRend> ElozoEvNemRend { get; private set; }
+        public ObjectSet<EHAVIBER> EHAVIBER { get; private set; }
+        public ObjectSet<EMUNKAIDO> EMUNKAIDO { get; private set; }
+        public ObjectSet<EMUNKAKOR> EMUNKAKOR { get; private set; }
+        public ObjectSet<KilepoAdatlapAdat> KilepoAdatlapAdat { get; private set; }
+        public ObjectSet<JOGEltartottKedvezmeny> JOGEltartottKedvezmeny { get; private set; }
+        public ObjectSet<TavolletAdatok> TavolletAdatok { get; private set; }
+        public ObjectSet<ElozoTavollet> ElozoTavollet { get; private set; }
+        public ObjectSet<HuzamosTavollet> HuzamosTavollet { get; private set; }
+        public ObjectSet<MunkPJarulekNegyedevek> MunkPJarulekNegyedevek { get; private set; }
+        public ObjectSet<JOGEJUT> JOGEJUT { get; private set; }
+        public ObjectSet<JOGLEVON> JOGLEVON { get; private set; }
+        public ObjectSet<JOGPOTLEK> JOGPOTLEK { get; private set; }
+        public ObjectSet<JOGTBELL> JOGTBELL { get; private set; }
+        public ObjectSet<JOGEltartott> JOGEltartott { get; private set; }
+        public ObjectSet<NORA> NORA { get; private set; }
+        public ObjectSet<SZBERPOT> SZBERPOT { get; private set; }
+        public ObjectSet<SZEJUT> SZEJUT { get; private set; }
+        public ObjectSet<SZLEVON> SZLEVON { get; private set; }
+        public ObjectSet<SZNEMREND> SZNEMREND { get; private set; }
+        public ObjectSet<SZTAVOL> SZTAVOL { get; private set; }
+        public ObjectSet<SZTBEL> SZTBEL { get; private set; }
+        public ObjectSet<SzamfejtFelosztas> SzamfejtFelosztas { get; private set; }
+        public ObjectSet<TeljBerFelosztas> TeljBerFelosztas { get; private set; }
+        public ObjectSet<SzamfejtModositottAdat> SzamfejtModositottAdat { get; private set; }
+        public ObjectSet<Felhasznalo> Felhasznalo { get; private set; }
+        public ObjectSet<FelhasznaloCege> FelhasznaloCege { get; private set; }
+        public ObjectSet<EGYEBJUT> EGYEBJUT { get; private set; }
+        public ObjectSet<Levonas> Levonas { get; private set; }
+        public ObjectSet<NemRend> NemRend { get; private set; }
+        public ObjectSet<POTLEK> POTLEK { get; private set; }
+        public ObjectSet<TBELLATAS> TBELLATAS { get; private set; }
         public ObjectSet<FEOR> FEOR { get; private set; }
+        public ObjectSet<FEOR93> FEOR93 { get; private set; }
         public ObjectSet<ORSZAG> ORSZAG { get; private set; }
         public ObjectSet<JOGCIM> JOGCIM { get; private set; }
         public ObjectSet<KOZTERULET> KOZTERULET { get; private set; }
         public ObjectSet<IRSZAM> IRSZAM { get; private set; }
+        public ObjectSet<NYENYI> NYENYI { get; private set; }
+        public ObjectSet<TAVOK> TAVOK { get; private set; }
+        public ObjectSet<KontirElem> KontirElem { get; private set; }
+        public ObjectSet<Nyilatkozatok> Nyilatkozatok { get; private set; }
+        public ObjectSet<KilepoAdatlap> KilepoAdatlap { get; private set; }
+        public ObjectSet<KorkJogMunk> KorkJogMunk { get; private set; }
+        public ObjectSet<MEP> MEP { get; private set; }
+        public ObjectSet<Nyomtatvany> Nyomtatvany { get; private set; }
+        public ObjectSet<VERZIO> VERZIO { get; private set; }
+        public ObjectSet<SzamfejtModosithatoMezo> SzamfejtModosithatoMezo { get; private set; }
+        public ObjectSet<ParamRiportMezoTipus> ParamRiportMezoTipus { get; private set; }
+        public ObjectSet<Atutalas> Atutalas { get; private set; }
+        public ObjectSet<EUROArfolyam> EUROArfolyam { get; private set; }
+        public ObjectSet<Biztosito> Biztosito { get; private set; }
+        public ObjectSet<ParamRiport> ParamRiport { get; private set; }
+        public ObjectSet<ParamRiportMezo> ParamRiportMezo { get; private set; }
+        public ObjectSet<EgyediListak> EgyediListak { get; private set; }
+        public ObjectSet<KozosParameter> KozosParameter { get; private set; }
+
+        public void AddToVALLAL(VALLAL vallal)
+        {
+            AddObject("VALLAL", vallal);
+        }
+
+        public void AddToFelhasznalo(Felhasznalo felhasznalo)
+        {
+            AddObject("Felhasznalo", felhasznalo);
+        }
+
+        public void AddToNORA(NORA nora)
+        {
+            AddObject("NORA", nora);
+        }
     }
 
     public class VALLAL : EntityObject
     {
         [Key] public string VAzon { get; set; }
         public string VNEV { get; set; }
+        public int UtolsoLekezeltUzenetSzama { get; set; }
+        public bool? NemFotevGyakorlatiKepz { get; set; }
+        public bool? KKVnakMinosul { get; set; }
+        public bool? NonprofitTars { get; set; }
         [InverseProperty("VALLAL")] public EntityCollection<SZEMELY> SZEMELY { get; set; }
+        [InverseProperty("VALLAL")] public EntityCollection<KTGHELY> KTGHELY { get; set; }
+        [InverseProperty("VALLAL")] public EntityCollection<BANKSZAM> BANKSZAM { get; set; }
+        [InverseProperty("VALLAL")] public EntityCollection<BerstatisztikaBellaitas> BerstatisztikaBellaitas { get; set; }
+        [InverseProperty("VALLAL")] public EntityCollection<CegAutoAdo> CegAutoAdo { get; set; }
+        [InverseProperty("VALLAL")] public EntityCollection<NAPTAR> NAPTAR { get; set; }
+        [InverseProperty("VALLAL")] public EntityCollection<NyomtatvanyKerekites> NyomtatvanyKerekites { get; set; }
+        [InverseProperty("VALLAL")] public EntityCollection<OLMImportBeallitas> OLMImportBeallitas { get; set; }
+        [InverseProperty("VALLAL")] public EntityCollection<OnellenorzesAdatlapAdat> OnellenorzesAdatlapAdat { get; set; }
+        [InverseProperty("VALLAL")] public EntityCollection<KontirElemAdat> KontirElemAdat { get; set; }
     }
 
     public class SZEMELY : EntityObject
@@ -39,7 +135,19 @@ namespace Ber
         [Key] public int SZEMELYAZ { get; set; }
         public string VAzon { get; set; }
         [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
+        public string VEZNEV { get; set; }
+        public string UTONEV { get; set; }
+        public string EVEZNEV { get; set; }
+        public string EUTONEV { get; set; }
+        public string AVEZNEV { get; set; }
+        public string AUTONEV { get; set; }
         [InverseProperty("SZEMELY")] public EntityCollection<JOGVISZONY> JOGVISZONY { get; set; }
+        [InverseProperty("SZEMELY")] public EntityCollection<ELTARTOTT> ELTARTOTT { get; set; }
+        [InverseProperty("SZEMELY")] public EntityCollection<EMLEKEZ> EMLEKEZ { get; set; }
+        [InverseProperty("SZEMELY")] public EntityCollection<Vegzettseg> Vegzettseg { get; set; }
+        [InverseProperty("SZEMELY")] public EntityCollection<Csatolmany> Csatolmany { get; set; }
+        [InverseProperty("SZEMELY")] public EntityCollection<SzemelySZJAAdat> SzemelySZJAAdat { get; set; }
+        [InverseProperty("SZEMELY")] public EntityCollection<SZJAAdatlapAdat> SZJAAdatlapAdat { get; set; }
     }
 
     public class JOGVISZONY : EntityObject
@@ -50,6 +158,22 @@ namespace Ber
         public DateTime? BELEPES { get; set; }
         public DateTime? KILEPES { get; set; }
         public string FoglalkozasJellege { get; set; }
+        [InverseProperty("JOGVISZONY")] public EntityCollection<EGBiztJarulekElozoEv> EGBiztJarulekElozoEv { get; set; }
+        [InverseProperty("JOGVISZONY")] public EntityCollection<ElozoEvNemRend> ElozoEvNemRend { get; set; }
+        [InverseProperty("JOGVISZONY")] public EntityCollection<EHAVIBER> EHAVIBER { get; set; }
+        [InverseProperty("JOGVISZONY")] public EntityCollection<EMUNKAIDO> EMUNKAIDO { get; set; }
+        [InverseProperty("JOGVISZONY")] public EntityCollection<EMUNKAKOR> EMUNKAKOR { get; set; }
+        [InverseProperty("JOGVISZONY")] public EntityCollection<JOGEJUT> JOGEJUT { get; set; }
+        [InverseProperty("JOGVISZONY")] public EntityCollection<JOGLEVON> JOGLEVON { get; set; }
+        [InverseProperty("JOGVISZONY")] public EntityCollection<JOGPOTLEK> JOGPOTLEK { get; set; }
+        [InverseProperty("JOGVISZONY")] public EntityCollection<JOGTBELL> JOGTBELL { get; set; }
+        [InverseProperty("JOGVISZONY")] public EntityCollection<KilepoAdatlapAdat> KilepoAdatlapAdat { get; set; }
+        [InverseProperty("JOGVISZONY")] public EntityCollection<MunkPJarulekNegyedevek> MunkPJarulekNegyedevek { get; set; }
+        [InverseProperty("JOGVISZONY")] public EntityCollection<JOGEltartott> JOGEltartott { get; set; }
+        [InverseProperty("JOGVISZONY")] public EntityCollection<JOGEltartottKedvezmeny> JOGEltartottKedvezmeny { get; set; }
+        [InverseProperty("JOGVISZONY")] public EntityCollection<TavolletAdatok> TavolletAdatok { get; set; }
+        [InverseProperty("JOGVISZONY")] public EntityCollection<ElozoTavollet> ElozoTavollet { get; set; }
+        [InverseProperty("JOGVISZONY")] public EntityCollection<HuzamosTavollet> HuzamosTavollet { get; set; }
         [InverseProperty("JOGVISZONY")] public EntityCollection<SZAMFEJT> SZAMFEJT { get; set; }
     }
 
@@ -58,11 +182,402 @@ namespace Ber
         [Key] public int SZAMFAZON { get; set; }
         public int JOGAZON { get; set; }
         [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+        [ForeignKey("SZAMFAZON")] public NORA NORA { get; set; }
         public short IDOSZAK { get; set; }
         public string GyorsVAzon { get; set; }
+        public int? ONELLSZAMF { get; set; }
+        [InverseProperty("SZAMFEJT")] public EntityCollection<SZBERPOT> SZBERPOT { get; set; }
+        [InverseProperty("SZAMFEJT")] public EntityCollection<SZEJUT> SZEJUT { get; set; }
+        [InverseProperty("SZAMFEJT")] public EntityCollection<SZLEVON> SZLEVON { get; set; }
+        [InverseProperty("SZAMFEJT")] public EntityCollection<SZNEMREND> SZNEMREND { get; set; }
+        [InverseProperty("SZAMFEJT")] public EntityCollection<SZTAVOL> SZTAVOL { get; set; }
+        [InverseProperty("SZAMFEJT")] public EntityCollection<SZTBEL> SZTBEL { get; set; }
+        [InverseProperty("SZAMFEJT")] public EntityCollection<SzamfejtFelosztas> SzamfejtFelosztas { get; set; }
+        [InverseProperty("SZAMFEJT")] public EntityCollection<TeljBerFelosztas> TeljBerFelosztas { get; set; }
+        [InverseProperty("SZAMFEJT")] public EntityCollection<SzamfejtModositottAdat> SzamfejtModositottAdat { get; set; }
+    }
+
+    public class KTGHELY : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public string VAzon { get; set; }
+        [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
+        public string Kod { get; set; }
+        public string KTGNEV { get; set; }
+    }
+
+    public class BANKSZAM : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public string VAzon { get; set; }
+        [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
+    }
+
+    public class BerstatisztikaBellaitas : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public string VAzon { get; set; }
+        [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
+    }
+
+    public class CegAutoAdo : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public string VAzon { get; set; }
+        [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
+    }
+
+    public class NAPTAR : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public string VAzon { get; set; }
+        [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
+        public string MODNEV { get; set; }
+    }
+
+    public class NyomtatvanyKerekites : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public string VAzon { get; set; }
+        [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
+    }
+
+    public class OLMImportBeallitas : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public string VAzon { get; set; }
+        [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
+    }
+
+    public class OnellenorzesAdatlapAdat : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public string VAzon { get; set; }
+        [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
+    }
+
+    public class KontirElemAdat : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public string Vazon { get; set; }
+        [ForeignKey("Vazon")] public VALLAL VALLAL { get; set; }
+        [InverseProperty("KontirElemAdat")] public EntityCollection<KontirElemAdatErtek> KontirElemAdatErtek { get; set; }
+    }
+
+    public class KontirElemAdatErtek : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int KontirElemAdatID { get; set; }
+        [ForeignKey("KontirElemAdatID")] public KontirElemAdat KontirElemAdat { get; set; }
+    }
+
+    public class ELTARTOTT : EntityObject
+    {
+        [Key] public int ELTARTAZ { get; set; }
+        public int SZEMELYAZ { get; set; }
+        [ForeignKey("SZEMELYAZ")] public SZEMELY SZEMELY { get; set; }
+    }
+
+    public class EMLEKEZ : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int SZEMELYAZ { get; set; }
+        [ForeignKey("SZEMELYAZ")] public SZEMELY SZEMELY { get; set; }
+    }
+
+    public class Vegzettseg : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int SZEMELYAZ { get; set; }
+        [ForeignKey("SZEMELYAZ")] public SZEMELY SZEMELY { get; set; }
+    }
+
+    public class Csatolmany : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int SZEMELYAZ { get; set; }
+        [ForeignKey("SZEMELYAZ")] public SZEMELY SZEMELY { get; set; }
+    }
+
+    public class SzemelySZJAAdat : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int SZEMELYAZ { get; set; }
+        [ForeignKey("SZEMELYAZ")] public SZEMELY SZEMELY { get; set; }
+    }
+
+    public class SZJAAdatlapAdat : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int SZEMELYAZ { get; set; }
+        [ForeignKey("SZEMELYAZ")] public SZEMELY SZEMELY { get; set; }
+    }
+
+    public class EGBiztJarulekElozoEv : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int JOGAZON { get; set; }
+        [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+    }
+
+    public class ElozoEvNemRend : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int JOGAZON { get; set; }
+        [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+    }
+
+    public class EHAVIBER : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int JOGAZON { get; set; }
+        [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+    }
+
+    public class EMUNKAIDO : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int JOGAZON { get; set; }
+        [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+    }
+
+    public class EMUNKAKOR : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int JOGAZON { get; set; }
+        [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+    }
+
+    public class KilepoAdatlapAdat : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int JOGAZON { get; set; }
+        [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+    }
+
+    public class JOGEltartottKedvezmeny : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int JOGAZON { get; set; }
+        [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+    }
+
+    public class TavolletAdatok : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int JOGAZON { get; set; }
+        [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+    }
+
+    public class ElozoTavollet : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int JOGAZON { get; set; }
+        [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+    }
+
+    public class HuzamosTavollet : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int JOGAZON { get; set; }
+        [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+        public int TAVOKAZ { get; set; }
+    }
+
+    public class MunkPJarulekNegyedevek : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int JOGAZON { get; set; }
+        [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+        public int Ev { get; set; }
+        public int Negyed { get; set; }
+        public decimal HonapokSzama { get; set; }
+    }
+
+    public class JOGEJUT : EntityObject
+    {
+        [Key] public int JOGEJUTAZ { get; set; }
+        public int JOGAZON { get; set; }
+        [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+        public int EGYEBAZ { get; set; }
+        [ForeignKey("EGYEBAZ")] public EGYEBJUT EGYEBJUT { get; set; }
+    }
+
+    public class JOGLEVON : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int JOGAZON { get; set; }
+        [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+        public int LEVAZON { get; set; }
+        [ForeignKey("LEVAZON")] public Levonas Levonas { get; set; }
+    }
+
+    public class JOGPOTLEK : EntityObject
+    {
+        [Key] public int JOGPOTAZ { get; set; }
+        public int JOGAZON { get; set; }
+        [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+        public int POTAZON { get; set; }
+        [ForeignKey("POTAZON")] public POTLEK POTLEK { get; set; }
+    }
+
+    public class JOGTBELL : EntityObject
+    {
+        [Key] public int JOGTBELLAZ { get; set; }
+        public int JOGAZON { get; set; }
+        [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+        public int ELLAZON { get; set; }
+        [ForeignKey("ELLAZON")] public TBELLATAS TBELLATAS { get; set; }
+        public int? ELTARTAZ { get; set; }
+    }
+
+    public class JOGEltartott : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int JOGAZON { get; set; }
+        [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+        public int ELTARTAZ { get; set; }
+        [ForeignKey("ELTARTAZ")] public ELTARTOTT ELTARTOTT { get; set; }
+    }
+
+    public class NORA : EntityObject
+    {
+        [Key] public int SZAMFAZON { get; set; }
+    }
+
+    public class SZBERPOT : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int SZAMFAZON { get; set; }
+        [ForeignKey("SZAMFAZON")] public SZAMFEJT SZAMFEJT { get; set; }
+        public int POTAZON { get; set; }
+        [ForeignKey("POTAZON")] public POTLEK POTLEK { get; set; }
+    }
+
+    public class SZEJUT : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int SZAMFAZON { get; set; }
+        [ForeignKey("SZAMFAZON")] public SZAMFEJT SZAMFEJT { get; set; }
+        public int EGYEBAZ { get; set; }
+        [ForeignKey("EGYEBAZ")] public EGYEBJUT EGYEBJUT { get; set; }
+    }
+
+    public class SZLEVON : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int SZAMFAZON { get; set; }
+        [ForeignKey("SZAMFAZON")] public SZAMFEJT SZAMFEJT { get; set; }
+        public int LEVAZON { get; set; }
+        [ForeignKey("LEVAZON")] public Levonas Levonas { get; set; }
+    }
+
+    public class SZNEMREND : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int SZAMFAZON { get; set; }
+        [ForeignKey("SZAMFAZON")] public SZAMFEJT SZAMFEJT { get; set; }
+        public int NEMRAZ { get; set; }
+        [ForeignKey("NEMRAZ")] public NemRend NemRend { get; set; }
+    }
+
+    public class SZTAVOL : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int SZAMFAZON { get; set; }
+        [ForeignKey("SZAMFAZON")] public SZAMFEJT SZAMFEJT { get; set; }
+        public int TAVOKAZ { get; set; }
+    }
+
+    public class SZTBEL : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int SZAMFAZON { get; set; }
+        [ForeignKey("SZAMFAZON")] public SZAMFEJT SZAMFEJT { get; set; }
+        public int ELLAZON { get; set; }
+        [ForeignKey("ELLAZON")] public TBELLATAS TBELLATAS { get; set; }
+    }
+
+    public class SzamfejtFelosztas : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int SZAMFAZON { get; set; }
+        [ForeignKey("SZAMFAZON")] public SZAMFEJT SZAMFEJT { get; set; }
+    }
+
+    public class TeljBerFelosztas : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int SZAMFAZON { get; set; }
+        [ForeignKey("SZAMFAZON")] public SZAMFEJT SZAMFEJT { get; set; }
+    }
+
+    public class SzamfejtModositottAdat : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int SZAMFAZON { get; set; }
+        [ForeignKey("SZAMFAZON")] public SZAMFEJT SZAMFEJT { get; set; }
+    }
+
+    public class Felhasznalo : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public string Nev { get; set; }
+        [InverseProperty("Felhasznalo")] public EntityCollection<FelhasznaloCege> FelhasznaloCege { get; set; }
+    }
+
+    public class FelhasznaloCege : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public int FelhasznaloID { get; set; }
+        [ForeignKey("FelhasznaloID")] public Felhasznalo Felhasznalo { get; set; }
+        public string VAzon { get; set; }
+    }
+
+    public class EGYEBJUT : EntityObject
+    {
+        [Key] public int EGYEBAZ { get; set; }
+        public string VAzon { get; set; }
+        [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
+        public string ADLAPSOR { get; set; }
+        public decimal? LevonhatoFT { get; set; }
+    }
+
+    public class Levonas : EntityObject
+    {
+        [Key] public int LEVAZON { get; set; }
+        public string VAzon { get; set; }
+        [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
+        public string ADLAPSOR { get; set; }
+    }
+
+    public class NemRend : EntityObject
+    {
+        [Key] public int NEMRAZ { get; set; }
+        public string VAzon { get; set; }
+        [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
+        public string ADLAPSOR { get; set; }
+    }
+
+    public class POTLEK : EntityObject
+    {
+        [Key] public int POTAZON { get; set; }
+        public string VAzon { get; set; }
+        [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
+    }
+
+    public class TBELLATAS : EntityObject
+    {
+        [Key] public int ELLAZON { get; set; }
     }
 
     public class FEOR : EntityObject
+    {
+        [Key] public string FEORSZAM { get; set; }
+        public string FEORNEV { get; set; }
+    }
+
+    public class FEOR93 : EntityObject
     {
         [Key] public string FEORSZAM { get; set; }
         public string FEORNEV { get; set; }
@@ -93,5 +608,102 @@ namespace Ber
         public string Szam { get; set; }
         public string Varos { get; set; }
         public int MegyeKod { get; set; }
+    }
+
+    public class NYENYI : EntityObject
+    {
+        [Key] public int NYENYIAZ { get; set; }
+        public string NYENYINEV { get; set; }
+    }
+
+    public class TAVOK : EntityObject
+    {
+        [Key] public int TAVOKAZ { get; set; }
+    }
+
+    public class KontirElem : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public string Azonosito { get; set; }
+        public string AdonemKod { get; set; }
+        public string KepernyoSorrend { get; set; }
+    }
+
+    public class Nyilatkozatok : EntityObject
+    {
+        [Key] public int ID { get; set; }
+        public string Megnevezes { get; set; }
+        public string FileNev { get; set; }
+        public bool Szerkesztheto { get; set; }
+    }
+
+    public class KilepoAdatlap : EntityObject
+    {
+        [Key] public int ID { get; set; }
+    }
+
+    public class KorkJogMunk : EntityObject
+    {
+        [Key] public int ID { get; set; }
+    }
+
+    public class MEP : EntityObject
+    {
+        [Key] public int ID { get; set; }
+    }
+
+    public class Nyomtatvany : EntityObject
+    {
+        [Key] public int ID { get; set; }
+    }
+
+    public class VERZIO : EntityObject
+    {
+        [Key] public int ID { get; set; }
+    }
+
+    public class SzamfejtModosithatoMezo : EntityObject
+    {
+        [Key] public int ID { get; set; }
+    }
+
+    public class ParamRiportMezoTipus : EntityObject
+    {
+        [Key] public int ID { get; set; }
+    }
+
+    public class Atutalas : EntityObject
+    {
+        [Key] public int ID { get; set; }
+    }
+
+    public class EUROArfolyam : EntityObject
+    {
+        [Key] public int ID { get; set; }
+    }
+
+    public class Biztosito : EntityObject
+    {
+        [Key] public int ID { get; set; }
+    }
+
+    public class ParamRiport : EntityObject
+    {
+        [Key] public int ID { get; set; }
+    }
+
+    public class ParamRiportMezo : EntityObject
+    {
+        [Key] public int ID { get; set; }
+    }
+
+    public class EgyediListak : EntityObject
+    {
+        [Key] public int ID { get; set; }
+    }
+
+    public class KozosParameter : EntityObject
+    {
+        [Key] public int ID { get; set; }
     }
 }

@@ -1,7 +1,13 @@
 namespace Ber
 {
     using System;
+    using System.Collections.Generic;
+    using System.Data;
+    using System.Globalization;
     using System.IO;
+    using System.Linq;
+    using System.Text;
+    using System.Text.RegularExpressions;
 
     public static class Segedeszkoz
     {
@@ -45,6 +51,71 @@ namespace Ber
         {
             int szam;
             return int.TryParse(szoveg, out szam) ? szam : 0;
+        }
+
+        /// <summary>
+        /// A régi DOS program dBase (.dbf) táblájának beolvasása a mappából: a lekérdezés mezői, a WHERE
+        /// "MEZO IS NULL" és "MEZO = 'szöveg'" feltételeivel (AND). Az üres mező NULL.
+        /// </summary>
+        public static DataTable BeolvasDFBTable(string mappa, string select)
+        {
+            var lekerdezes = Regex.Match(select, @"^\s*select\s+(?<mezok>.+?)\s+from\s+(?<tabla>\w+)(?:\s+where\s+(?<feltetel>.*?))?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            if (!lekerdezes.Success)
+                throw new ArgumentException("Nem értelmezhető lekérdezés: " + select);
+            string tablaNev = lekerdezes.Groups["tabla"].Value;
+            string fajl = Directory.GetFiles(mappa).FirstOrDefault(f => string.Equals(Path.GetFileName(f), tablaNev + ".dbf", StringComparison.OrdinalIgnoreCase));
+            if (fajl == null)
+                throw new FileNotFoundException("Nem található a " + tablaNev + " tábla a " + mappa + " mappában!");
+
+            byte[] adat = File.ReadAllBytes(fajl);
+            Encoding kodolas = Encoding.GetEncoding(852);
+            int sorokSzama = BitConverter.ToInt32(adat, 4), fejlecHossz = BitConverter.ToInt16(adat, 8), sorHossz = BitConverter.ToInt16(adat, 10);
+            var tabla = new DataTable(tablaNev);
+            var mezoHelyek = new List<int[]>();
+            for (int p = 32, eltolas = 1; adat[p] != 0x0D; p += 32)
+            {
+                char tipus = (char)adat[p + 11];
+                tabla.Columns.Add(kodolas.GetString(adat, p, 11).Split('\0')[0],
+                    tipus == 'N' || tipus == 'F' ? typeof(decimal) : tipus == 'D' ? typeof(DateTime) : tipus == 'L' ? typeof(bool) : typeof(string));
+                mezoHelyek.Add(new[] { eltolas, adat[p + 16], tipus });
+                eltolas += adat[p + 16];
+            }
+            for (int i = 0; i < sorokSzama; i++)
+            {
+                int kezdet = fejlecHossz + i * sorHossz;
+                if (adat[kezdet] == '*')
+                    continue;
+                var sor = tabla.NewRow();
+                for (int m = 0; m < mezoHelyek.Count; m++)
+                {
+                    string szoveg = kodolas.GetString(adat, kezdet + mezoHelyek[m][0], mezoHelyek[m][1]).Trim();
+                    char tipus = (char)mezoHelyek[m][2];
+                    if (szoveg == "" || szoveg == "?")
+                        sor[m] = DBNull.Value;
+                    else if (tipus == 'N' || tipus == 'F')
+                        sor[m] = decimal.Parse(szoveg, NumberStyles.Float, CultureInfo.InvariantCulture);
+                    else if (tipus == 'D')
+                        sor[m] = DateTime.ParseExact(szoveg, "yyyyMMdd", CultureInfo.InvariantCulture);
+                    else if (tipus == 'L')
+                        sor[m] = "TtYyIi".IndexOf(szoveg[0]) >= 0;
+                    else
+                        sor[m] = szoveg;
+                }
+                tabla.Rows.Add(sor);
+            }
+
+            foreach (Match feltetel in Regex.Matches(lekerdezes.Groups["feltetel"].Value, @"\G\s*(?:and\s+)?(?<mezo>\w+)\s*(?:(?<null>is\s+null)|=\s*'(?<ertek>(?:[^']|'')*)')\s*", RegexOptions.IgnoreCase))
+            {
+                string mezo = feltetel.Groups["mezo"].Value, ertek = feltetel.Groups["ertek"].Value.Replace("''", "'");
+                bool nullFeltetel = feltetel.Groups["null"].Success;
+                foreach (DataRow sor in tabla.Rows.Cast<DataRow>().ToList())
+                    if (nullFeltetel ? !sor.IsNull(mezo) : sor[mezo].ToString() != ertek)
+                        tabla.Rows.Remove(sor);
+            }
+            var mezok = lekerdezes.Groups["mezok"].Value.Split(',').Select(m => m.Trim()).ToArray();
+            foreach (string mezo in mezok.Where(m => !tabla.Columns.Contains(m)))
+                throw new ArgumentException("Nem található a " + mezo + " mező a " + tablaNev + " táblában!");
+            return new DataView(tabla).ToTable(tablaNev, false, mezok);
         }
     }
 }

@@ -1,0 +1,25 @@
+namespace Ber.Properties
+{
+    using System.Configuration;
+
+    /// <summary>
+    /// A felhasználó beállításai (a legutóbb használt útvonalak), a felhasználó saját beállításfájljában
+    /// </summary>
+    internal sealed class Settings : ApplicationSettingsBase
+    {
+        private static Settings defaultInstance = (Settings)Synchronized(new Settings());
+
+        public static Settings Default
+        {
+            get { return defaultInstance; }
+        }
+
+        [UserScopedSetting]
+        [DefaultSettingValue("")]
+        public string UtolsoEvzarUtvonal
+        {
+            get { return (string)this["UtolsoEvzarUtvonal"]; }
+            set { this["UtolsoEvzarUtvonal"] = value; }
+        }
+    }
+}

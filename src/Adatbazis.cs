@@ -2,6 +2,7 @@ namespace Ber
 {
     using System;
     using System.Collections.Generic;
+    using System.Data;
     using System.IO;
     using System.Linq;
     using System.Text;
@@ -18,6 +19,11 @@ namespace Ber
         public VALLAL vallalat;
 
         public string PeldaCegVAzon = "00000000";
+
+        /// <summary>
+        /// A közvetlen SQL parancsok tranzakcióinak elkülönítési szintje
+        /// </summary>
+        public IsolationLevel TransactionIsolationLevel = IsolationLevel.ReadCommitted;
 
         /// <summary>
         /// A lekérdezések környezete, ugyanaz az adatbázis
@@ -39,6 +45,23 @@ namespace Ber
             {
                 AlapAdatokFeltoltese(dbForintBer);
             }
+        }
+
+        /// <summary>
+        /// Egy hibás közvetlen SQL parancs után a környezet eldobása és újranyitása ugyanarra a fájlra
+        /// </summary>
+        public void AdatbazisContextReset(ref DBForintBerEntities dbForintBer)
+        {
+            dbForintBer.Dispose();
+            AdatbazisContextFelepitese(ref dbForintBer);
+        }
+
+        /// <summary>
+        /// A környezet változásainak mentése; hiba esetén a kivétel a hívóhoz jut
+        /// </summary>
+        public void SaveDB(bool valtozasokKeresese, bool valtozasokElfogadasa, bool frissites = false)
+        {
+            DbForintBer.SaveChanges();
         }
 
         public static void AdatbazisContextFelepiteseEF(ref DBForintBerEntities dbForintBer, string eleresiUt)

@@ -519,6 +519,14 @@ namespace System.Data.Objects
             return true;
         }
 
+        /// <summary>
+        /// Runs the SQL as given; SQL Server's national string prefix (N'...') becomes a plain string literal.
+        /// </summary>
+        public int ExecuteStoreCommand(string commandText)
+        {
+            return Execute(Regex.Replace(commandText, @"(?<!\w)N('(?:[^']|'')*')|('(?:[^']|'')*')", "$1$2"));
+        }
+
         internal List<DbDataRecord> Query(string commandText, ObjectParameterCollection parameters)
         {
             // The Entity SQL date literal DATETIME'yyyy-MM-dd HH:mm' becomes text, which compares with the stored dates.

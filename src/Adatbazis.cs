@@ -91,6 +91,14 @@ namespace Ber
             {
                 db.AddObject("IRSZAM", new IRSZAM { Szam = sor.Szam, Varos = sor.Varos, MegyeKod = sor.MegyeKod });
             }
+            foreach (var sor in CSVReader.Beolvas("Nyomtatvany.csv").Select(s => new Konstans.NyomtatvanyM(s)))
+            {
+                db.AddObject("Nyomtatvany", new Nyomtatvany
+                {
+                    Nyomtatvany1 = sor.Nyomtatvany1, Kod = sor.Kod, Adoazon = sor.Adoazon, Adattipus = sor.Adattipus, MaxHossz = sor.MaxHossz, Lap = sor.Lap,
+                    Sor = sor.Sor, Oszlop = sor.Oszlop, Dinamikus = sor.Dinamikus, EAzon = sor.EAzon, AkcioAzon = sor.AkcioAzon, Kotelezo = sor.Kotelezo, Hibauzenet = sor.Hibauzenet
+                });
+            }
             db.AddObject("VALLAL", new VALLAL { VAzon = PeldaCegVAzon, VNEV = "Mintacég Kft." });
             db.SaveChanges();
         }

@@ -652,9 +652,25 @@ namespace Ber
         [Key] public int ID { get; set; }
     }
 
+    /// <summary>
+    /// Egy nyomtatványmező: a programbeli kódja (AkcioAzon), lapja és ÁNYK azonosítója (EAzon)
+    /// </summary>
     public class Nyomtatvany : EntityObject
     {
         [Key] public int ID { get; set; }
+        public string Nyomtatvany1 { get; set; }
+        public string Kod { get; set; }
+        public string Adoazon { get; set; }
+        public string Adattipus { get; set; }
+        public int MaxHossz { get; set; }
+        public string Lap { get; set; }
+        public int Sor { get; set; }
+        public int Oszlop { get; set; }
+        public string Dinamikus { get; set; }
+        public string EAzon { get; set; }
+        public string AkcioAzon { get; set; }
+        public bool Kotelezo { get; set; }
+        public string Hibauzenet { get; set; }
     }
 
     public class VERZIO : EntityObject

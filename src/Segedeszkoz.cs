@@ -117,5 +117,15 @@ namespace Ber
                 throw new ArgumentException("Nem található a " + mezo + " mező a " + tablaNev + " táblában!");
             return new DataView(tabla).ToTable(tablaNev, false, mezok);
         }
+
+        /// <summary>
+        /// A bankszámlaszám 8 jegyű csoportokban, kötőjellel vagy szóközzel elválasztva; üresre üres
+        /// </summary>
+        public static string BankszamlaszamFormazas(string szamlaszam, bool szokozzel)
+        {
+            string szamjegyek = new string((szamlaszam ?? "").Where(char.IsDigit).ToArray());
+            var csoportok = Enumerable.Range(0, (szamjegyek.Length + 7) / 8).Select(i => szamjegyek.Substring(i * 8, Math.Min(8, szamjegyek.Length - i * 8)));
+            return string.Join(szokozzel ? " " : "-", csoportok);
+        }
     }
 }

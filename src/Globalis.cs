@@ -21,6 +21,31 @@ namespace Ber
                 : ConfigurationManager.AppSettings["SQLCEDBEleresiUt"]
         };
 
+        /// <summary>
+        /// A licenc tulajdonosa; licenc nélkül a program demó változat, banki modul nélkül
+        /// </summary>
+        public class LicencTulajdonos
+        {
+            public bool Demo
+            {
+                get { return true; }
+            }
+
+            public bool BankiModul
+            {
+                get { return false; }
+            }
+        }
+
+        public static readonly LicencTulajdonos Tulajdonos = new LicencTulajdonos();
+
+        public class BejelentkezettFelhasznalo
+        {
+            public string Nev;
+        }
+
+        public static BejelentkezettFelhasznalo Felhasznalo = new BejelentkezettFelhasznalo { Nev = Environment.UserName };
+
         public static string AktualisVAzon = "";
 
         public static int SzamfejtesiEvInt = 2016;

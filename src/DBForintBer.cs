@@ -640,6 +640,8 @@ namespace Ber
     public class KilepoAdatlap : EntityObject
     {
         [Key] public int ID { get; set; }
+        public string Sor { get; set; }
+        public string ElozoEviSor { get; set; }
     }
 
     public class KorkJogMunk : EntityObject

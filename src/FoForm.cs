@@ -28,6 +28,10 @@ namespace Ber
         {
             var vallalat = vallalatComboBox.SelectedItem as VALLAL;
             Adatbazis.DB.AktualisVallalatBeallitasa(vallalat == null ? "" : vallalat.VAzon, true);
+            if (vallalat != null)
+            {
+                SpecialisUzenetek.Uzenetek();
+            }
             foreach (var grafikon in grafikonok)
             {
                 grafikon.Betolt();

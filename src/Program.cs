@@ -13,6 +13,7 @@ namespace Ber
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Adatbazis.DB.AdatbazisContextFelepitese(ref Adatbazis.DB.DbForintBer);
+            SpecialisUzenetek.CegfuggetlenUzenetek();
             foForm = new FoForm();
             Application.Run(foForm);
         }

@@ -107,6 +107,20 @@ namespace System.Data.Objects
             return null;
         }
 
+        /// <summary>
+        /// The column of a property: its [Column] name where it has one (a property cannot bear its class's name).
+        /// </summary>
+        public static string ColumnName(PropertyInfo p)
+        {
+            var column = (ColumnAttribute)p.GetCustomAttribute(typeof(ColumnAttribute));
+            return column == null ? p.Name : column.Name;
+        }
+
+        public static string Column(PropertyInfo p)
+        {
+            return "[" + ColumnName(p) + "]";
+        }
+
         public object[] Values(EntityObject e)
         {
             return Scalars.Select(p => p.GetValue(e)).ToArray();
@@ -170,13 +184,13 @@ namespace System.Data.Objects
             var meta = set.Meta;
             if (columns.Count == 0)
             {
-                var defs = meta.Scalars.Select(p => "[" + p.Name + "] " + EntityMeta.ColumnType(p.PropertyType) + (p == meta.Key ? " PRIMARY KEY" : ""));
+                var defs = meta.Scalars.Select(p => EntityMeta.Column(p) + " " + EntityMeta.ColumnType(p.PropertyType) + (p == meta.Key ? " PRIMARY KEY" : ""));
                 Execute("CREATE TABLE [" + set.Name + "] (" + string.Join(", ", defs) + ")");
                 return;
             }
-            foreach (var p in meta.Scalars.Where(p => !columns.Contains(p.Name)))
+            foreach (var p in meta.Scalars.Where(p => !columns.Contains(EntityMeta.ColumnName(p))))
             {
-                Execute("ALTER TABLE [" + set.Name + "] ADD COLUMN [" + p.Name + "] " + EntityMeta.ColumnType(p.PropertyType));
+                Execute("ALTER TABLE [" + set.Name + "] ADD COLUMN " + EntityMeta.Column(p) + " " + EntityMeta.ColumnType(p.PropertyType));
             }
         }
 
@@ -230,7 +244,7 @@ namespace System.Data.Objects
             set.Loaded = true;
             var meta = set.Meta;
             var loaded = new List<EntityObject>();
-            using (var cmd = Command("SELECT " + string.Join(", ", meta.Scalars.Select(p => "[" + p.Name + "]")) + " FROM [" + set.Name + "]"))
+            using (var cmd = Command("SELECT " + string.Join(", ", meta.Scalars.Select(EntityMeta.Column)) + " FROM [" + set.Name + "]"))
             using (var reader = cmd.ExecuteReader())
             {
                 while (reader.Read())
@@ -468,7 +482,7 @@ namespace System.Data.Objects
                 foreach (var e in deleted)
                 {
                     var meta = e.Set.Meta;
-                    Execute("DELETE FROM [" + e.Set.Name + "] WHERE [" + meta.Key.Name + "] = @k", new[] { new KeyValuePair<string, object>("k", meta.Key.GetValue(e)) });
+                    Execute("DELETE FROM [" + e.Set.Name + "] WHERE " + EntityMeta.Column(meta.Key) + " = @k", new[] { new KeyValuePair<string, object>("k", meta.Key.GetValue(e)) });
                     count++;
                 }
                 transaction.Commit();
@@ -491,7 +505,7 @@ namespace System.Data.Objects
             var meta = e.Set.Meta;
             bool generate = meta.GeneratedKey && Convert.ToInt64(meta.Key.GetValue(e)) == 0;
             var columns = meta.Scalars.Where(p => !(generate && p == meta.Key)).ToList();
-            Execute("INSERT INTO [" + e.Set.Name + "] (" + string.Join(", ", columns.Select(p => "[" + p.Name + "]")) + ") VALUES (" +
+            Execute("INSERT INTO [" + e.Set.Name + "] (" + string.Join(", ", columns.Select(EntityMeta.Column)) + ") VALUES (" +
                 string.Join(", ", columns.Select((p, i) => "@p" + i)) + ")",
                 columns.Select((p, i) => new KeyValuePair<string, object>("p" + i, p.GetValue(e))));
             if (generate)
@@ -514,8 +528,8 @@ namespace System.Data.Objects
             }
             var parameters = changed.Select(i => new KeyValuePair<string, object>("p" + i, values[i])).ToList();
             parameters.Add(new KeyValuePair<string, object>("k", e.Snapshot[meta.Scalars.IndexOf(meta.Key)]));
-            Execute("UPDATE [" + e.Set.Name + "] SET " + string.Join(", ", changed.Select(i => "[" + meta.Scalars[i].Name + "] = @p" + i)) +
-                " WHERE [" + meta.Key.Name + "] = @k", parameters);
+            Execute("UPDATE [" + e.Set.Name + "] SET " + string.Join(", ", changed.Select(i => EntityMeta.Column(meta.Scalars[i]) + " = @p" + i)) +
+                " WHERE " + EntityMeta.Column(meta.Key) + " = @k", parameters);
             return true;
         }
 

@@ -660,7 +660,7 @@ namespace Ber
     public class Nyomtatvany : EntityObject
     {
         [Key] public int ID { get; set; }
-        public string Nyomtatvany1 { get; set; }
+        [Column("Nyomtatvany")] public string Nyomtatvany1 { get; set; }
         public string Kod { get; set; }
         public string Adoazon { get; set; }
         public string Adattipus { get; set; }

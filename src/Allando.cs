@@ -57,5 +57,10 @@ namespace Ber
     /// </summary>
     public static class Allando
     {
+        public class MunkaidoTipus : AllandoLista
+        {
+            public static readonly ListBoxDataSource TeljesT = new ListBoxDataSource("T", "teljes");
+            public static readonly ListBoxDataSource ReszR = new ListBoxDataSource("R", "rész");
+        }
     }
 }

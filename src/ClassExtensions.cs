@@ -2,6 +2,8 @@ namespace ClassExtensions
 {
     using System;
     using System.IO;
+    using System.Globalization;
+    using Ber;
 
     /// <summary>
     /// Bővítő metódusok
@@ -30,6 +32,38 @@ namespace ClassExtensions
         public static string GetDirectoryNameEx(this string fajlNev)
         {
             return Path.GetDirectoryName(fajlNev);
+        }
+
+        /// <summary>
+        /// Magyar számforma legfeljebb tizedes tizedesjeggyel, hossz szélességre jobbra igazítva
+        /// </summary>
+        public static string toStringHu(this decimal d, int hossz = 0, int tizedes = 2, bool ezresTagolas = false)
+        {
+            var forma = new NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = " " };
+            return d.ToString((ezresTagolas ? "#,0." : "0.") + new string('#', tizedes), forma).PadLeft(hossz);
+        }
+
+        public static string toStringHu(this decimal? d, int hossz = 0, int tizedes = 2, bool ezresTagolas = false)
+        {
+            return d.HasValue ? d.Value.toStringHu(hossz, tizedes, ezresTagolas) : "".PadLeft(hossz);
+        }
+
+        /// <summary>
+        /// Dátum éééé.hh.nn. formában
+        /// </summary>
+        public static string toStringSpecHu(this DateTime d)
+        {
+            return d.ToString("yyyy.MM.dd.", CultureInfo.InvariantCulture);
+        }
+
+        public static string toStringSpecHu(this DateTime? d)
+        {
+            return d.HasValue ? d.Value.toStringSpecHu() : "";
+        }
+
+        public static string TeljesNev(this SZEMELY szemely, Segedeszkoz.NevTipus tipus)
+        {
+            return Segedeszkoz.TeljesNev(szemely, tipus);
         }
     }
 }

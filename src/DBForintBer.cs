@@ -118,6 +118,21 @@ namespace Ber
         public bool? NemFotevGyakorlatiKepz { get; set; }
         public bool? KKVnakMinosul { get; set; }
         public bool? NonprofitTars { get; set; }
+        public string ADOSZAM { get; set; }
+        public string KSHSZAM { get; set; }
+        public string TBTORZSSZ { get; set; }
+        public string TELEFON { get; set; }
+        public string UGYINT { get; set; }
+        public string TBKIFHELY { get; set; }
+        public string IRSZAM { get; set; }
+        public string HELYSEG { get; set; }
+        public string UTCA { get; set; }
+        public string KOZTER { get; set; }
+        public string HAZSZAM { get; set; }
+        public string EPULET { get; set; }
+        public string LEPCSO { get; set; }
+        public string EMELET { get; set; }
+        public string AJTO { get; set; }
         [InverseProperty("VALLAL")] public EntityCollection<SZEMELY> SZEMELY { get; set; }
         [InverseProperty("VALLAL")] public EntityCollection<KTGHELY> KTGHELY { get; set; }
         [InverseProperty("VALLAL")] public EntityCollection<BANKSZAM> BANKSZAM { get; set; }
@@ -137,10 +152,30 @@ namespace Ber
         [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
         public string VEZNEV { get; set; }
         public string UTONEV { get; set; }
+        public string TITULUS { get; set; }
+        public string ETITULUS { get; set; }
         public string EVEZNEV { get; set; }
         public string EUTONEV { get; set; }
         public string AVEZNEV { get; set; }
         public string AUTONEV { get; set; }
+        public string IRSZAM { get; set; }
+        public string HELYSEG { get; set; }
+        public string KOZTNEV { get; set; }
+        public string KOZTER { get; set; }
+        public string HAZSZAM { get; set; }
+        public string EPULET { get; set; }
+        public string LEPCSO { get; set; }
+        public string EMELET { get; set; }
+        public string AJTO { get; set; }
+        public string LIRSZAM { get; set; }
+        public string LHELYSEG { get; set; }
+        public string LKOZTNEV { get; set; }
+        public string LKOZTER { get; set; }
+        public string LHAZSZAM { get; set; }
+        public string LEPULET { get; set; }
+        public string LLEPCSO { get; set; }
+        public string LEMELET { get; set; }
+        public string LAJTO { get; set; }
         [InverseProperty("SZEMELY")] public EntityCollection<JOGVISZONY> JOGVISZONY { get; set; }
         [InverseProperty("SZEMELY")] public EntityCollection<ELTARTOTT> ELTARTOTT { get; set; }
         [InverseProperty("SZEMELY")] public EntityCollection<EMLEKEZ> EMLEKEZ { get; set; }
@@ -174,6 +209,8 @@ namespace Ber
         [InverseProperty("JOGVISZONY")] public EntityCollection<TavolletAdatok> TavolletAdatok { get; set; }
         [InverseProperty("JOGVISZONY")] public EntityCollection<ElozoTavollet> ElozoTavollet { get; set; }
         [InverseProperty("JOGVISZONY")] public EntityCollection<HuzamosTavollet> HuzamosTavollet { get; set; }
+        public string MUNKATR { get; set; }
+        public decimal HETIMIDO { get; set; }
         [InverseProperty("JOGVISZONY")] public EntityCollection<SZAMFEJT> SZAMFEJT { get; set; }
     }
 

@@ -19,6 +19,7 @@ namespace Ber
             this.fajlMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.kilepesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.riportokMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.cegTorzsKartonMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.nyomtatvanyokMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.torzsadatokMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.adatatvetelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -52,8 +53,15 @@ namespace Ber
             // 
             // riportokMenuItem
             // 
+            this.riportokMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.cegTorzsKartonMenuItem });
             this.riportokMenuItem.Name = "riportokMenuItem";
             this.riportokMenuItem.Text = "Riportok";
+            // 
+            // cegTorzsKartonMenuItem
+            // 
+            this.cegTorzsKartonMenuItem.Name = "cegTorzsKartonMenuItem";
+            this.cegTorzsKartonMenuItem.Text = "Cég törzskarton";
+            this.cegTorzsKartonMenuItem.Click += new System.EventHandler(this.cegTorzsKartonMenuItem_Click);
             // 
             // nyomtatvanyokMenuItem
             // 
@@ -144,6 +152,7 @@ namespace Ber
         private System.Windows.Forms.ToolStripMenuItem fajlMenuItem;
         private System.Windows.Forms.ToolStripMenuItem kilepesMenuItem;
         private System.Windows.Forms.ToolStripMenuItem riportokMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem cegTorzsKartonMenuItem;
         private System.Windows.Forms.ToolStripMenuItem nyomtatvanyokMenuItem;
         private System.Windows.Forms.ToolStripMenuItem torzsadatokMenuItem;
         private System.Windows.Forms.ToolStripMenuItem adatatvetelMenuItem;

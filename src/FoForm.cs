@@ -43,6 +43,13 @@ namespace Ber
             Globalis.AktualisHonapInt = (int)honapComboBox.SelectedItem;
         }
 
+        private void cegTorzsKartonMenuItem_Click(object sender, EventArgs e)
+        {
+            new CegTorzsKarton(Globalis.AktualisVAzon).Megjelenit();
+            // A riport a végén törli a kiválasztott céget; a főablakban a választott marad
+            Adatbazis.DB.AktualisVallalatBeallitasa((string)vallalatComboBox.SelectedValue, true);
+        }
+
         private void kilepesMenuItem_Click(object sender, EventArgs e)
         {
             Close();

@@ -127,5 +127,51 @@ namespace Ber
             var csoportok = Enumerable.Range(0, (szamjegyek.Length + 7) / 8).Select(i => szamjegyek.Substring(i * 8, Math.Min(8, szamjegyek.Length - i * 8)));
             return string.Join(szokozzel ? " " : "-", csoportok);
         }
+
+        public enum NevTipus
+        {
+            Mostani,
+            Elozo,
+            Anyja
+        }
+
+        /// <summary>
+        /// A személy neve titulussal; az előző név üres, ha nincs
+        /// </summary>
+        public static string TeljesNev(SZEMELY szemely, NevTipus tipus)
+        {
+            switch (tipus)
+            {
+                case NevTipus.Elozo:
+                    return Osszefuz(" ", szemely.ETITULUS, szemely.EVEZNEV, szemely.EUTONEV);
+                case NevTipus.Anyja:
+                    return Osszefuz(" ", szemely.AVEZNEV, szemely.AUTONEV);
+                default:
+                    return Osszefuz(" ", szemely.TITULUS, szemely.VEZNEV, szemely.UTONEV);
+            }
+        }
+
+        /// <summary>
+        /// Lakcím: irányítószám, helység, utca és a többi nem üres rész
+        /// </summary>
+        public static string TeljesCim(SZEMELY sz)
+        {
+            return Osszefuz(", ", Osszefuz(" ", sz.IRSZAM, sz.HELYSEG), Osszefuz(" ", sz.KOZTNEV, sz.KOZTER, sz.HAZSZAM, sz.EPULET, sz.LEPCSO, sz.EMELET, sz.AJTO));
+        }
+
+        public static string TeljesLevCim(SZEMELY sz)
+        {
+            return Osszefuz(", ", Osszefuz(" ", sz.LIRSZAM, sz.LHELYSEG), Osszefuz(" ", sz.LKOZTNEV, sz.LKOZTER, sz.LHAZSZAM, sz.LEPULET, sz.LLEPCSO, sz.LEMELET, sz.LAJTO));
+        }
+
+        public static string TeljesCim(VALLAL v)
+        {
+            return Osszefuz(", ", Osszefuz(" ", v.IRSZAM, v.HELYSEG), Osszefuz(" ", v.UTCA, v.KOZTER, v.HAZSZAM, v.EPULET, v.LEPCSO, v.EMELET, v.AJTO));
+        }
+
+        private static string Osszefuz(string elvalaszto, params string[] reszek)
+        {
+            return string.Join(elvalaszto, reszek.Where(r => !string.IsNullOrEmpty(r)));
+        }
     }
 }

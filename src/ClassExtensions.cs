@@ -1,8 +1,10 @@
 namespace ClassExtensions
 {
     using System;
+    using System.Data.Objects.DataClasses;
     using System.IO;
     using System.Globalization;
+    using System.Linq;
     using Ber;
 
     /// <summary>
@@ -64,6 +66,20 @@ namespace ClassExtensions
         public static string TeljesNev(this SZEMELY szemely, Segedeszkoz.NevTipus tipus)
         {
             return Segedeszkoz.TeljesNev(szemely, tipus);
+        }
+
+        /// <summary>
+        /// A sor másolata a mezőértékeivel, környezet és kapcsolatok nélkül
+        /// </summary>
+        public static EntityObject Clone(this EntityObject sor)
+        {
+            var masolat = (EntityObject)Activator.CreateInstance(sor.GetType());
+            foreach (var p in sor.GetType().GetProperties().Where(p => p.CanWrite && p.GetIndexParameters().Length == 0
+                && (p.PropertyType.IsValueType || p.PropertyType == typeof(string) || p.PropertyType == typeof(byte[]))))
+            {
+                p.SetValue(masolat, p.GetValue(sor));
+            }
+            return masolat;
         }
     }
 }

@@ -17,6 +17,8 @@ namespace Ber
         {
             this.menuStrip = new System.Windows.Forms.MenuStrip();
             this.fajlMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.gyorsMentesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.mentesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.kilepesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.riportokMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.cegTorzsKartonMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -41,9 +43,21 @@ namespace Ber
             // 
             // fajlMenuItem
             // 
-            this.fajlMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.kilepesMenuItem });
+            this.fajlMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.gyorsMentesMenuItem, this.mentesMenuItem, this.kilepesMenuItem });
             this.fajlMenuItem.Name = "fajlMenuItem";
             this.fajlMenuItem.Text = "Fájl";
+            // 
+            // gyorsMentesMenuItem
+            // 
+            this.gyorsMentesMenuItem.Name = "gyorsMentesMenuItem";
+            this.gyorsMentesMenuItem.Text = "Gyors mentés";
+            this.gyorsMentesMenuItem.Click += new System.EventHandler(this.gyorsMentesMenuItem_Click);
+            // 
+            // mentesMenuItem
+            // 
+            this.mentesMenuItem.Name = "mentesMenuItem";
+            this.mentesMenuItem.Text = "Mentés";
+            this.mentesMenuItem.Click += new System.EventHandler(this.mentesMenuItem_Click);
             // 
             // kilepesMenuItem
             // 
@@ -150,6 +164,8 @@ namespace Ber
 
         private System.Windows.Forms.MenuStrip menuStrip;
         private System.Windows.Forms.ToolStripMenuItem fajlMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem gyorsMentesMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem mentesMenuItem;
         private System.Windows.Forms.ToolStripMenuItem kilepesMenuItem;
         private System.Windows.Forms.ToolStripMenuItem riportokMenuItem;
         private System.Windows.Forms.ToolStripMenuItem cegTorzsKartonMenuItem;

@@ -173,5 +173,13 @@ namespace Ber
         {
             return string.Join(elvalaszto, reszek.Where(r => !string.IsNullOrEmpty(r)));
         }
+
+        /// <summary>
+        /// A cégazonosító megjelenítendő alakja
+        /// </summary>
+        public static string VAzonMegjelenitFormara(string vazon)
+        {
+            return vazon.Trim();
+        }
     }
 }

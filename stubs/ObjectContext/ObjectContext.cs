@@ -399,7 +399,6 @@ namespace System.Data.Objects
                 items.Clear();
             }
             e.Context = null;
-            e.Set = null;
             e.State = EntityState.Detached;
         }
 

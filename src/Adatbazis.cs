@@ -4,6 +4,7 @@ namespace Ber
     using System.Collections.Generic;
     using System.Data;
     using System.IO;
+    using System.Data.Objects;
     using System.Linq;
     using System.Text;
 
@@ -110,6 +111,60 @@ namespace Ber
         {
             Globalis.AktualisVAzon = vazon;
             vallalat = DbForintBer.VALLAL.FirstOrDefault(v => v.VAzon == vazon);
+        }
+
+        /// <summary>
+        /// Az entitás (vagy a gyűjtemény elemei) újraolvasása az adatbázisból
+        /// </summary>
+        public void Ujratolt(object entitas)
+        {
+            DbForintBer.Refresh(RefreshMode.StoreWins, entitas);
+        }
+
+        /// <summary>
+        /// A kiválasztott cég számfejtéseinek újraolvasása: csak a kiválasztott hónapé, vagy az egész évé
+        /// </summary>
+        public void AlaptablakSzamfejtesekFrissitese(bool csakAktualisHonap)
+        {
+            Ujratolt(DbForintBer.SZAMFEJT.Where(sz => sz.GyorsVAzon == Globalis.AktualisVAzon && (!csakAktualisHonap || sz.IDOSZAK == Globalis.AktualisHonapInt)).ToList());
+        }
+
+        /// <summary>
+        /// A kiválasztott cég (vagy minden cég) aktuális számfejtései a hónapokban; a hóközi számfejtések csak kérésre
+        /// </summary>
+        public IEnumerable<SZAMFEJT> AktualisSzamfejtesek(short tolHonap, short igHonap, bool hokoziIs, bool osszesVallalat)
+        {
+            return DbForintBer.SZAMFEJT.Where(sz => sz.AKTUALIS && (hokoziIs || !sz.HOKOZI) && sz.IDOSZAK >= tolHonap && sz.IDOSZAK <= igHonap
+                && (osszesVallalat || sz.GyorsVAzon == Globalis.AktualisVAzon)).ToList();
+        }
+
+        /// <summary>
+        /// A típus aktuális számfejtései; üres költséghelykóddal minden költséghelyé
+        /// </summary>
+        public IEnumerable<SZAMFEJT> Szamfejtesek(Szamfejtes.Tipus tipus, short tolHonap, short igHonap, bool hokoziIs, string koltseghelyKod, bool osszesVallalat)
+        {
+            var jellegek = Szamfejtes.JellegekTipusbol(tipus);
+            return AktualisSzamfejtesek(tolHonap, igHonap, hokoziIs, osszesVallalat)
+                .Where(sz => jellegek.Contains(sz.FOGJEL) && (koltseghelyKod == "" || (sz.KTGHELY != null && sz.KTGHELY.Kod == koltseghelyKod))).ToList();
+        }
+
+        /// <summary>
+        /// A kiválasztott cég típusba tartozó jogviszonyai; csak az aktívak: a kiválasztott hónap előtt ki nem lépettek
+        /// </summary>
+        public IEnumerable<JOGVISZONY> Jogviszonyok(Szamfejtes.Tipus tipus, bool csakAktivak)
+        {
+            var jellegek = Szamfejtes.JellegekTipusbol(tipus);
+            return Szemelyek(false).SelectMany(sz => sz.JOGVISZONY)
+                .Where(j => jellegek.Contains(j.FoglalkozasJellege) && (!csakAktivak || j.KILEPES == null || j.KILEPES >= Segedeszkoz.HonapEleje(Globalis.AktualisHonapInt))).ToList();
+        }
+
+        /// <summary>
+        /// A kiválasztott cég személyei; csak az aktívak: akiknek van a kiválasztott hónap előtt ki nem lépett jogviszonya
+        /// </summary>
+        public IEnumerable<SZEMELY> Szemelyek(bool csakAktivak)
+        {
+            return DbForintBer.SZEMELY.Where(sz => sz.VAzon == Globalis.AktualisVAzon
+                && (!csakAktivak || sz.JOGVISZONY.Any(j => j.KILEPES == null || j.KILEPES >= Segedeszkoz.HonapEleje(Globalis.AktualisHonapInt)))).ToList();
         }
     }
 

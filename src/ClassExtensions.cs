@@ -81,5 +81,23 @@ namespace ClassExtensions
             }
             return masolat;
         }
+
+        /// <summary>
+        /// A dátum a két határ között van, a határokat is beleértve
+        /// </summary>
+        public static bool In(this DateTime datum, DateTime tol, DateTime ig)
+        {
+            return tol <= datum && datum <= ig;
+        }
+
+        public static bool NullOrEmpty(this string szoveg)
+        {
+            return string.IsNullOrEmpty(szoveg);
+        }
+
+        public static bool NotNullOrEmpty(this string szoveg)
+        {
+            return !string.IsNullOrEmpty(szoveg);
+        }
     }
 }

@@ -143,6 +143,7 @@ namespace Ber
         [InverseProperty("VALLAL")] public EntityCollection<OLMImportBeallitas> OLMImportBeallitas { get; set; }
         [InverseProperty("VALLAL")] public EntityCollection<OnellenorzesAdatlapAdat> OnellenorzesAdatlapAdat { get; set; }
         [InverseProperty("VALLAL")] public EntityCollection<KontirElemAdat> KontirElemAdat { get; set; }
+        public string VTIPUS { get; set; }
     }
 
     public class SZEMELY : EntityObject
@@ -183,6 +184,9 @@ namespace Ber
         [InverseProperty("SZEMELY")] public EntityCollection<Csatolmany> Csatolmany { get; set; }
         [InverseProperty("SZEMELY")] public EntityCollection<SzemelySZJAAdat> SzemelySZJAAdat { get; set; }
         [InverseProperty("SZEMELY")] public EntityCollection<SZJAAdatlapAdat> SZJAAdatlapAdat { get; set; }
+        public string TAJ { get; set; }
+        public string ADOAZON { get; set; }
+        public string BANKSZ { get; set; }
     }
 
     public class JOGVISZONY : EntityObject
@@ -212,6 +216,44 @@ namespace Ber
         public string MUNKATR { get; set; }
         public decimal HETIMIDO { get; set; }
         [InverseProperty("JOGVISZONY")] public EntityCollection<SZAMFEJT> SZAMFEJT { get; set; }
+        public decimal? HAVIBER { get; set; }
+        public decimal? ORABER { get; set; }
+        public string BERFIZMOD { get; set; }
+        public int? KTGAZON { get; set; }
+        [ForeignKey("KTGAZON")] public KTGHELY KTGHELY1 { get; set; }
+        public short? SZABELEV { get; set; }
+        public short? ALAPSZAB { get; set; }
+        public short? SZABGYER { get; set; }
+        public short? SZABEGY { get; set; }
+        public int? SzabadsagEgyebAranyositando { get; set; }
+        public DateTime? MunkKeretKezdete { get; set; }
+        public bool? KATAValasztasa { get; set; }
+
+        /// <summary>
+        /// Órabéres, ha havibére nincs
+        /// </summary>
+        public bool Oraberes
+        {
+            get { return (HAVIBER ?? 0) == 0 && (ORABER ?? 0) != 0; }
+        }
+
+        /// <summary>
+        /// A jogviszony havibére a napon; a jogviszonyon kívül null
+        /// </summary>
+        public decimal? HaviberIdopontban(DateTime datum)
+        {
+            return Fennall(datum) ? HAVIBER : null;
+        }
+
+        public decimal? OraberIdopontban(DateTime datum)
+        {
+            return Fennall(datum) ? ORABER : null;
+        }
+
+        private bool Fennall(DateTime datum)
+        {
+            return (BELEPES == null || BELEPES <= datum) && (KILEPES == null || datum <= KILEPES);
+        }
     }
 
     public class SZAMFEJT : EntityObject
@@ -232,6 +274,150 @@ namespace Ber
         [InverseProperty("SZAMFEJT")] public EntityCollection<SzamfejtFelosztas> SzamfejtFelosztas { get; set; }
         [InverseProperty("SZAMFEJT")] public EntityCollection<TeljBerFelosztas> TeljBerFelosztas { get; set; }
         [InverseProperty("SZAMFEJT")] public EntityCollection<SzamfejtModositottAdat> SzamfejtModositottAdat { get; set; }
+        public bool AKTUALIS { get; set; }
+        public bool HOKOZI { get; set; }
+        public int? KTGAZON { get; set; }
+        [ForeignKey("KTGAZON")] public KTGHELY KTGHELY { get; set; }
+        public string NevTitulus { get; set; }
+        public string NevVezeteknev { get; set; }
+        public string NevUtonev { get; set; }
+        public string Adoazonosito { get; set; }
+        public DateTime? Kilepes { get; set; }
+        public DateTime SzamfejtesKezdet { get; set; }
+        public DateTime SzamfejtesVeg { get; set; }
+        public string FOGJEL { get; set; }
+        public string FOGMOD { get; set; }
+        public string BERFIZMOD { get; set; }
+        public string BerezesiForma { get; set; }
+        public string EgyszKotelezoenFizBer { get; set; }
+        public int? EgyebSzerzodesTipusa { get; set; }
+        public string EgyebJogviszonyMegnevezese { get; set; }
+        public short? KERETHO { get; set; }
+        public bool? ELTEROMUNK { get; set; }
+        public decimal HaviBer { get; set; }
+        public decimal OraBer { get; set; }
+        public decimal TeljesitmenyBer { get; set; }
+        public decimal TeljesitmenySzazalek { get; set; }
+        public decimal LedolgozottNapokSzama { get; set; }
+        public decimal? KeziLedolgozottNapokSzama { get; set; }
+        public decimal LedolgozottOrakSzama { get; set; }
+        public decimal? KeziLedolgozottOrakSzama { get; set; }
+        public decimal AlapBer { get; set; }
+        public decimal? KeziAlapBer { get; set; }
+        public decimal OsszesBer { get; set; }
+        public decimal NemRendszeresJovedelemDija { get; set; }
+        public decimal EgyebJuttatasokDijaAdoAlap { get; set; }
+        public decimal BetegSzabEllatasDija { get; set; }
+        public decimal BetegszabadsagKorrekcioPenz { get; set; }
+        public decimal BetegszabadsagKorrekcioNap { get; set; }
+        public decimal FelmentesiIdoOsszesNapok { get; set; }
+        public decimal? KifizetedoOsszeg { get; set; }
+        public decimal OsszesLehetsegesSzabadsag { get; set; }
+        public decimal EgyszerusitettKozteher { get; set; }
+        public decimal FelhasznalioSzerzodesDijarany { get; set; }
+        public decimal? KeziFizSzabadsagOra { get; set; }
+        public decimal? FizSzabadsagOra { get; set; }
+        public decimal? KeziBetegSzabadsagOra { get; set; }
+        public decimal? BetegSzabadsagOra { get; set; }
+        public decimal? KeziFizUnnOra { get; set; }
+        public decimal? FizUnnOra { get; set; }
+        public decimal? KeziFizIgazolTavolOra { get; set; }
+        public decimal? FizIgazoltTavolOra { get; set; }
+        public decimal? KeziFizApakMunkKedvOra { get; set; }
+        public decimal? FizApakMunkKedvOra { get; set; }
+        public decimal? KeziFizAllasidoOra { get; set; }
+        public decimal? FizAllasidoOra { get; set; }
+        public decimal? KeziFizKereseptelenTavolOra { get; set; }
+        public decimal? FizKereseptelenTavolOra { get; set; }
+        public decimal NyugdijJarulekAlap { get; set; }
+        public decimal NyugdijjJarulekOsszeg { get; set; }
+        public decimal CsaladiKedvNyugdijjarOsszeg { get; set; }
+        public decimal TermEgeszsegBiztJarulekAlap { get; set; }
+        public decimal TermEgeszsegBiztJarulekOsszeg { get; set; }
+        public decimal CsaladiKedvTermbenijarOsszeg { get; set; }
+        public decimal PenzbeliEgeszsegBiztJarulekAlap { get; set; }
+        public decimal PenzbeliEgeszsegBiztJarulekOsszeg { get; set; }
+        public decimal CsaladiKedvPenzbenijarOsszeg { get; set; }
+        public decimal MunkaeroPiaciJarulekAlap { get; set; }
+        public decimal MunkaeroPiaciJarulekOsszeg { get; set; }
+        public decimal? EHOMunkavallalo14Alap { get; set; }
+        public decimal EHOMunkavallaloOsszeg { get; set; }
+        public decimal SZJAAlap { get; set; }
+        public decimal SZJAMerteke { get; set; }
+        public decimal NemOsszevonandoAdoalap { get; set; }
+        public decimal NemOsszevonandoSZJA_ { get; set; }
+        public decimal SZJALenemvonhatoOsszeg { get; set; }
+        public decimal OsszevontAdoAlap { get; set; }
+        public decimal EltartottKedvezmenyErteke { get; set; }
+        public decimal HazasKedvezmenyErteke { get; set; }
+        public decimal SzemelyiKedvMerteke { get; set; }
+        public decimal EKHOsJovedelem { get; set; }
+        public decimal EKHOSZJAMaganszemelyOszeg { get; set; }
+        public decimal EKHONyugdijjarulekMaganszemelyOsszeg { get; set; }
+        public decimal EKHOTermEgbiztJarulekMaganszemelyOsszeg { get; set; }
+        public decimal EKHOEGTOsszeg { get; set; }
+        public decimal EKHONyugdijasOssszeg { get; set; }
+        public decimal EKHOMunkaadoOsszeg { get; set; }
+        public decimal SzocHoAdoAlap { get; set; }
+        public decimal? SzochoKedv000SzazAlap { get; set; }
+        public decimal? SzochoKedv100SzazAlap { get; set; }
+        public decimal? SzochoKedv125SzazAlap { get; set; }
+        public decimal? SzochoKedv135SzazAlap { get; set; }
+        public decimal? SzochoKedv200SzazAlap { get; set; }
+        public decimal? SzakkepzNemIgenyloMunkKedvOsszeg { get; set; }
+        public decimal? MGazdasagbanFoglKedvOsszeg { get; set; }
+        public decimal? SzocHoAlatt25KedvOsszeg { get; set; }
+        public decimal? SzocHoFelett55KedvOsszeg { get; set; }
+        public decimal? TartosAllaskeresoKedvOsszeg { get; set; }
+        public decimal? GyedetKovetoKedvOsszeg { get; set; }
+        public decimal? GyedetKoveto3GYKedvOsszeg { get; set; }
+        public decimal? SzabadValZonaKedvOsszeg { get; set; }
+        public decimal? KutatokUtaniKedvOsszeg { get; set; }
+        public decimal? DoktorjeloltUtaniKedvOsszeg { get; set; }
+        public decimal? ReszmunkaidosKedvOsszeg { get; set; }
+        public decimal? RehabilitaciosKartyaKedvOsszeg { get; set; }
+        public decimal? MegvaltozottMunkakepessegKedvOsszeg { get; set; }
+        public decimal? Alatt25PalyakezdoKedvOsszeg { get; set; }
+        public decimal? SzochoKedv_KozfoglalkoztatasiKedvOsszeg { get; set; }
+        public decimal? KarrierHidKedvOsszeg { get; set; }
+        public decimal SzocHoKedvezmeny { get; set; }
+        public decimal SzocHoOsszeg { get; set; }
+        public decimal? SzakkepzesiJarulekAlap { get; set; }
+        public decimal? SzakkepzesiJarulekOsszeg { get; set; }
+        public decimal SZJAMunkaltatoBerenKivuli { get; set; }
+        public decimal SZJAMunkaltatoNemBerenKivuli { get; set; }
+        public decimal EHO14MunkaltatoBerenKivuli { get; set; }
+        public decimal EHO27MunkaltatoNemBerenKivuli { get; set; }
+        public decimal EHO27SzakmunkasTanuloOsszeg { get; set; }
+        public decimal EHO27HallgatoiSzerzOsszeg { get; set; }
+        public decimal EHO27MunkaltatoOsszevonando { get; set; }
+        public decimal? EUSzolgaltatasiJarulekOsszeg { get; set; }
+        public decimal NugdijJarulekAlapFelszDij { get; set; }
+        public decimal NugdijJarulekOsszegFelszDij { get; set; }
+        public decimal? KorkedvezmenyBiztositasiJarulekAlap { get; set; }
+        public decimal? KorkedvezmenyBiztositasiJarulekOsszeg { get; set; }
+        public decimal KATAOsszeg { get; set; }
+        public decimal? KIVAAlap { get; set; }
+        public decimal? KIVAKedvAlap { get; set; }
+        public decimal? KIVAAdoOsszeg { get; set; }
+        public decimal? KIVAAlatt25PalyakezdoKedvOsszeg { get; set; }
+        public decimal? KIVATartosAllaskereso1Ev2EvKedvOsszeg { get; set; }
+        public decimal? KIVATartosAllaskereso3EvKedvOsszeg { get; set; }
+        public decimal? KIVAGyedetKoveto1Ev2EvKedvOsszeg { get; set; }
+        public decimal? KIVAGyedetKoveto3EvKedvOsszeg { get; set; }
+        public decimal? KIVAGyedetKoveto3GY2EvKedvOsszeg { get; set; }
+        public decimal? KIVAGyedetKoveto3GY3EvKedvOsszeg { get; set; }
+        public decimal? KIVAAlatt25KedvOsszeg { get; set; }
+        public decimal? KIVAFelett55KedvOsszeg { get; set; }
+        public decimal? KIVASzakkepzNemIgenyloMunkKedvOsszeg_ { get; set; }
+
+        /// <summary>
+        /// A számfejtéskori név: titulus, vezetéknév, utónév
+        /// </summary>
+        public string TeljesNev()
+        {
+            return ((NevTitulus ?? "") + " " + NevVezeteknev + " " + NevUtonev).Trim();
+        }
     }
 
     public class KTGHELY : EntityObject
@@ -489,6 +675,11 @@ namespace Ber
         [ForeignKey("SZAMFAZON")] public SZAMFEJT SZAMFEJT { get; set; }
         public int POTAZON { get; set; }
         [ForeignKey("POTAZON")] public POTLEK POTLEK { get; set; }
+        public decimal? ORA { get; set; }
+        public decimal? ORABER { get; set; }
+        public decimal? KeziOraber { get; set; }
+        public decimal? KeziOsszeg { get; set; }
+        public decimal? Osszeg { get; set; }
     }
 
     public class SZEJUT : EntityObject
@@ -498,6 +689,25 @@ namespace Ber
         [ForeignKey("SZAMFAZON")] public SZAMFEJT SZAMFEJT { get; set; }
         public int EGYEBAZ { get; set; }
         [ForeignKey("EGYEBAZ")] public EGYEBJUT EGYEBJUT { get; set; }
+        public string SzamitasiMod { get; set; }
+        public decimal? KeziOsszeg { get; set; }
+        public decimal OSSZEG { get; set; }
+        public decimal? KeziAdoAlap { get; set; }
+        public decimal AdoAlap { get; set; }
+        public decimal? KeziBerenKivuliOsszeg { get; set; }
+        public decimal BerenKivuliOsszeg { get; set; }
+        public decimal? EURO { get; set; }
+        public decimal? ARFOLYAM { get; set; }
+        public decimal? NAP { get; set; }
+        public decimal? Oraszam { get; set; }
+        public decimal? SZJAMerteke { get; set; }
+        public decimal EKHOsJovedelem { get; set; }
+        public decimal EKHOSZJAMaganszemelyOszeg { get; set; }
+        public decimal EKHONyugdijjarulekMaganszemelyOsszeg { get; set; }
+        public decimal EKHOTermEgbiztJarulekMaganszemelyOsszeg { get; set; }
+        public decimal EKHOEGTOsszeg { get; set; }
+        public decimal EKHONyugdijasOssszeg { get; set; }
+        public decimal EKHOMunkaadoOsszeg { get; set; }
     }
 
     public class SZLEVON : EntityObject
@@ -507,6 +717,12 @@ namespace Ber
         [ForeignKey("SZAMFAZON")] public SZAMFEJT SZAMFEJT { get; set; }
         public int LEVAZON { get; set; }
         [ForeignKey("LEVAZON")] public Levonas Levonas { get; set; }
+        public decimal? TENYLEV { get; set; }
+        public string KedvBankSzamlaszam { get; set; }
+        public string Kedvezmenyezett { get; set; }
+        public string KedvCim { get; set; }
+        public string UtalasKozlemeny { get; set; }
+        public string BirosagiHatarozat { get; set; }
     }
 
     public class SZNEMREND : EntityObject
@@ -516,6 +732,10 @@ namespace Ber
         [ForeignKey("SZAMFAZON")] public SZAMFEJT SZAMFEJT { get; set; }
         public int NEMRAZ { get; set; }
         [ForeignKey("NEMRAZ")] public NemRend NemRend { get; set; }
+        public string NEMRJELL { get; set; }
+        public decimal? NAPOK { get; set; }
+        public decimal? KeziOsszeg { get; set; }
+        public decimal? OSSZEG { get; set; }
     }
 
     public class SZTAVOL : EntityObject
@@ -524,6 +744,14 @@ namespace Ber
         public int SZAMFAZON { get; set; }
         [ForeignKey("SZAMFAZON")] public SZAMFEJT SZAMFEJT { get; set; }
         public int TAVOKAZ { get; set; }
+        [ForeignKey("TAVOKAZ")] public TAVOK TAVOK { get; set; }
+        public decimal NapokSzama { get; set; }
+        public decimal OrakSzama { get; set; }
+        public decimal? KeziOsszeg { get; set; }
+        public decimal OSSZEG { get; set; }
+        public bool? FIZETETT { get; set; }
+        public short? TOL { get; set; }
+        public short? IG { get; set; }
     }
 
     public class SZTBEL : EntityObject
@@ -533,6 +761,7 @@ namespace Ber
         [ForeignKey("SZAMFAZON")] public SZAMFEJT SZAMFEJT { get; set; }
         public int ELLAZON { get; set; }
         [ForeignKey("ELLAZON")] public TBELLATAS TBELLATAS { get; set; }
+        public decimal ELLATAS { get; set; }
     }
 
     public class SzamfejtFelosztas : EntityObject
@@ -578,6 +807,7 @@ namespace Ber
         [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
         public string ADLAPSOR { get; set; }
         public decimal? LevonhatoFT { get; set; }
+        public string EGYEBNEV { get; set; }
     }
 
     public class Levonas : EntityObject
@@ -586,6 +816,7 @@ namespace Ber
         public string VAzon { get; set; }
         [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
         public string ADLAPSOR { get; set; }
+        public string LEVNEV { get; set; }
     }
 
     public class NemRend : EntityObject
@@ -594,6 +825,7 @@ namespace Ber
         public string VAzon { get; set; }
         [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
         public string ADLAPSOR { get; set; }
+        public string NEMRNEV { get; set; }
     }
 
     public class POTLEK : EntityObject
@@ -601,11 +833,14 @@ namespace Ber
         [Key] public int POTAZON { get; set; }
         public string VAzon { get; set; }
         [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
+        public string POTNEV { get; set; }
     }
 
     public class TBELLATAS : EntityObject
     {
         [Key] public int ELLAZON { get; set; }
+        public string BEVKOD { get; set; }
+        public string ELLNEV { get; set; }
     }
 
     public class FEOR : EntityObject
@@ -656,6 +891,7 @@ namespace Ber
     public class TAVOK : EntityObject
     {
         [Key] public int TAVOKAZ { get; set; }
+        public string NEV { get; set; }
     }
 
     public class KontirElem : EntityObject

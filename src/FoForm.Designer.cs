@@ -22,6 +22,16 @@ namespace Ber
             this.kilepesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.riportokMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.cegTorzsKartonMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.berlapMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.kimutatasBerpotlekMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.kimutatasEgyebJuttatasMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.kimutatasLevonasMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.kimutatasNemRendszMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.kivaKedvMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.egyszFoglJovedelmeMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.szemelyekMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.tbKifLetszamMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.szabadsagOsszesitoMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.nyomtatvanyokMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.torzsadatokMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.adatatvetelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -67,7 +77,7 @@ namespace Ber
             // 
             // riportokMenuItem
             // 
-            this.riportokMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.cegTorzsKartonMenuItem });
+            this.riportokMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.cegTorzsKartonMenuItem, this.berlapMenuItem, this.kimutatasBerpotlekMenuItem, this.kimutatasEgyebJuttatasMenuItem, this.kimutatasLevonasMenuItem, this.kimutatasNemRendszMenuItem, this.kivaKedvMenuItem, this.egyszFoglJovedelmeMenuItem, this.szemelyekMenuItem, this.tbKifLetszamMenuItem, this.szabadsagOsszesitoMenuItem });
             this.riportokMenuItem.Name = "riportokMenuItem";
             this.riportokMenuItem.Text = "Riportok";
             // 
@@ -76,6 +86,66 @@ namespace Ber
             this.cegTorzsKartonMenuItem.Name = "cegTorzsKartonMenuItem";
             this.cegTorzsKartonMenuItem.Text = "Cég törzskarton";
             this.cegTorzsKartonMenuItem.Click += new System.EventHandler(this.cegTorzsKartonMenuItem_Click);
+            // 
+            // berlapMenuItem
+            // 
+            this.berlapMenuItem.Name = "berlapMenuItem";
+            this.berlapMenuItem.Text = "Bérlap";
+            this.berlapMenuItem.Click += new System.EventHandler(this.berlapMenuItem_Click);
+            // 
+            // kimutatasBerpotlekMenuItem
+            // 
+            this.kimutatasBerpotlekMenuItem.Name = "kimutatasBerpotlekMenuItem";
+            this.kimutatasBerpotlekMenuItem.Text = "Kimutatás: bérpótlékok";
+            this.kimutatasBerpotlekMenuItem.Click += new System.EventHandler(this.kimutatasBerpotlekMenuItem_Click);
+            // 
+            // kimutatasEgyebJuttatasMenuItem
+            // 
+            this.kimutatasEgyebJuttatasMenuItem.Name = "kimutatasEgyebJuttatasMenuItem";
+            this.kimutatasEgyebJuttatasMenuItem.Text = "Kimutatás: egyéb juttatások";
+            this.kimutatasEgyebJuttatasMenuItem.Click += new System.EventHandler(this.kimutatasEgyebJuttatasMenuItem_Click);
+            // 
+            // kimutatasLevonasMenuItem
+            // 
+            this.kimutatasLevonasMenuItem.Name = "kimutatasLevonasMenuItem";
+            this.kimutatasLevonasMenuItem.Text = "Kimutatás: levonások";
+            this.kimutatasLevonasMenuItem.Click += new System.EventHandler(this.kimutatasLevonasMenuItem_Click);
+            // 
+            // kimutatasNemRendszMenuItem
+            // 
+            this.kimutatasNemRendszMenuItem.Name = "kimutatasNemRendszMenuItem";
+            this.kimutatasNemRendszMenuItem.Text = "Kimutatás: nem rendszeres jövedelmek";
+            this.kimutatasNemRendszMenuItem.Click += new System.EventHandler(this.kimutatasNemRendszMenuItem_Click);
+            // 
+            // kivaKedvMenuItem
+            // 
+            this.kivaKedvMenuItem.Name = "kivaKedvMenuItem";
+            this.kivaKedvMenuItem.Text = "KIVA kedvezmény";
+            this.kivaKedvMenuItem.Click += new System.EventHandler(this.kivaKedvMenuItem_Click);
+            // 
+            // egyszFoglJovedelmeMenuItem
+            // 
+            this.egyszFoglJovedelmeMenuItem.Name = "egyszFoglJovedelmeMenuItem";
+            this.egyszFoglJovedelmeMenuItem.Text = "Egyszerűsített foglalkoztatottak jövedelme";
+            this.egyszFoglJovedelmeMenuItem.Click += new System.EventHandler(this.egyszFoglJovedelmeMenuItem_Click);
+            // 
+            // szemelyekMenuItem
+            // 
+            this.szemelyekMenuItem.Name = "szemelyekMenuItem";
+            this.szemelyekMenuItem.Text = "Személyek";
+            this.szemelyekMenuItem.Click += new System.EventHandler(this.szemelyekMenuItem_Click);
+            // 
+            // tbKifLetszamMenuItem
+            // 
+            this.tbKifLetszamMenuItem.Name = "tbKifLetszamMenuItem";
+            this.tbKifLetszamMenuItem.Text = "TB kifizetőhelyi létszám";
+            this.tbKifLetszamMenuItem.Click += new System.EventHandler(this.tbKifLetszamMenuItem_Click);
+            // 
+            // szabadsagOsszesitoMenuItem
+            // 
+            this.szabadsagOsszesitoMenuItem.Name = "szabadsagOsszesitoMenuItem";
+            this.szabadsagOsszesitoMenuItem.Text = "Szabadság összesítő";
+            this.szabadsagOsszesitoMenuItem.Click += new System.EventHandler(this.szabadsagOsszesitoMenuItem_Click);
             // 
             // nyomtatvanyokMenuItem
             // 
@@ -169,6 +239,16 @@ namespace Ber
         private System.Windows.Forms.ToolStripMenuItem kilepesMenuItem;
         private System.Windows.Forms.ToolStripMenuItem riportokMenuItem;
         private System.Windows.Forms.ToolStripMenuItem cegTorzsKartonMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem berlapMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem kimutatasBerpotlekMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem kimutatasEgyebJuttatasMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem kimutatasLevonasMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem kimutatasNemRendszMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem kivaKedvMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem egyszFoglJovedelmeMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem szemelyekMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem tbKifLetszamMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem szabadsagOsszesitoMenuItem;
         private System.Windows.Forms.ToolStripMenuItem nyomtatvanyokMenuItem;
         private System.Windows.Forms.ToolStripMenuItem torzsadatokMenuItem;
         private System.Windows.Forms.ToolStripMenuItem adatatvetelMenuItem;

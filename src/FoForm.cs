@@ -5,6 +5,7 @@ namespace Ber
     using System.Linq;
     using System.Windows.Forms;
     using Ber.Grafikon;
+    using Velsavex;
 
     /// <summary>
     /// A főablak: cég és hónap választása, a grafikonok és a menü
@@ -112,6 +113,142 @@ namespace Ber
         private void kilepesMenuItem_Click(object sender, EventArgs e)
         {
             Close();
+        }
+
+        /// <summary>
+        /// Választások egy ablakban: egy jelölőnégyzet kérdésenként, és ha kell, a szűrt költséghelyek kódjai vesszővel;
+        /// elvetésre null
+        /// </summary>
+        private bool[] Valasztas(string cim, bool koltseghelyKodok, out List<string> szurtKodok, params string[] kerdesek)
+        {
+            var panel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown };
+            var jelolok = kerdesek.Select(k => new CheckBox { Text = k, AutoSize = true }).ToArray();
+            panel.Controls.AddRange(jelolok);
+            var kodok = new TextBox { Width = 300 };
+            if (koltseghelyKodok)
+            {
+                panel.Controls.Add(new Label { Text = "Csak ezek a költséghelyek (kódok vesszővel, üresen mind):", AutoSize = true });
+                panel.Controls.Add(kodok);
+            }
+            var ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
+            panel.Controls.Add(ok);
+            using (var ablak = new Form { Text = cim, Width = 420, Height = 120 + 30 * (kerdesek.Length + (koltseghelyKodok ? 2 : 0)), AcceptButton = ok, StartPosition = FormStartPosition.CenterParent })
+            {
+                ablak.Controls.Add(panel);
+                szurtKodok = null;
+                if (ablak.ShowDialog(this) != DialogResult.OK)
+                {
+                    return null;
+                }
+                szurtKodok = kodok.Text.Split(',').Select(k => k.Trim()).Where(k => k != "").ToList();
+                return jelolok.Select(j => j.Checked).ToArray();
+            }
+        }
+
+        private static void Megjelenit(RiportAlap riport, bool eves)
+        {
+            riport.Idoszak = eves ? RiportAlap.RiportIdoszak.Eves : RiportAlap.RiportIdoszak.Havi;
+            riport.Megjelenit();
+        }
+
+        private void berlapMenuItem_Click(object sender, EventArgs e)
+        {
+            var lista = new ListBox { Dock = DockStyle.Fill, DisplayMember = "Value", ValueMember = "Key" };
+            lista.DataSource = Adatbazis.DB.AktualisSzamfejtesek((short)Globalis.AktualisHonapInt, (short)Globalis.AktualisHonapInt, true, false)
+                .Select(sz => new KeyValuePair<SZAMFEJT, string>(sz, sz.TeljesNev() + (sz.HOKOZI ? " (hóközi)" : ""))).ToList();
+            var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
+            using (var ablak = new Form { Text = "Bérlap: számfejtés", Width = 400, Height = 400, AcceptButton = ok, StartPosition = FormStartPosition.CenterParent })
+            {
+                ablak.Controls.Add(lista);
+                ablak.Controls.Add(ok);
+                if (ablak.ShowDialog(this) != DialogResult.OK || lista.SelectedValue == null)
+                {
+                    return;
+                }
+            }
+            var szamfejtes = (SZAMFEJT)lista.SelectedValue;
+            var tipus = Enum.GetValues(typeof(Szamfejtes.Tipus)).Cast<Szamfejtes.Tipus>().FirstOrDefault(t => Szamfejtes.JellegekTipusbol(t).Contains(szamfejtes.FOGJEL));
+            new BerlapRiport(szamfejtes.SZAMFAZON, tipus) { LatszikMKeret = true, LatszikSzocho = true }.Megjelenit();
+        }
+
+        private void kimutatasBerpotlekMenuItem_Click(object sender, EventArgs e)
+        {
+            List<string> szurtKodok;
+            var v = Valasztas("Bérpótlékok", true, out szurtKodok, "Éves", "Költséghelyenként");
+            if (v != null)
+            {
+                Megjelenit(new KimutatasBerpotlekRiport(Globalis.AktualisHonapInt, Adatbazis.DB.DbForintBer.POTLEK.Where(p => p.VAzon == Globalis.AktualisVAzon).Select(p => p.POTAZON).ToList(), v[1], szurtKodok.Count > 0, szurtKodok), v[0]);
+            }
+        }
+
+        private void kimutatasEgyebJuttatasMenuItem_Click(object sender, EventArgs e)
+        {
+            List<string> szurtKodok;
+            var v = Valasztas("Egyéb juttatások", true, out szurtKodok, "Éves", "Aláírás helye", "Csak nem pénzbeni", "Költséghelyenként", "Költséghelyenként új lapra");
+            if (v != null)
+            {
+                Megjelenit(new KimutatasEgyebJuttatasRiport(Globalis.AktualisHonapInt, Adatbazis.DB.DbForintBer.EGYEBJUT.Where(j => j.VAzon == Globalis.AktualisVAzon).Select(j => j.EGYEBAZ).ToList(), v[1], v[2], v[3], szurtKodok.Count > 0, szurtKodok, v[4]), v[0]);
+            }
+        }
+
+        private void kimutatasLevonasMenuItem_Click(object sender, EventArgs e)
+        {
+            List<string> szurtKodok;
+            var v = Valasztas("Levonások", true, out szurtKodok, "Éves", "Költséghelyenként");
+            if (v != null)
+            {
+                Megjelenit(new KimutatasLevonasRiport(Globalis.AktualisHonapInt, Adatbazis.DB.DbForintBer.Levonas.Where(l => l.VAzon == Globalis.AktualisVAzon).Select(l => l.LEVAZON).ToList(), v[1], szurtKodok.Count > 0, szurtKodok), v[0]);
+            }
+        }
+
+        private void kimutatasNemRendszMenuItem_Click(object sender, EventArgs e)
+        {
+            List<string> szurtKodok;
+            var v = Valasztas("Nem rendszeres jövedelmek", true, out szurtKodok, "Éves", "Költséghelyenként");
+            if (v != null)
+            {
+                Megjelenit(new KimutatasNemRendszRiport(Globalis.AktualisHonapInt, Adatbazis.DB.DbForintBer.NemRend.Where(n => n.VAzon == Globalis.AktualisVAzon).Select(n => n.NEMRAZ).ToList(), v[1], szurtKodok.Count > 0, szurtKodok), v[0]);
+            }
+        }
+
+        private void kivaKedvMenuItem_Click(object sender, EventArgs e)
+        {
+            List<string> szurtKodok;
+            var v = Valasztas("KIVA kedvezmény", false, out szurtKodok, "Költséghelyenként");
+            if (v != null)
+            {
+                new KIVAKedvRiport(v[0]).Megjelenit();
+            }
+        }
+
+        private void egyszFoglJovedelmeMenuItem_Click(object sender, EventArgs e)
+        {
+            List<string> szurtKodok;
+            var v = Valasztas("Egyszerűsített foglalkoztatottak jövedelme", false, out szurtKodok, "Havi (különben éves)", "Mind (különben csak a határ felettiek)");
+            if (v != null)
+            {
+                new EgyszFoglJovedelmeRiport(v[0], v[1]).Megjelenit();
+            }
+        }
+
+        private void szemelyekMenuItem_Click(object sender, EventArgs e)
+        {
+            new SzemelyekRiport().Megjelenit();
+        }
+
+        private void tbKifLetszamMenuItem_Click(object sender, EventArgs e)
+        {
+            new TBKifLetszamRiport().Megjelenit();
+        }
+
+        private void szabadsagOsszesitoMenuItem_Click(object sender, EventArgs e)
+        {
+            List<string> szurtKodok;
+            var v = Valasztas("Szabadság összesítő", false, out szurtKodok, "Költséghelyenként", "Csak az aktívak", "Költséghelyenként új lapra");
+            if (v != null)
+            {
+                new SzabadsagOsszesitoRiport(v[0], v[1], v[2]).Megjelenit();
+            }
         }
     }
 }

@@ -52,6 +52,11 @@ namespace Ber
 
         public static int AktualisHonapInt = 1;
 
+        public static int szamfejtesiEv
+        {
+            get { return SzamfejtesiEvInt; }
+        }
+
         public static DateTime AktualisSzamfejtesiDatum
         {
             get { return Segedeszkoz.HonapVege(AktualisHonapInt); }

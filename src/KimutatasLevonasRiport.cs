@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Reporting.WinForms;
-using Adatbazis;
+using static Ber.Adatbazis;
 using ClassExtensions;
 
 namespace Ber

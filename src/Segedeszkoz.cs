@@ -121,7 +121,7 @@ namespace Ber
         /// <summary>
         /// A bankszámlaszám 8 jegyű csoportokban, kötőjellel vagy szóközzel elválasztva; üresre üres
         /// </summary>
-        public static string BankszamlaszamFormazas(string szamlaszam, bool szokozzel)
+        public static string BankszamlaszamFormazas(string szamlaszam, bool szokozzel = false)
         {
             string szamjegyek = new string((szamlaszam ?? "").Where(char.IsDigit).ToArray());
             var csoportok = Enumerable.Range(0, (szamjegyek.Length + 7) / 8).Select(i => szamjegyek.Substring(i * 8, Math.Min(8, szamjegyek.Length - i * 8)));
@@ -180,6 +180,75 @@ namespace Ber
         public static string VAzonMegjelenitFormara(string vazon)
         {
             return vazon.Trim();
+        }
+
+        /// <summary>
+        /// Egy érték és az utolsó nap, ameddig érvényes
+        /// </summary>
+        public class OsszefuzottHistory
+        {
+            public DateTime Veg { get; set; }
+
+            public decimal? Ertek { get; set; }
+        }
+
+        public static string TeljesNev(SZAMFEJT sz)
+        {
+            return sz.TeljesNev();
+        }
+
+        /// <summary>
+        /// Kerekítés 5 forintra (1, 2 lefelé, 3, 4 felfelé 5-re; 6, 7 lefelé 5-re, 8, 9 felfelé); a különbség a kerekített és az eredeti összeg eltérése
+        /// </summary>
+        public static decimal Kerekites5Ft(decimal osszeg, out decimal kerekitesiKulonbseg)
+        {
+            decimal kerekitett = Math.Round(osszeg / 5, MidpointRounding.AwayFromZero) * 5;
+            kerekitesiKulonbseg = kerekitett - osszeg;
+            return kerekitett;
+        }
+
+        /// <summary>
+        /// A jogviszony bére az időszakban: a jogviszony órabére vagy havibére, az időszak végéig
+        /// </summary>
+        public static List<OsszefuzottHistory> OsszefuzBer(JOGVISZONY jogviszony, DateTime kezdet, DateTime veg, bool oraberes)
+        {
+            return new List<OsszefuzottHistory> { new OsszefuzottHistory { Veg = veg, Ertek = oraberes ? jogviszony.OraberIdopontban(veg) : jogviszony.HaviberIdopontban(veg) } };
+        }
+
+        /// <summary>
+        /// TAJ szám hármas csoportokban (123 456 789)
+        /// </summary>
+        public static string TAJFormazas(string taj)
+        {
+            if (taj == null || taj.Length != 9)
+            {
+                return taj;
+            }
+            return taj.Substring(0, 3) + " " + taj.Substring(3, 3) + " " + taj.Substring(6);
+        }
+
+        /// <summary>
+        /// Fájlnév: a név, a cég azonosítója és a dátum (hiányzókra a kiválasztott cég és a számfejtési dátum)
+        /// </summary>
+        public static string CegDatumosString(string nev, string vazon, DateTime? datum)
+        {
+            return nev + "_" + VAzonMegjelenitFormara(vazon ?? Globalis.AktualisVAzon) + "_" + (datum ?? Globalis.AktualisSzamfejtesiDatum).ToString("yyyyMM");
+        }
+
+        /// <summary>
+        /// Időarányos szabadság: az arányosítandó napok (alap, gyermek után, egyéb arányosítandó) a jogviszony évbe eső
+        /// napjaival arányosan, fél napra felfelé kerekítve, hozzá az előző évi és az egyéb szabadság
+        /// </summary>
+        public static int IdoaranyosSzabadsag(JOGVISZONY jogviszony, int? alap, int? gyermek, int? egyebAranyositando, int? elozoEvi, int? egyeb, DateTime? belepes, DateTime? kilepes)
+        {
+            DateTime evEleje = Allando.EvElsoNapja;
+            DateTime evVege = evEleje.AddYears(1).AddDays(-1);
+            DateTime kezdet = belepes != null && belepes > evEleje ? (DateTime)belepes : evEleje;
+            DateTime veg = kilepes != null && kilepes < evVege ? (DateTime)kilepes : evVege;
+            decimal napok = Math.Max(0, (veg - kezdet).Days + 1);
+            decimal aranyositando = (alap ?? 0) + (gyermek ?? 0) + (egyebAranyositando ?? 0);
+            int idoaranyos = (int)Math.Round(aranyositando * napok / ((evVege - evEleje).Days + 1), MidpointRounding.AwayFromZero);
+            return idoaranyos + (elozoEvi ?? 0) + (egyeb ?? 0);
         }
     }
 }

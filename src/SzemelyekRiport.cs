@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Allando;
+using static Ber.Allando;
 using ClassExtensions;
 using Microsoft.Reporting.WinForms;
 

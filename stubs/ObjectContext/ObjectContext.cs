@@ -250,15 +250,7 @@ namespace System.Data.Objects
                 while (reader.Read())
                 {
                     var e = (EntityObject)Activator.CreateInstance(type);
-                    for (int i = 0; i < meta.Scalars.Count; i++)
-                    {
-                        var p = meta.Scalars[i];
-                        var value = FromStore(reader.GetValue(i), p.PropertyType);
-                        if (value != null || Nullable.GetUnderlyingType(p.PropertyType) != null || !p.PropertyType.IsValueType)
-                        {
-                            p.SetValue(e, value);
-                        }
-                    }
+                    ReadScalars(reader, meta, e);
                     if (set.ByKey.ContainsKey(meta.Key.GetValue(e)))
                     {
                         continue;
@@ -288,6 +280,42 @@ namespace System.Data.Objects
                     {
                         r.Property.SetValue(e, parent);
                         AddToInverse(parent, r.Property, e);
+                    }
+                }
+            }
+        }
+
+        private static void ReadScalars(IDataRecord reader, EntityMeta meta, EntityObject e)
+        {
+            for (int i = 0; i < meta.Scalars.Count; i++)
+            {
+                var p = meta.Scalars[i];
+                var value = FromStore(reader.GetValue(i), p.PropertyType);
+                if (value != null || Nullable.GetUnderlyingType(p.PropertyType) != null || !p.PropertyType.IsValueType)
+                {
+                    p.SetValue(e, value);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The scalars of a tracked entity, or of each entity of a collection, are read again from the store; local changes are lost.
+        /// </summary>
+        public void Refresh(RefreshMode refreshMode, object entity)
+        {
+            var entities = entity is IEnumerable ? ((IEnumerable)entity).Cast<EntityObject>().ToList() : new List<EntityObject> { (EntityObject)entity };
+            foreach (var e in entities.Where(e => e.Context == this && e.State != EntityState.Added))
+            {
+                var meta = e.Set.Meta;
+                using (var cmd = Command("SELECT " + string.Join(", ", meta.Scalars.Select(p => "[" + p.Name + "]")) + " FROM [" + e.Set.Name + "] WHERE [" + meta.Key.Name + "] = @k",
+                    new[] { new KeyValuePair<string, object>("k", meta.Key.GetValue(e)) }))
+                using (var reader = cmd.ExecuteReader())
+                {
+                    if (reader.Read())
+                    {
+                        ReadScalars(reader, meta, e);
+                        e.Snapshot = meta.Values(e);
+                        e.State = EntityState.Unchanged;
                     }
                 }
             }
@@ -641,6 +669,11 @@ namespace System.Data.Objects
         public string Name { get; private set; }
 
         public object Value { get; set; }
+    }
+
+    public enum RefreshMode
+    {
+        StoreWins = 1
     }
 
     public sealed class ObjectParameterCollection : List<ObjectParameter>

@@ -58,6 +58,58 @@ namespace Ber
     /// </summary>
     public static class Allando
     {
+        public class FoglalkoztatasJellege : AllandoLista
+        {
+            public static readonly ListBoxDataSource Ostermelo_Vallakozo1 = new ListBoxDataSource("1", "Őstermelő, vállalkozó");
+            public static readonly ListBoxDataSource Alkalmazott2 = new ListBoxDataSource("2", "Alkalmazott");
+            public static readonly ListBoxDataSource SzakmunkasTanulo3 = new ListBoxDataSource("3", "Szakmunkástanuló");
+            public static readonly ListBoxDataSource Kozfoglalkoztatott4 = new ListBoxDataSource("4", "Közfoglalkoztatott");
+            public static readonly ListBoxDataSource Egyeb5 = new ListBoxDataSource("5", "Egyéb jogviszony");
+            public static readonly ListBoxDataSource EgyszerusitettFoglalkoztats6 = new ListBoxDataSource("6", "Egyszerűsített foglalkoztatás");
+            public static readonly ListBoxDataSource Bedolgozo7 = new ListBoxDataSource("7", "Bedolgozó");
+        }
+
+        public class FoglalkoztatasModja : AllandoLista
+        {
+            public static readonly ListBoxDataSource FoFoglalkozas1 = new ListBoxDataSource("1", "Főfoglalkozású");
+            public static readonly ListBoxDataSource MellekFoglalkozas2 = new ListBoxDataSource("2", "Mellékfoglalkozású");
+            public static readonly ListBoxDataSource Nyugdijas3 = new ListBoxDataSource("3", "Nyugdíjas");
+            public static readonly ListBoxDataSource KulfoldiSZMentes4 = new ListBoxDataSource("4", "Külföldi, biztosítás alól mentes");
+        }
+
+        public class BerfizetesModja : AllandoLista
+        {
+            public static readonly ListBoxDataSource Keszpenz1 = new ListBoxDataSource("1", "Készpénz");
+            public static readonly ListBoxDataSource Atutalas2 = new ListBoxDataSource("2", "Átutalás");
+        }
+
+        public class BerezesiForma : AllandoLista
+        {
+            public static readonly ListBoxDataSource Ido1 = new ListBoxDataSource("1", "Időbér");
+            public static readonly ListBoxDataSource IdoesTelj2 = new ListBoxDataSource("2", "Idő- és teljesítménybér");
+            public static readonly ListBoxDataSource Teljesitmeny3 = new ListBoxDataSource("3", "Teljesítménybér");
+        }
+
+        public class KotelezoenFizetendoBer : AllandoLista
+        {
+            public static readonly ListBoxDataSource NincsN = new ListBoxDataSource("N", "Nincs");
+            public static readonly ListBoxDataSource MinimalberM = new ListBoxDataSource("M", "Minimálbér");
+            public static readonly ListBoxDataSource GarantalberminimumG = new ListBoxDataSource("G", "Garantált bérminimum");
+        }
+
+        public class KoltsegelszamoloasiNyilatkozat : AllandoLista
+        {
+            public static readonly ListBoxDataSource NincsNyil0 = new ListBoxDataSource("0", "Nincs nyilatkozat");
+            public static readonly ListBoxDataSource Teteles1 = new ListBoxDataSource("1", "Tételes költségelszámolás");
+            public static readonly ListBoxDataSource Koltseghanyad2 = new ListBoxDataSource("2", "10%-os költséghányad");
+        }
+
+        public class SZJAFizetesModja : AllandoLista
+        {
+            public static readonly ListBoxDataSource IgenI = new ListBoxDataSource("I", "Adóelőleget levon");
+            public static readonly ListBoxDataSource NemN = new ListBoxDataSource("N", "Adóelőleget nem von le");
+        }
+
         public class MunkaidoTipus : AllandoLista
         {
             public static readonly ListBoxDataSource TeljesT = new ListBoxDataSource("T", "teljes");
@@ -92,51 +144,15 @@ namespace Ber
             Szabadság = Tavollet.Fiz_szabadsag_Penzben17
         }
 
-        public class FoglalkoztatasJellege : AllandoLista
-        {
-            public static readonly ListBoxDataSource Ostermelo_Vallakozo1 = new ListBoxDataSource("1", "Őstermelő, vállalkozó");
-            public static readonly ListBoxDataSource Alkalmazott2 = new ListBoxDataSource("2", "Alkalmazott");
-            public static readonly ListBoxDataSource SzakmunkasTanulo3 = new ListBoxDataSource("3", "Szakmunkástanuló");
-            public static readonly ListBoxDataSource Kozfoglalkoztatott4 = new ListBoxDataSource("4", "Közfoglalkoztatott");
-            public static readonly ListBoxDataSource Egyeb5 = new ListBoxDataSource("5", "Egyéb jogviszony");
-            public static readonly ListBoxDataSource EgyszerusitettFoglalkoztats6 = new ListBoxDataSource("6", "Egyszerűsített foglalkoztatás");
-            public static readonly ListBoxDataSource Bedolgozo7 = new ListBoxDataSource("7", "Bedolgozó");
-        }
-
-        public class FoglalkoztatasModja : AllandoLista
-        {
-            public static readonly ListBoxDataSource FoFoglalkozas1 = new ListBoxDataSource("1", "Főfoglalkozású");
-            public static readonly ListBoxDataSource MellekFoglalkozas2 = new ListBoxDataSource("2", "Mellékfoglalkozású");
-            public static readonly ListBoxDataSource Nyugdijas3 = new ListBoxDataSource("3", "Nyugdíjas");
-            public static readonly ListBoxDataSource KulfoldiSZMentes4 = new ListBoxDataSource("4", "Külföldi, biztosítás alól mentes");
-        }
-
         public class NemRendszJelleg : AllandoLista
         {
             public static readonly ListBoxDataSource SzabadsagMegv5 = new ListBoxDataSource("5", "Szabadságmegváltás");
             public static readonly ListBoxDataSource TulvettSzabadsag7 = new ListBoxDataSource("7", "Túlvett szabadság");
         }
 
-        public class BerfizetesModja : AllandoLista
-        {
-            public static readonly ListBoxDataSource Keszpenz1 = new ListBoxDataSource("1", "Készpénz");
-            public static readonly ListBoxDataSource Atutalas2 = new ListBoxDataSource("2", "Átutalás");
-        }
-
-        public class BerezesiForma : AllandoLista
-        {
-            public static readonly ListBoxDataSource IdoesTelj2 = new ListBoxDataSource("2", "Idő- és teljesítménybér");
-            public static readonly ListBoxDataSource Teljesitmeny3 = new ListBoxDataSource("3", "Teljesítménybér");
-        }
-
         public class SzerzodesTipusaEgyebSzamf : AllandoLista
         {
             public static readonly ListBoxDataSource Felhasznalasi2 = new ListBoxDataSource("2", "Felhasználási szerződés");
-        }
-
-        public class KotelezoenFizetendoBer : AllandoLista
-        {
-            public static readonly ListBoxDataSource GarantalberminimumG = new ListBoxDataSource("G", "Garantált bérminimum");
         }
 
         public class VallalkozasTipusa : AllandoLista
@@ -147,6 +163,76 @@ namespace Ber
         public class EgyebjutSzamitasiMod : AllandoLista
         {
             public static readonly ListBoxDataSource NemPenzbeni3 = new ListBoxDataSource("3", "Nem pénzbeni");
+        }
+
+        public class KilepesOk : AllandoLista
+        {
+            public static readonly ListBoxDataSource MunkavallaloiFelmondas1 = new ListBoxDataSource("1", "Munkavállalói felmondás");
+            public static readonly ListBoxDataSource MunkaltatoiFelmondas2 = new ListBoxDataSource("2", "Munkáltatói felmondás");
+            public static readonly ListBoxDataSource KozosMegegyezes3 = new ListBoxDataSource("3", "Közös megegyezés");
+            public static readonly ListBoxDataSource Probaido4 = new ListBoxDataSource("4", "Próbaidő alatti megszüntetés");
+            public static readonly ListBoxDataSource AzonnaliFelmondas5 = new ListBoxDataSource("5", "Azonnali hatályú felmondás");
+            public static readonly ListBoxDataSource Nyugdij6 = new ListBoxDataSource("6", "Nyugdíjba vonulás");
+            public static readonly ListBoxDataSource Halal7 = new ListBoxDataSource("7", "Elhalálozás");
+            public static readonly ListBoxDataSource HatarozSzerzLejar8 = new ListBoxDataSource("8", "Határozott idejű szerződés lejárta");
+        }
+
+        public class SzakmunkasTanJarulekFiz : AllandoLista
+        {
+            public static readonly ListBoxDataSource ElsoFelevtol1 = new ListBoxDataSource("1", "Első félévtől");
+            public static readonly ListBoxDataSource MasodikFelevtol2 = new ListBoxDataSource("2", "Második félévtől");
+            public static readonly ListBoxDataSource NemBiztositott3 = new ListBoxDataSource("3", "Nem biztosított");
+        }
+
+        public class SzakmunkasTanKikepIdeje : AllandoLista
+        {
+            public static readonly ListBoxDataSource Egyeves1 = new ListBoxDataSource("1", "Egy év");
+            public static readonly ListBoxDataSource Keteves2 = new ListBoxDataSource("2", "Két év");
+            public static readonly ListBoxDataSource Harom3 = new ListBoxDataSource("3", "Három év");
+        }
+
+        public class TavolletiDijSzamMod : AllandoLista
+        {
+            public static readonly ListBoxDataSource AModszerA = new ListBoxDataSource("A", "Alapbér és pótlékátlag");
+            public static readonly ListBoxDataSource TModszerT = new ListBoxDataSource("T", "Teljesítménybér átlaga");
+        }
+
+        public class MinJarulekAlap : AllandoLista
+        {
+            public static readonly ListBoxDataSource NincsN = new ListBoxDataSource("N", "Nincs minimum");
+            public static readonly ListBoxDataSource MinimalberM = new ListBoxDataSource("M", "Minimálbér");
+            public static readonly ListBoxDataSource GarantaltG = new ListBoxDataSource("G", "Garantált bérminimum");
+        }
+
+        public class MinJarulekAlapTagSzocho : AllandoLista
+        {
+            public static readonly ListBoxDataSource NincsN = new ListBoxDataSource("N", "Nincs minimum");
+            public static readonly ListBoxDataSource MinimalberM = new ListBoxDataSource("M", "Minimálbér");
+            public static readonly ListBoxDataSource GarantaltG = new ListBoxDataSource("G", "Garantált bérminimum");
+        }
+
+        public class AdofizetesModja : AllandoLista
+        {
+            public static readonly ListBoxDataSource TAO1 = new ListBoxDataSource("1", "Társasági adó");
+            public static readonly ListBoxDataSource SZJA2 = new ListBoxDataSource("2", "Személyi jövedelemadó");
+            public static readonly ListBoxDataSource EVA3 = new ListBoxDataSource("3", "Egyszerűsített vállalkozói adó");
+            public static readonly ListBoxDataSource KATA4 = new ListBoxDataSource("4", "Kisadózó vállalkozások tételes adója");
+            public static readonly ListBoxDataSource KIVA5 = new ListBoxDataSource("5", "Kisvállalati adó");
+        }
+
+        public class EgyeniSZJAFizetesModja : AllandoLista
+        {
+            public static readonly ListBoxDataSource VallalSZJA1 = new ListBoxDataSource("1", "Vállalkozói SZJA");
+            public static readonly ListBoxDataSource Atalanyado2 = new ListBoxDataSource("2", "Átalányadó");
+            public static readonly ListBoxDataSource EVA3 = new ListBoxDataSource("3", "EVA");
+            public static readonly ListBoxDataSource KATA4 = new ListBoxDataSource("4", "KATA");
+        }
+
+        public class HazastarsTipus : AllandoLista
+        {
+            public static readonly ListBoxDataSource Nincs0 = new ListBoxDataSource("0", "Nincs");
+            public static readonly ListBoxDataSource Hazastars1 = new ListBoxDataSource("1", "Házastárs");
+            public static readonly ListBoxDataSource Elettars2 = new ListBoxDataSource("2", "Élettárs");
         }
     }
 }

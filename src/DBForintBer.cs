@@ -114,6 +114,7 @@ namespace Ber
     {
         [Key] public string VAzon { get; set; }
         public string VNEV { get; set; }
+        public int AdofizetesModja { get; set; }
         public int UtolsoLekezeltUzenetSzama { get; set; }
         public bool? NemFotevGyakorlatiKepz { get; set; }
         public bool? KKVnakMinosul { get; set; }
@@ -177,6 +178,12 @@ namespace Ber
         public string LLEPCSO { get; set; }
         public string LEMELET { get; set; }
         public string LAJTO { get; set; }
+        public string EMAIL { get; set; }
+        public string HazasTTipus { get; set; }
+        public string HazasTVezeteknev { get; set; }
+        public string HazasTUtonev { get; set; }
+        public string HazasTAdoazonosito { get; set; }
+        public DateTime? HazasTValtozasDatum { get; set; }
         [InverseProperty("SZEMELY")] public EntityCollection<JOGVISZONY> JOGVISZONY { get; set; }
         [InverseProperty("SZEMELY")] public EntityCollection<ELTARTOTT> ELTARTOTT { get; set; }
         [InverseProperty("SZEMELY")] public EntityCollection<EMLEKEZ> EMLEKEZ { get; set; }
@@ -197,6 +204,127 @@ namespace Ber
         public DateTime? BELEPES { get; set; }
         public DateTime? KILEPES { get; set; }
         public string FoglalkozasJellege { get; set; }
+        public string FOGMOD { get; set; }
+        public string MUNKAKOR { get; set; }
+        public string NAPKEZD { get; set; }
+        public string NAPVEG { get; set; }
+        public string KIFNAP { get; set; }
+        public string BERFORM { get; set; }
+        public string UtalasKozlemeny { get; set; }
+        public string EgyszKotelezoenFizBer { get; set; }
+        public string OSTERMIG { get; set; }
+        public string CSALGAZD { get; set; }
+        public string REGSZAM { get; set; }
+        public string MGADOSZ { get; set; }
+        public string MEGJ { get; set; }
+        public string MinimumJarulekAlap { get; set; }
+        public string MinimumJarulekAlapTagSzocho { get; set; }
+        public string ELLEVONMOD { get; set; }
+        public string MASHOLASZ { get; set; }
+        public string MASHOLNEV { get; set; }
+        public string EVSZJAMOD { get; set; }
+        public string SZAKMTEBE { get; set; }
+        public string SzakmunkasTanuloKepzseiIdeje { get; set; }
+        public string KorkJogositoMunkakor { get; set; }
+        public string KorkMenetesHatarozatSz { get; set; }
+        public string KTGELSZ { get; set; }
+        public string FEORSZAM { get; set; }
+        public string FEORREGI { get; set; }
+        public string JOGCIMAZON { get; set; }
+        public string ALKMINAZON { get; set; }
+        public string TavolletiDijSzamitasiMod { get; set; }
+        public string MODNEV { get; set; }
+        public DateTime? UTMUNKNAP { get; set; }
+        public DateTime? SzemelyiKedvKezdete { get; set; }
+        public DateTime? SzemelyiKedvVege { get; set; }
+        public DateTime? HazasKedvKezdete { get; set; }
+        public DateTime? HazasKedvVege { get; set; }
+        public DateTime? KorkMentesKezdete { get; set; }
+        public DateTime? JOGCIMDAT { get; set; }
+        public DateTime? GYEDMelletiMunkavegzesDatumTol { get; set; }
+        public DateTime? GYEDMelletiMunkavegzesDatumIg { get; set; }
+        public DateTime? GYESMelletiMunkavegzesDatumTol { get; set; }
+        public DateTime? GYESMelletiMunkavegzesDatumIg { get; set; }
+        public DateTime? REHABTOL { get; set; }
+        public DateTime? REHABIG { get; set; }
+        public DateTime? KULFDOLGTOL { get; set; }
+        public DateTime? KULFDOLGIG { get; set; }
+        public DateTime? RESZMUNKDATE { get; set; }
+        public DateTime? Alatt25Felett55KedvDatumtol { get; set; }
+        public DateTime? Alatt25PalyakezdoKedvDatumtol { get; set; }
+        public DateTime? TartosAllaskeresoKedvDatumtol { get; set; }
+        public DateTime? GyedetKovetoKedvDatumtol { get; set; }
+        public DateTime? GyedetKovetoKedvDatumig { get; set; }
+        public DateTime? GyedetKoveto3GYKedvDatumtol { get; set; }
+        public DateTime? GyedetKoveto3GYKedvDatumig { get; set; }
+        public DateTime? SzabadValZonaKedvDatumtol { get; set; }
+        public DateTime? KutatokUtaniKedvDatumtol { get; set; }
+        public DateTime? DoktorjeloltUtaniKedvDatumtol { get; set; }
+        public DateTime? MegvaltozottMunkakepessegDatumtol { get; set; }
+        public DateTime? MegvaltozottMunkakepessegDatumig { get; set; }
+        public DateTime? SzocSzovetkezetTagjaDatumtol { get; set; }
+        public DateTime? KARRIERHIDTOL { get; set; }
+        public DateTime? KARRIERHIDIG { get; set; }
+        public DateTime? MODDATE { get; set; }
+        public int? KILEPOK { get; set; }
+        public int? OstermeloMagasJarNegyedev { get; set; }
+        public decimal? OSTHAVI { get; set; }
+        public decimal? ONALLSZAZ { get; set; }
+        public decimal? EVATBALAP { get; set; }
+        public decimal? HazasKedvMaxOsszeg { get; set; }
+        public decimal? NemEKHOSzerintAdozoOsszeg { get; set; }
+        public decimal? MunkakepessegCsokkenesSzazalek { get; set; }
+        public decimal? TAVDIJNAP { get; set; }
+        public decimal? TAVDIJORA { get; set; }
+        public decimal? ALLASKERFT { get; set; }
+        public short? KERETHO { get; set; }
+        public short? SZABTENYL { get; set; }
+        public bool ELTERO { get; set; }
+        public bool BeosztasNelkOrakKezelese { get; set; }
+        public bool SZAKKEPZKOT { get; set; }
+        public bool OSTNEMH { get; set; }
+        public bool OSTMAGAS { get; set; }
+        public bool NincsSzochoEsEgyeniJarulek { get; set; }
+        public bool KozfoglMunkszunDijazas { get; set; }
+        public bool MASHOLTAG { get; set; }
+        public bool MASHOL36 { get; set; }
+        public bool MVISZONY { get; set; }
+        public bool BESZKOVET { get; set; }
+        public bool JarSzemelyiKedv { get; set; }
+        public bool JarHazasKedvezmeny { get; set; }
+        public bool HozottEHO { get; set; }
+        public bool KorkMentesulFizetes { get; set; }
+        public bool EKHOsKozteherTeljesites { get; set; }
+        public bool KATAMagasabbAdoValasztasa { get; set; }
+        public bool GYEDMelletiMunkavegzes { get; set; }
+        public bool GYESMelletiMunkavegzes { get; set; }
+        public bool RendszeresJovedelem { get; set; }
+        public bool IALAPSZAB { get; set; }
+        public bool REHAB { get; set; }
+        public bool EKHOValasztasa { get; set; }
+        public bool KULFDOLG { get; set; }
+        public bool ISKSZOVTAG { get; set; }
+        public bool OSZTONDIJAS { get; set; }
+        public bool EGYHAZISZEM { get; set; }
+        public bool HallgatoiMunkaszerzodes { get; set; }
+        public bool ALLASKERJAR { get; set; }
+        public bool RESZMUNKKEDV { get; set; }
+        public bool KOZCELUFOGL { get; set; }
+        public bool FEOR9VEletkoerAlapjanTiltas { get; set; }
+        public bool Alatt25PalyakezdoKedv { get; set; }
+        public bool TartosAllaskeresoKedv { get; set; }
+        public bool GyedetKovetoKedv { get; set; }
+        public bool GyedetKoveto3GYKedv { get; set; }
+        public bool SzabadValZonaKedv { get; set; }
+        public bool KutatokUtaniKedv { get; set; }
+        public bool MegvaltozottMunkakepesseg { get; set; }
+        public bool KozutiArufuvarozo { get; set; }
+        public bool DoktorjeloltUtaniKedv { get; set; }
+        public bool SzocSzovetkezetTagja { get; set; }
+        public bool KARRIERHID { get; set; }
+        public bool MasikTagallambanBiztositott { get; set; }
+        public bool? SzakkepzettsegetNemIgenyloMunkakor { get; set; }
+        public bool? Alatt25Felett55Kedv { get; set; }
         [InverseProperty("JOGVISZONY")] public EntityCollection<EGBiztJarulekElozoEv> EGBiztJarulekElozoEv { get; set; }
         [InverseProperty("JOGVISZONY")] public EntityCollection<ElozoEvNemRend> ElozoEvNemRend { get; set; }
         [InverseProperty("JOGVISZONY")] public EntityCollection<EHAVIBER> EHAVIBER { get; set; }
@@ -499,6 +627,8 @@ namespace Ber
         [Key] public int ELTARTAZ { get; set; }
         public int SZEMELYAZ { get; set; }
         [ForeignKey("SZEMELYAZ")] public SZEMELY SZEMELY { get; set; }
+        public string VNEV { get; set; }
+        public string KNEV { get; set; }
     }
 
     public class EMLEKEZ : EntityObject
@@ -513,6 +643,7 @@ namespace Ber
         [Key] public int ID { get; set; }
         public int SZEMELYAZ { get; set; }
         [ForeignKey("SZEMELYAZ")] public SZEMELY SZEMELY { get; set; }
+        public string Megnevezes { get; set; }
     }
 
     public class Csatolmany : EntityObject
@@ -520,6 +651,7 @@ namespace Ber
         [Key] public int ID { get; set; }
         public int SZEMELYAZ { get; set; }
         [ForeignKey("SZEMELYAZ")] public SZEMELY SZEMELY { get; set; }
+        public string FileNev { get; set; }
     }
 
     public class SzemelySZJAAdat : EntityObject
@@ -661,6 +793,10 @@ namespace Ber
         [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
         public int ELTARTAZ { get; set; }
         [ForeignKey("ELTARTAZ")] public ELTARTOTT ELTARTOTT { get; set; }
+        public int Honap { get; set; }
+        public string Tipus { get; set; }
+        public DateTime? MODDATE { get; set; }
+        public string MODNEV { get; set; }
     }
 
     public class NORA : EntityObject

@@ -70,6 +70,7 @@ namespace Ber.Tests
         public void Dispose()
         {
             Program.foForm.Dispose();
+            Directory.Delete(mappa, true);
         }
 
         DBForintBerEntities Kicsomagolas(string zip)

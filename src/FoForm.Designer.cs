@@ -33,6 +33,10 @@ namespace Ber
             this.tbKifLetszamMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.szabadsagOsszesitoMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.nyomtatvanyokMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.nyomtatvany08MenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.nyomtatvanyT1041MenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.nyomtatvanyT1042MenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.tarifaMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.torzsadatokMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.adatatvetelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.valasztoPanel = new System.Windows.Forms.FlowLayoutPanel();
@@ -151,6 +155,31 @@ namespace Ber
             // 
             this.nyomtatvanyokMenuItem.Name = "nyomtatvanyokMenuItem";
             this.nyomtatvanyokMenuItem.Text = "Nyomtatványok";
+            this.nyomtatvanyokMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.nyomtatvany08MenuItem, this.nyomtatvanyT1041MenuItem, this.nyomtatvanyT1042MenuItem, this.tarifaMenuItem });
+            // 
+            // nyomtatvany08MenuItem
+            // 
+            this.nyomtatvany08MenuItem.Name = "nyomtatvany08MenuItem";
+            this.nyomtatvany08MenuItem.Text = "08 bevallás";
+            this.nyomtatvany08MenuItem.Click += new System.EventHandler(this.nyomtatvany08MenuItem_Click);
+            // 
+            // nyomtatvanyT1041MenuItem
+            // 
+            this.nyomtatvanyT1041MenuItem.Name = "nyomtatvanyT1041MenuItem";
+            this.nyomtatvanyT1041MenuItem.Text = "T1041 biztosítottak bejelentése";
+            this.nyomtatvanyT1041MenuItem.Click += new System.EventHandler(this.nyomtatvanyT1041MenuItem_Click);
+            // 
+            // nyomtatvanyT1042MenuItem
+            // 
+            this.nyomtatvanyT1042MenuItem.Name = "nyomtatvanyT1042MenuItem";
+            this.nyomtatvanyT1042MenuItem.Text = "T1042 egyszerűsített foglalkoztatás";
+            this.nyomtatvanyT1042MenuItem.Click += new System.EventHandler(this.nyomtatvanyT1042MenuItem_Click);
+            // 
+            // tarifaMenuItem
+            // 
+            this.tarifaMenuItem.Name = "tarifaMenuItem";
+            this.tarifaMenuItem.Text = "Tarifa adatszolgáltatás";
+            this.tarifaMenuItem.Click += new System.EventHandler(this.tarifaMenuItem_Click);
             // 
             // torzsadatokMenuItem
             // 
@@ -250,6 +279,10 @@ namespace Ber
         private System.Windows.Forms.ToolStripMenuItem tbKifLetszamMenuItem;
         private System.Windows.Forms.ToolStripMenuItem szabadsagOsszesitoMenuItem;
         private System.Windows.Forms.ToolStripMenuItem nyomtatvanyokMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem nyomtatvany08MenuItem;
+        private System.Windows.Forms.ToolStripMenuItem nyomtatvanyT1041MenuItem;
+        private System.Windows.Forms.ToolStripMenuItem nyomtatvanyT1042MenuItem;
+        private System.Windows.Forms.ToolStripMenuItem tarifaMenuItem;
         private System.Windows.Forms.ToolStripMenuItem torzsadatokMenuItem;
         private System.Windows.Forms.ToolStripMenuItem adatatvetelMenuItem;
         private System.Windows.Forms.FlowLayoutPanel valasztoPanel;

@@ -3,15 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Runtime.Serialization.Formatters.Binary;
-using Ber.BERDataContext;
-using Ionic.Zip;
-using Ber.ModulokEsFeladatok;
-using Ber.CegesAdatok;
-using System.Transactions;
 using ClassExtensions;
-using GeneriKonyvtar;
-using GeneriKonyvtar.Modulok;
-using GeneriKonyvtar.Nyomtatvanyok;
 
 namespace Ber
 {

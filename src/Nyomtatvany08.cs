@@ -57,11 +57,11 @@ namespace Ber
             if (sz.EltartottKedvezmenyErteke == 0 && nevek.Count == 0)
                 return;
 
-            //minden kitöltött lapnál kötelező:
-            MLapFejlec("0401", sz, szem);
             // The header page is written as page 1 before the sharing data, so the spouse and
             // sharing fields always land on the first page.
             szem.JogviszonySorszam = 1;
+            //minden kitöltött lapnál kötelező:
+            MLapFejlec("0401", sz, szem);
             szem["oldalszam_0401"].ValueD = 1;
 
             if ((sz.EltartottKedvezmenyErteke + sz.CsaladiKedvNyugdijjarOsszeg + sz.CsaladiKedvPenzbenijarOsszeg + sz.CsaladiKedvTermbenijarOsszeg != 0) || nevek.Count > 0)

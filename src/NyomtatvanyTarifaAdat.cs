@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Data.Objects;
-using System.Data.Metadata.Edm;
 using System.IO;
 using System.Reflection;
 
-using AdatBazisBerJovedelem;
 using ClassExtensions;
-using Ionic.Zip;
 using System.Xml.Serialization;
 
 namespace Ber

@@ -139,6 +139,14 @@ namespace Ber
         }
 
         /// <summary>
+        /// A kiválasztott cég (vagy minden cég) aktuális számfejtései a hónapokban, minden típusé
+        /// </summary>
+        public IEnumerable<SZAMFEJT> Szamfejtesek(short tolHonap, short igHonap, bool hokoziIs, bool osszesVallalat)
+        {
+            return AktualisSzamfejtesek(tolHonap, igHonap, hokoziIs, osszesVallalat);
+        }
+
+        /// <summary>
         /// A típus aktuális számfejtései; üres költséghelykóddal minden költséghelyé
         /// </summary>
         public IEnumerable<SZAMFEJT> Szamfejtesek(Szamfejtes.Tipus tipus, short tolHonap, short igHonap, bool hokoziIs, string koltseghelyKod, bool osszesVallalat)

@@ -148,6 +148,7 @@ namespace Ber
         {
             public static readonly ListBoxDataSource SzabadsagMegv5 = new ListBoxDataSource("5", "Szabadságmegváltás");
             public static readonly ListBoxDataSource TulvettSzabadsag7 = new ListBoxDataSource("7", "Túlvett szabadság");
+            public static readonly ListBoxDataSource Jutalek4 = new ListBoxDataSource("4", "Jutalék");
         }
 
         public class SzerzodesTipusaEgyebSzamf : AllandoLista
@@ -158,11 +159,15 @@ namespace Ber
         public class VallalkozasTipusa : AllandoLista
         {
             public static readonly ListBoxDataSource Tarsas1 = new ListBoxDataSource("1", "Társas vállalkozás");
+            public static readonly ListBoxDataSource Egyeni2 = new ListBoxDataSource("2", "Egyéni vállalkozó");
+            public static readonly ListBoxDataSource Ostermelo3 = new ListBoxDataSource("3", "Őstermelő");
         }
 
         public class EgyebjutSzamitasiMod : AllandoLista
         {
             public static readonly ListBoxDataSource NemPenzbeni3 = new ListBoxDataSource("3", "Nem pénzbeni");
+            public static readonly ListBoxDataSource Osszevon1 = new ListBoxDataSource("1", "Összevonandó");
+            public static readonly ListBoxDataSource NemOsszevon2 = new ListBoxDataSource("2", "Nem összevonandó");
         }
 
         public class KilepesOk : AllandoLista
@@ -233,6 +238,57 @@ namespace Ber
             public static readonly ListBoxDataSource Nincs0 = new ListBoxDataSource("0", "Nincs");
             public static readonly ListBoxDataSource Hazastars1 = new ListBoxDataSource("1", "Házastárs");
             public static readonly ListBoxDataSource Elettars2 = new ListBoxDataSource("2", "Élettárs");
+        }
+
+        public class IskolaiVegzettseg : AllandoLista
+        {
+            public static readonly ListBoxDataSource Ismeretlen = new ListBoxDataSource("", "Ismeretlen");
+            public static readonly ListBoxDataSource Altalanos7o0 = new ListBoxDataSource("0", "8 általánosnál kevesebb");
+            public static readonly ListBoxDataSource Altalanos1 = new ListBoxDataSource("1", "Általános iskola");
+            public static readonly ListBoxDataSource Szakmunkas2 = new ListBoxDataSource("2", "Szakmunkásképző");
+            public static readonly ListBoxDataSource SzakIskola3 = new ListBoxDataSource("3", "Szakiskola");
+            public static readonly ListBoxDataSource Szakkozep4 = new ListBoxDataSource("4", "Szakközépiskola");
+            public static readonly ListBoxDataSource Technikum5 = new ListBoxDataSource("5", "Technikum");
+            public static readonly ListBoxDataSource Gimazium6 = new ListBoxDataSource("6", "Gimnázium");
+            public static readonly ListBoxDataSource KozepMeghSzakkepz7 = new ListBoxDataSource("7", "Középfokú végzettségre épülő szakképzés");
+            public static readonly ListBoxDataSource Foiskola8 = new ListBoxDataSource("8", "Főiskola");
+            public static readonly ListBoxDataSource Egyetem9 = new ListBoxDataSource("9", "Egyetem");
+        }
+
+        public class EltartottMegosztasMod : AllandoLista
+        {
+            public static readonly ListBoxDataSource Nincs1 = new ListBoxDataSource("1", "Nincs megosztás");
+            public static readonly ListBoxDataSource Osszeg2 = new ListBoxDataSource("2", "Összeg szerint");
+            public static readonly ListBoxDataSource GyerekekSzama3 = new ListBoxDataSource("3", "Gyermekek száma szerint");
+            public static readonly ListBoxDataSource OsszegSajatJogv4 = new ListBoxDataSource("4", "Összeg saját jogviszonyban");
+        }
+
+        public class EltartottTipus : AllandoLista
+        {
+            public static readonly ListBoxDataSource NemSzamit0 = new ListBoxDataSource("0", "Nem számít");
+            public static readonly ListBoxDataSource Kedvezmenyezett1 = new ListBoxDataSource("1", "Kedvezményezett eltartott");
+            public static readonly ListBoxDataSource Eltartott2 = new ListBoxDataSource("2", "Eltartott");
+        }
+
+        public class EltartottJogJogcim : AllandoLista
+        {
+            public static readonly ListBoxDataSource GyermekUtan4 = new ListBoxDataSource("4", "Gyermek után");
+            public static readonly ListBoxDataSource Magzat7 = new ListBoxDataSource("7", "Magzat után");
+        }
+
+        public class Egyebjut08Sor : AllandoLista
+        {
+            public static readonly ListBoxDataSource Sor_399 = new ListBoxDataSource("399", "Őstermelői tevékenység kifizetése");
+            public static readonly ListBoxDataSource Sor_401 = new ListBoxDataSource("401", "Más tagállamban szerzett jövedelem");
+            public static readonly ListBoxDataSource Sor_402 = new ListBoxDataSource("402", "EU személy tiszteletdíja");
+            public static readonly ListBoxDataSource Sor_404 = new ListBoxDataSource("404", "EU személy ingatlan jövedelme");
+        }
+
+        public class BerpotlekJelleg : AllandoLista
+        {
+            public static readonly ListBoxDataSource Egyeb0 = new ListBoxDataSource("0", "Egyéb");
+            public static readonly ListBoxDataSource Tulora1 = new ListBoxDataSource("1", "Túlóra");
+            public static readonly ListBoxDataSource Muszakpotlek2 = new ListBoxDataSource("2", "Műszakpótlék");
         }
     }
 }

@@ -308,7 +308,7 @@ namespace Ber
             {
                 egyebSpecialis.KifJogcim = ej.EGYEBJUT.EGYEBNEV;
                 egyebSpecialis.Megnevezes = sz.EgyebJogviszonyMegnevezese;
-                egyebSpecialis.BruttoOsszeg = ej.KeziOsszeg ?? ej.OSSZEG;
+                egyebSpecialis.BruttoOsszeg = ej.KeziOsszeg ?? ej.OSSZEG ?? 0;
                 egyebSpecialis.Jovedelem = ej.KeziAdoAlap ?? ej.AdoAlap;
                 int a = sz.EgyebSzerzodesTipusa ?? 0;
                 // The contract-type code is stored as a number but compared as a string against

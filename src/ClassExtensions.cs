@@ -90,6 +90,27 @@ namespace ClassExtensions
             return tol <= datum && datum <= ig;
         }
 
+        public static bool In(this DateTime? datum, DateTime tol, DateTime ig)
+        {
+            return datum.HasValue && datum.Value.In(tol, ig);
+        }
+
+        /// <summary>
+        /// Egész forintra kerekítve
+        /// </summary>
+        public static decimal Kerekit(this decimal szam)
+        {
+            return Math.Round(szam, MidpointRounding.AwayFromZero);
+        }
+
+        /// <summary>
+        /// Egész forintra kerekítve; üresre 0
+        /// </summary>
+        public static decimal Kerekit(this decimal? szam)
+        {
+            return (szam ?? 0).Kerekit();
+        }
+
         public static bool NullOrEmpty(this string szoveg)
         {
             return string.IsNullOrEmpty(szoveg);

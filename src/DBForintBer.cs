@@ -1,6 +1,7 @@
 namespace Ber
 {
     using System;
+    using System.Linq;
     using System.ComponentModel.DataAnnotations;
     using System.ComponentModel.DataAnnotations.Schema;
     using System.Data.Objects;
@@ -145,6 +146,8 @@ namespace Ber
         [InverseProperty("VALLAL")] public EntityCollection<OnellenorzesAdatlapAdat> OnellenorzesAdatlapAdat { get; set; }
         [InverseProperty("VALLAL")] public EntityCollection<KontirElemAdat> KontirElemAdat { get; set; }
         public string VTIPUS { get; set; }
+        public string ADOAZON { get; set; }
+        public string MJNEV { get; set; }
     }
 
     public class SZEMELY : EntityObject
@@ -194,6 +197,31 @@ namespace Ber
         public string TAJ { get; set; }
         public string ADOAZON { get; set; }
         public string BANKSZ { get; set; }
+        public string LVEZNEV { get; set; }
+        public string LUTONEV { get; set; }
+        public DateTime? SZULIDO { get; set; }
+        public string SZULHELY { get; set; }
+        public bool? NEME { get; set; }
+        public string ALLAMPOLG { get; set; }
+        public string ISKVEGZ { get; set; }
+        public bool MunkaltatoiAdomegallapitasValasztott { get; set; }
+        public int? ElozoEviAdomegallapitasHonapja { get; set; }
+        public decimal? ElozoEviSZJAOsszege { get; set; }
+        public decimal? ElozoEviLevontSZJAOsszege { get; set; }
+        public decimal? ElozoEviSZJALevontHaviOsszeg02 { get; set; }
+        public decimal? ElozoEviSZJALevontHaviOsszeg03 { get; set; }
+        public decimal? ElozoEviSZJALevontHaviOsszeg04 { get; set; }
+        public decimal? ElozoEviSZJALevontHaviOsszeg05 { get; set; }
+        public decimal? ElozoEviSZJALevontHaviOsszeg06 { get; set; }
+        public decimal? ElozoEviSZJALevontHaviOsszeg07 { get; set; }
+        public decimal? ElozoEviSZJALevontHaviOsszeg08 { get; set; }
+        public decimal? ElozoEviSZJAMeghajtandoHaviOsszeg02 { get; set; }
+        public decimal? ElozoEviSZJAMeghajtandoHaviOsszeg03 { get; set; }
+        public decimal? ElozoEviSZJAMeghajtandoHaviOsszeg04 { get; set; }
+        public decimal? ElozoEviSZJAMeghajtandoHaviOsszeg05 { get; set; }
+        public decimal? ElozoEviSZJAMeghajtandoHaviOsszeg06 { get; set; }
+        public decimal? ElozoEviSZJAMeghajtandoHaviOsszeg07 { get; set; }
+        public decimal? ElozoEviSZJAMeghajtandoHaviOsszeg08 { get; set; }
     }
 
     public class JOGVISZONY : EntityObject
@@ -382,6 +410,14 @@ namespace Ber
         {
             return (BELEPES == null || BELEPES <= datum) && (KILEPES == null || datum <= KILEPES);
         }
+        public int? Magzat1Szam { get; set; }
+        public DateTime? Magzat1Kezdet { get; set; }
+        public DateTime? Magzat1Veg { get; set; }
+        public int? Magzat2Szam { get; set; }
+        public DateTime? Magzat2Kezdet { get; set; }
+        public DateTime? Magzat2Veg { get; set; }
+        public DateTime? EltartottKedvNyilatDatum { get; set; }
+        public DateTime? EltartottKedvNyilatBekovDatum { get; set; }
     }
 
     public class SZAMFEJT : EntityObject
@@ -546,6 +582,27 @@ namespace Ber
         {
             return ((NevTitulus ?? "") + " " + NevVezeteknev + " " + NevUtonev).Trim();
         }
+        public DateTime SzuletesiIdo { get; set; }
+        public DateTime Belepes { get; set; }
+        public DateTime? UtolsoMunkanap { get; set; }
+        public decimal HETIMIDO { get; set; }
+        public string EltartottKedvMegosztasMod { get; set; }
+        public decimal? EltartottKedvMegosztasErteke { get; set; }
+        public string SzakmTanJarulekFizMod { get; set; }
+        public string SZJALenemvonhatoKod { get; set; }
+        public decimal? HonapbanLejaroRehabkartyaAranySzaz { get; set; }
+        public bool KulfoldonDolgozik { get; set; }
+        public decimal? KulfoldonDolgozikAdomentesOsszeg { get; set; }
+        public decimal FizTavolletNapokSzama { get; set; }
+        public string AlkMinNyugdijKod { get; set; }
+        public decimal NemOsszevonandoOsztalekElolegOsszeg { get; set; }
+        public decimal NemOsszevonandoOsztalekElolegSZJA { get; set; }
+        public decimal EgyebOsztalekElolegAdoja { get; set; }
+        public decimal MunkaEsUnnepnapokSzamaCeges { get; set; }
+        public bool HallgatoiMunkaszerzodes { get; set; }
+        public decimal EHO27SzakmunkasTanuloAlap { get; set; }
+        public decimal EHO27HallgatoiSzerzAlap { get; set; }
+        public decimal EHO27MunkaltatoOsszevonandoAlap { get; set; }
     }
 
     public class KTGHELY : EntityObject
@@ -629,6 +686,31 @@ namespace Ber
         [ForeignKey("SZEMELYAZ")] public SZEMELY SZEMELY { get; set; }
         public string VNEV { get; set; }
         public string KNEV { get; set; }
+        public string ACSNEV { get; set; }
+        public string AUTONEV1 { get; set; }
+        public string AUTONEV2 { get; set; }
+        public string ADOAZON { get; set; }
+        public DateTime? SZULIDO { get; set; }
+        public string SZULHELY { get; set; }
+        public string IRSZAM { get; set; }
+        public string HELYSEG { get; set; }
+        public string KOZTER { get; set; }
+        public string KOZTJEL { get; set; }
+        public string HAZSZAM { get; set; }
+        public string EPULET { get; set; }
+        public string LEPCSO { get; set; }
+        public string EMELET { get; set; }
+        public string AJTO { get; set; }
+        public string JogosultsagJogcim { get; set; }
+        [InverseProperty("ELTARTOTT")] public EntityCollection<JOGEltartott> JOGEltartott { get; set; }
+        /// <summary>
+        /// Az eltartott kódja (Allando.EltartottTipus) a jogviszonyban a hónapban; nyilvántartás nélkül 0
+        /// </summary>
+        public string ELTKODHonap(int honap, int jogazon)
+        {
+            var kod = JOGEltartott.FirstOrDefault(j => j.JOGAZON == jogazon && j.Honap == honap);
+            return kod == null ? Allando.EltartottTipus.NemSzamit0 : kod.Tipus;
+        }
     }
 
     public class EMLEKEZ : EntityObject
@@ -644,6 +726,8 @@ namespace Ber
         public int SZEMELYAZ { get; set; }
         [ForeignKey("SZEMELYAZ")] public SZEMELY SZEMELY { get; set; }
         public string Megnevezes { get; set; }
+        public string IntezmenyNev { get; set; }
+        public string OkiratSzam { get; set; }
     }
 
     public class Csatolmany : EntityObject
@@ -673,6 +757,7 @@ namespace Ber
         [Key] public int ID { get; set; }
         public int JOGAZON { get; set; }
         [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+        public decimal NemRendszeresJarulekAlap { get; set; }
     }
 
     public class ElozoEvNemRend : EntityObject
@@ -694,6 +779,9 @@ namespace Ber
         [Key] public int ID { get; set; }
         public int JOGAZON { get; set; }
         [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+        public DateTime DATUMIG { get; set; }
+        public string MUNKATR { get; set; }
+        public decimal HETIMIDO { get; set; }
     }
 
     public class EMUNKAKOR : EntityObject
@@ -701,6 +789,8 @@ namespace Ber
         [Key] public int ID { get; set; }
         public int JOGAZON { get; set; }
         [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+        public DateTime DATUMIG { get; set; }
+        public string FEORSZAM { get; set; }
     }
 
     public class KilepoAdatlapAdat : EntityObject
@@ -737,6 +827,8 @@ namespace Ber
         public int JOGAZON { get; set; }
         [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
         public int TAVOKAZ { get; set; }
+        public DateTime DATUMTOL { get; set; }
+        public DateTime? DATUMIG { get; set; }
     }
 
     public class MunkPJarulekNegyedevek : EntityObject
@@ -827,7 +919,7 @@ namespace Ber
         [ForeignKey("EGYEBAZ")] public EGYEBJUT EGYEBJUT { get; set; }
         public string SzamitasiMod { get; set; }
         public decimal? KeziOsszeg { get; set; }
-        public decimal OSSZEG { get; set; }
+        public decimal? OSSZEG { get; set; }
         public decimal? KeziAdoAlap { get; set; }
         public decimal AdoAlap { get; set; }
         public decimal? KeziBerenKivuliOsszeg { get; set; }
@@ -844,6 +936,10 @@ namespace Ber
         public decimal EKHOEGTOsszeg { get; set; }
         public decimal EKHONyugdijasOssszeg { get; set; }
         public decimal EKHOMunkaadoOsszeg { get; set; }
+        public string AdatlapSor { get; set; }
+        public string N08Sor { get; set; }
+        public int? Biztosito { get; set; }
+        [ForeignKey("Biztosito")] public Biztosito Biztosito1 { get; set; }
     }
 
     public class SZLEVON : EntityObject
@@ -970,6 +1066,7 @@ namespace Ber
         public string VAzon { get; set; }
         [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
         public string POTNEV { get; set; }
+        public string POTLJELL { get; set; }
     }
 
     public class TBELLATAS : EntityObject
@@ -1112,6 +1209,16 @@ namespace Ber
     public class Biztosito : EntityObject
     {
         [Key] public int ID { get; set; }
+        public string Nev { get; set; }
+        public string IRSZAM { get; set; }
+        public string HELYSEG { get; set; }
+        public string KOZTER { get; set; }
+        public string KOZTNEV { get; set; }
+        public string HAZSZAM { get; set; }
+        public string EPULET { get; set; }
+        public string LEPCSO { get; set; }
+        public string EMELET { get; set; }
+        public string AJTO { get; set; }
     }
 
     public class ParamRiport : EntityObject

@@ -75,6 +75,12 @@ namespace Ber
             }
         }
 
+        public static MsgBoxDialogResult Show(string szoveg, string cim, MsgButtons gombok, MsgBoxIcon ikon,
+            MessageBoxDefaultButton alapGomb, MsgBoxAnimateStyle animacio, string gomb1, string gomb2, string gomb3)
+        {
+            return Show(szoveg, cim, gombok, ikon, alapGomb, animacio);
+        }
+
         public static MsgBoxDialogResult Kerdes(string szoveg, string cim, MessageBoxDefaultButton alapGomb)
         {
             return Show(szoveg, cim, MsgButtons.YesNo, MsgBoxIcon.Question, alapGomb);

@@ -119,7 +119,7 @@ namespace Ber
         /// <summary>
         /// A biztosítási jogviszony egy időszakának 08-as lapja a megadott munkaidővel
         /// </summary>
-        private void Lap08M08_Ismetlodo(SZAMFEJT sz, NyomtatvanyElemDictionary szem, int jogviszonySzama, DateTime tol, DateTime ig, string munkaidoTipus, decimal hetiMunkaido)
+        private void Lap08M08_Ismetlodo(SZAMFEJT sz, NyomtatvanyElemDictionary szem, int jogviszonySzama, DateTime tol, DateTime ig, string munkaidoTipus, decimal? hetiMunkaido)
         {
             szem.JogviszonySorszam = jogviszonySzama;
             MLapFejlec("08", sz, szem);

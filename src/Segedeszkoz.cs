@@ -187,7 +187,11 @@ namespace Ber
         /// </summary>
         public class OsszefuzottHistory
         {
+            public DateTime Kezdet { get; set; }
+
             public DateTime Veg { get; set; }
+
+            public string Kod { get; set; }
 
             public decimal? Ertek { get; set; }
         }
@@ -249,6 +253,124 @@ namespace Ber
             decimal aranyositando = (alap ?? 0) + (gyermek ?? 0) + (egyebAranyositando ?? 0);
             int idoaranyos = (int)Math.Round(aranyositando * napok / ((evVege - evEleje).Days + 1), MidpointRounding.AwayFromZero);
             return idoaranyos + (elozoEvi ?? 0) + (egyeb ?? 0);
+        }
+        /// <summary>
+        /// A sorszámú (1-től) szó a névből; ha nincs, üres
+        /// </summary>
+        private static string NevResz(string nev, int sorszam)
+        {
+            var reszek = (nev ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            return reszek.Length >= sorszam ? reszek[sorszam - 1] : "";
+        }
+
+        public static string Nev1(string nev)
+        {
+            return NevResz(nev, 1);
+        }
+
+        public static string Nev2(string nev)
+        {
+            return NevResz(nev, 2);
+        }
+
+        public static string TeljesNevEltarott(ELTARTOTT eltartott, NevTipus tipus)
+        {
+            var reszek = tipus == NevTipus.Anyja ? new[] { eltartott.ACSNEV, eltartott.AUTONEV1, eltartott.AUTONEV2 } : new[] { eltartott.VNEV, eltartott.KNEV };
+            return string.Join(" ", reszek.Where(n => !string.IsNullOrEmpty(n)));
+        }
+
+        /// <summary>
+        /// Egyéni vállalkozó adóazonosító jele; más cégnél üres
+        /// </summary>
+        public static string EgyeniCegAdoazonosito(VALLAL vallalat)
+        {
+            return vallalat.VTIPUS == Allando.VallalkozasTipusa.Egyeni2 ? vallalat.ADOAZON ?? "" : "";
+        }
+
+        /// <summary>
+        /// A FEOR-08 kód megnevezése; ha nem csak FEOR-08 kell, a régi (FEOR-93) kódoké is. Ismeretlen kódra üres.
+        /// </summary>
+        public static string FEORMegnevezes(string feor, bool csakFEOR08)
+        {
+            var uj = Adatbazis.DB.DbForintBer.FEOR.FirstOrDefault(f => f.FEORSZAM == feor);
+            if (uj != null)
+                return uj.FEORNEV;
+            var regi = csakFEOR08 ? null : Adatbazis.DB.DbForintBer.FEOR93.FirstOrDefault(f => f.FEORSZAM == feor);
+            return regi == null ? "" : regi.FEORNEV;
+        }
+
+        public static string JogvKodMegnevezes(string jogcimazon)
+        {
+            var jogcim = Adatbazis.DB.DbForintBer.JOGCIM.FirstOrDefault(j => j.JOGCIMAZON == jogcimazon);
+            return jogcim == null ? "" : jogcim.JOGCIMMEGN;
+        }
+
+        public static DateTime Korabbi(DateTime egyik, DateTime masik)
+        {
+            return egyik < masik ? egyik : masik;
+        }
+
+        /// <summary>
+        /// A két nap közötti naptári napok száma, mindkét napot beleértve
+        /// </summary>
+        public static int NaptariNapokSzama(DateTime tol, DateTime ig)
+        {
+            return (ig - tol).Days + 1;
+        }
+
+        /// <summary>
+        /// A két dátum közötti hónapok száma (a napot nem nézve)
+        /// </summary>
+        public static int MonthDifference(DateTime kesobbi, DateTime korabbi)
+        {
+            return (kesobbi.Year - korabbi.Year) * 12 + kesobbi.Month - korabbi.Month;
+        }
+
+        public static string Right(string szoveg, int hossz)
+        {
+            return szoveg.Length <= hossz ? szoveg : szoveg.Substring(szoveg.Length - hossz);
+        }
+
+        /// <summary>
+        /// A jogviszony munkaköre (FEOR) az időszakban: a korábbi munkakörök a DATUMIG napjukig, utánuk a mostani
+        /// </summary>
+        public static List<OsszefuzottHistory> OsszefuzFEOR(JOGVISZONY jogviszony, DateTime tol, DateTime ig)
+        {
+            return SzakaszokIdoszakra(jogviszony, tol, ig, jogviszony.EMUNKAKOR.OrderBy(m => m.DATUMIG)
+                .Select(m => new OsszefuzottHistory { Veg = m.DATUMIG, Kod = m.FEORSZAM })
+                .Concat(new[] { new OsszefuzottHistory { Veg = DateTime.MaxValue, Kod = jogviszony.FEORSZAM } }));
+        }
+
+        /// <summary>
+        /// A jogviszony munkaideje (típus és heti óra) az időszakban: a korábbiak a DATUMIG napjukig, utánuk a mostani
+        /// </summary>
+        public static List<OsszefuzottHistory> OsszefuzMunkaido(JOGVISZONY jogviszony, DateTime tol, DateTime ig, bool osszevon)
+        {
+            return SzakaszokIdoszakra(jogviszony, tol, ig, jogviszony.EMUNKAIDO.OrderBy(m => m.DATUMIG)
+                .Select(m => new OsszefuzottHistory { Veg = m.DATUMIG, Kod = m.MUNKATR, Ertek = m.HETIMIDO })
+                .Concat(new[] { new OsszefuzottHistory { Veg = DateTime.MaxValue, Kod = jogviszony.MUNKATR, Ertek = jogviszony.HETIMIDO } }));
+        }
+
+        /// <summary>
+        /// Az egymást követő szakaszok (mindegyik az előző utáni naptól a Veg napjáig) az időszakra és a jogviszony
+        /// fennállására vágva
+        /// </summary>
+        private static List<OsszefuzottHistory> SzakaszokIdoszakra(JOGVISZONY jogviszony, DateTime tol, DateTime ig, IEnumerable<OsszefuzottHistory> szakaszok)
+        {
+            DateTime kezdet = jogviszony.BELEPES.HasValue && jogviszony.BELEPES > tol ? jogviszony.BELEPES.Value : tol;
+            DateTime veg = jogviszony.KILEPES.HasValue && jogviszony.KILEPES < ig ? jogviszony.KILEPES.Value : ig;
+            var lista = new List<OsszefuzottHistory>();
+            foreach (var szakasz in szakaszok)
+            {
+                if (kezdet > veg)
+                    break;
+                if (szakasz.Veg >= kezdet)
+                {
+                    lista.Add(new OsszefuzottHistory { Kezdet = kezdet, Veg = Korabbi(szakasz.Veg, veg), Kod = szakasz.Kod, Ertek = szakasz.Ertek });
+                    kezdet = szakasz.Veg == DateTime.MaxValue ? szakasz.Veg : szakasz.Veg.AddDays(1);
+                }
+            }
+            return lista;
         }
     }
 }

@@ -36,6 +36,26 @@ namespace Ber
         }
 
         /// <summary>
+        /// A számfejtésben szociális hozzájárulási adó kedvezményt vettek igénybe
+        /// </summary>
+        public static bool VaneIgenybevettSzochoKedv(SZAMFEJT sz)
+        {
+            return sz.SzocHoKedvezmeny != 0;
+        }
+
+        /// <summary>
+        /// A jogviszonyban a kiválasztott hónapban érvényesíthető családi kedvezmény (adóalap-csökkentés): a
+        /// kedvezményezett eltartottak száma szorozva az eltartottak számától függő havi összeggel
+        /// </summary>
+        public static void CsaladiKedvezmenyMaximuma(out decimal osszeg, JOGVISZONY jogviszony)
+        {
+            var kodok = jogviszony.SZEMELY.ELTARTOTT.Select(el => el.ELTKODHonap(Globalis.AktualisHonapInt, jogviszony.JOGAZON)).ToList();
+            int eltartottak = kodok.Count(k => k == Allando.EltartottTipus.Kedvezmenyezett1 || k == Allando.EltartottTipus.Eltartott2);
+            int kedvezmenyezettek = kodok.Count(k => k == Allando.EltartottTipus.Kedvezmenyezett1);
+            osszeg = kedvezmenyezettek * (eltartottak == 0 ? 0m : eltartottak == 1 ? 66670m : eltartottak == 2 ? 116670m : 220000m);
+        }
+
+        /// <summary>
         /// A jogviszonyban a kisadózók tételes adóját választották
         /// </summary>
         public static bool KATASzerintAdozik(SZAMFEJT sz)
@@ -87,6 +107,21 @@ namespace Ber
                 .Where(r => r.AKTUALIS && r.SzamfejtesKezdet >= kezd && r.SzamfejtesKezdet <= sz.SzamfejtesKezdet && !(csakElozoek && r == sz))
                 .Sum(r => r.KeziLedolgozottOrakSzama ?? r.LedolgozottOrakSzama);
             hatralevo = osszesTeljesitendo - eddigTeljesitett;
+        }
+    }
+
+    /// <summary>
+    /// Az egyszerűsített foglalkoztatás szabályai
+    /// </summary>
+    public static class SzamfejtesEgyszerusitett
+    {
+        /// <summary>
+        /// A jogviszony foglalkoztatási módja az egyszerűsített foglalkoztatás jellegének kódja (1 mezőgazdasági
+        /// idénymunka, 2 turisztikai idénymunka, 3 alkalmi munka)
+        /// </summary>
+        public static string FoglModbolEgyszFoglJellegKod(string fogmod)
+        {
+            return fogmod ?? "";
         }
     }
 }

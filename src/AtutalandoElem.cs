@@ -1,6 +1,8 @@
 namespace Ber.CustomControls.AtutalasiMegbizasControl
 {
     using System;
+    using System.Collections.Generic;
+    using System.Linq;
 
     /// <summary>
     /// Egy átutalás: a fizető és a kedvezményezett számlája, a kedvezményezett neve, az összeg, a közlemény
@@ -24,5 +26,26 @@ namespace Ber.CustomControls.AtutalasiMegbizasControl
         public string Kozlemeny { get; set; }
 
         public DateTime? MegbizasKelte { get; set; }
+
+        /// <summary>
+        /// A kiválasztott cég kiválasztott havi aktuális számfejtéseiből az átutalással fizetett nettó bérek, a cég első
+        /// bankszámlájáról a dolgozó bankszámlájára
+        /// </summary>
+        public static List<AtutalandoElem> HaviAtutalasok()
+        {
+            var bankszamla = Adatbazis.DB.vallalat == null ? null : Adatbazis.DB.vallalat.BANKSZAM.OrderBy(b => b.ID).FirstOrDefault();
+            string fizeto = Segedeszkoz.BankszamlaszamFormazas(bankszamla == null ? "" : bankszamla.BANKSZ, false);
+            short honap = (short)Globalis.AktualisHonapInt;
+            return Adatbazis.DB.AktualisSzamfejtesek(honap, honap, true, false)
+                .Where(sz => sz.BERFIZMOD == Allando.BerfizetesModja.Atutalas2 && sz.KifizetedoOsszeg > 0)
+                .Select(sz => new AtutalandoElem
+                {
+                    FizetoSzamlaszamFormazott = fizeto,
+                    KedvSzamlaszamFormazott = Segedeszkoz.BankszamlaszamFormazas(sz.JOGVISZONY.SZEMELY.BANKSZ, true),
+                    Kedvezmenyezett = Segedeszkoz.TeljesNev(sz.JOGVISZONY.SZEMELY, Segedeszkoz.NevTipus.Mostani),
+                    Osszeg = sz.KifizetedoOsszeg.Value,
+                    Kozlemeny = "Munkabér " + Globalis.AktualisSzamfejtesiDatum.ToString("yyyy.MM"),
+                }).ToList();
+        }
     }
 }

@@ -618,6 +618,7 @@ namespace Ber
     {
         [Key] public int ID { get; set; }
         public string VAzon { get; set; }
+        public string BANKSZ { get; set; }
         [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
     }
 

@@ -19,6 +19,7 @@ namespace Ber
             this.fajlMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.gyorsMentesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.mentesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.elektronikusUtalasMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.kilepesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.riportokMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.cegTorzsKartonMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -57,7 +58,7 @@ namespace Ber
             // 
             // fajlMenuItem
             // 
-            this.fajlMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.gyorsMentesMenuItem, this.mentesMenuItem, this.kilepesMenuItem });
+            this.fajlMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.elektronikusUtalasMenuItem, this.gyorsMentesMenuItem, this.mentesMenuItem, this.kilepesMenuItem });
             this.fajlMenuItem.Name = "fajlMenuItem";
             this.fajlMenuItem.Text = "Fájl";
             // 
@@ -72,6 +73,12 @@ namespace Ber
             this.mentesMenuItem.Name = "mentesMenuItem";
             this.mentesMenuItem.Text = "Mentés";
             this.mentesMenuItem.Click += new System.EventHandler(this.mentesMenuItem_Click);
+            // 
+            // elektronikusUtalasMenuItem
+            // 
+            this.elektronikusUtalasMenuItem.Name = "elektronikusUtalasMenuItem";
+            this.elektronikusUtalasMenuItem.Text = "Elektronikus banki utalás";
+            this.elektronikusUtalasMenuItem.Click += new System.EventHandler(this.elektronikusUtalasMenuItem_Click);
             // 
             // kilepesMenuItem
             // 
@@ -265,6 +272,7 @@ namespace Ber
         private System.Windows.Forms.ToolStripMenuItem fajlMenuItem;
         private System.Windows.Forms.ToolStripMenuItem gyorsMentesMenuItem;
         private System.Windows.Forms.ToolStripMenuItem mentesMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem elektronikusUtalasMenuItem;
         private System.Windows.Forms.ToolStripMenuItem kilepesMenuItem;
         private System.Windows.Forms.ToolStripMenuItem riportokMenuItem;
         private System.Windows.Forms.ToolStripMenuItem cegTorzsKartonMenuItem;

@@ -6,6 +6,7 @@ namespace Ber
     using System.Windows.Forms;
     using Ber.Grafikon;
     using Velsavex;
+    using Ber.CustomControls.AtutalasiMegbizasControl;
 
     /// <summary>
     /// A főablak: cég és hónap választása, a grafikonok és a menü
@@ -108,6 +109,14 @@ namespace Ber
             Adatbazis.DB.DbForintBer.Dispose();
             Adatbazis.DB.AdatbazisContextFelepitese(ref Adatbazis.DB.DbForintBer);
             Adatbazis.DB.AktualisVallalatBeallitasa((string)vallalatComboBox.SelectedValue, true);
+        }
+
+        private void elektronikusUtalasMenuItem_Click(object sender, EventArgs e)
+        {
+            using (var utalas = new ElektronikusUtalasForm(AtutalandoElem.HaviAtutalasok()))
+            {
+                utalas.ShowDialog(this);
+            }
         }
 
         private void kilepesMenuItem_Click(object sender, EventArgs e)

@@ -372,5 +372,18 @@ namespace Ber
             }
             return lista;
         }
+
+        /// <summary>
+        /// A nap utáni első munkanap: hétköznap
+        /// </summary>
+        public static DateTime KovektezoMunkanap(DateTime datum)
+        {
+            do
+            {
+                datum = datum.Date.AddDays(1);
+            }
+            while (datum.DayOfWeek == DayOfWeek.Saturday || datum.DayOfWeek == DayOfWeek.Sunday);
+            return datum;
+        }
     }
 }

@@ -21,5 +21,21 @@ namespace Ber.Properties
             get { return (string)this["UtolsoEvzarUtvonal"]; }
             set { this["UtolsoEvzarUtvonal"] = value; }
         }
+
+        [UserScopedSetting]
+        [DefaultSettingValue("")]
+        public string UtolsoEUtalasUtvonal
+        {
+            get { return (string)this["UtolsoEUtalasUtvonal"]; }
+            set { this["UtolsoEUtalasUtvonal"] = value; }
+        }
+
+        [UserScopedSetting]
+        [DefaultSettingValue("")]
+        public string UtolsoHasznaltEBankGomb
+        {
+            get { return (string)this["UtolsoHasznaltEBankGomb"]; }
+            set { this["UtolsoHasznaltEBankGomb"] = value; }
+        }
     }
 }

@@ -21,6 +21,14 @@ namespace ClassExtensions
         }
 
         /// <summary>
+        /// Negatív számra nulla
+        /// </summary>
+        public static decimal HaNegativLegyenNulla(this decimal szam)
+        {
+            return szam < 0 ? 0 : szam;
+        }
+
+        /// <summary>
         /// Pontosan hossz karakter: levágva vagy szóközzel kiegészítve
         /// </summary>
         public static string FixHossz(this string szoveg, int hossz)

@@ -703,6 +703,7 @@ namespace Ber
         public string EMELET { get; set; }
         public string AJTO { get; set; }
         public string JogosultsagJogcim { get; set; }
+        public string ELTKOD { get; set; }
         [InverseProperty("ELTARTOTT")] public EntityCollection<JOGEltartott> JOGEltartott { get; set; }
         /// <summary>
         /// Az eltartott kódja (Allando.EltartottTipus) a jogviszonyban a hónapban; nyilvántartás nélkül 0
@@ -758,6 +759,8 @@ namespace Ber
         [Key] public int ID { get; set; }
         public int JOGAZON { get; set; }
         [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+        public int Ho { get; set; }
+        public decimal RendszeresJarulekAlap { get; set; }
         public decimal NemRendszeresJarulekAlap { get; set; }
     }
 
@@ -806,6 +809,12 @@ namespace Ber
         [Key] public int ID { get; set; }
         public int JOGAZON { get; set; }
         [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+        public int Honap { get; set; }
+        public bool CsaladiKedvJarulekokbol { get; set; }
+        public string KedvMegosztasMod { get; set; }
+        public decimal KedvMegosztasErteke { get; set; }
+        public DateTime? MODDATE { get; set; }
+        public string MODNEV { get; set; }
     }
 
     public class TavolletAdatok : EntityObject
@@ -813,6 +822,8 @@ namespace Ber
         [Key] public int ID { get; set; }
         public int JOGAZON { get; set; }
         [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+        public DateTime Idoszak { get; set; }
+        public decimal NettoBerOsszeg { get; set; }
     }
 
     public class ElozoTavollet : EntityObject
@@ -840,6 +851,7 @@ namespace Ber
         public int Ev { get; set; }
         public int Negyed { get; set; }
         public decimal HonapokSzama { get; set; }
+        public decimal JarulekAlap { get; set; }
     }
 
     public class JOGEJUT : EntityObject

@@ -40,6 +40,9 @@ namespace Ber
             this.tarifaMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.torzsadatokMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.adatatvetelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.evzarAtvetelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.dos2015AtvetelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.dos2016AtvetelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.valasztoPanel = new System.Windows.Forms.FlowLayoutPanel();
             this.vallalatLabel = new System.Windows.Forms.Label();
             this.vallalatComboBox = new System.Windows.Forms.ComboBox();
@@ -195,8 +198,27 @@ namespace Ber
             // 
             // adatatvetelMenuItem
             // 
+            this.adatatvetelMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.evzarAtvetelMenuItem, this.dos2015AtvetelMenuItem, this.dos2016AtvetelMenuItem });
             this.adatatvetelMenuItem.Name = "adatatvetelMenuItem";
             this.adatatvetelMenuItem.Text = "Adatátvétel";
+            // 
+            // evzarAtvetelMenuItem
+            // 
+            this.evzarAtvetelMenuItem.Name = "evzarAtvetelMenuItem";
+            this.evzarAtvetelMenuItem.Text = "Adatok átvétele az ÉVZÁR programból";
+            this.evzarAtvetelMenuItem.Click += new System.EventHandler(this.evzarAtvetelMenuItem_Click);
+            // 
+            // dos2015AtvetelMenuItem
+            // 
+            this.dos2015AtvetelMenuItem.Name = "dos2015AtvetelMenuItem";
+            this.dos2015AtvetelMenuItem.Text = "Ügyfelek átvétele a DOS programból (2015)";
+            this.dos2015AtvetelMenuItem.Click += new System.EventHandler(this.dos2015AtvetelMenuItem_Click);
+            // 
+            // dos2016AtvetelMenuItem
+            // 
+            this.dos2016AtvetelMenuItem.Name = "dos2016AtvetelMenuItem";
+            this.dos2016AtvetelMenuItem.Text = "Ügyfelek átvétele a DOS programból (2016)";
+            this.dos2016AtvetelMenuItem.Click += new System.EventHandler(this.dos2016AtvetelMenuItem_Click);
             // 
             // valasztoPanel
             // 
@@ -293,6 +315,9 @@ namespace Ber
         private System.Windows.Forms.ToolStripMenuItem tarifaMenuItem;
         private System.Windows.Forms.ToolStripMenuItem torzsadatokMenuItem;
         private System.Windows.Forms.ToolStripMenuItem adatatvetelMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem evzarAtvetelMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem dos2015AtvetelMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem dos2016AtvetelMenuItem;
         private System.Windows.Forms.FlowLayoutPanel valasztoPanel;
         private System.Windows.Forms.Label vallalatLabel;
         private System.Windows.Forms.ComboBox vallalatComboBox;

@@ -119,6 +119,24 @@ namespace Ber
             }
         }
 
+        private void evzarAtvetelMenuItem_Click(object sender, EventArgs e)
+        {
+            using (var form = new AtvetelEVZARbolForm())
+                form.ShowDialog(this);
+        }
+
+        private void dos2015AtvetelMenuItem_Click(object sender, EventArgs e)
+        {
+            using (var form = new UgyfelekAtveteleDosbol2015Form())
+                form.ShowDialog(this);
+        }
+
+        private void dos2016AtvetelMenuItem_Click(object sender, EventArgs e)
+        {
+            using (var form = new UgyfelekAtveteleDosbol2016Form())
+                form.ShowDialog(this);
+        }
+
         private void kilepesMenuItem_Click(object sender, EventArgs e)
         {
             Close();

@@ -50,6 +50,11 @@ namespace Ber
 
         public static int SzamfejtesiEvInt = 2016;
 
+        public static int ElozoSzamfejtesiEvInt
+        {
+            get { return SzamfejtesiEvInt - 1; }
+        }
+
         public static int AktualisHonapInt = 1;
 
         public static int szamfejtesiEv

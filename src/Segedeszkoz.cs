@@ -54,6 +54,60 @@ namespace Ber
         }
 
         /// <summary>
+        /// A régi program vállalatkódja az adatbázis nyolc jegyű VAzon formájára
+        /// </summary>
+        public static string VAzonAdatbazisFormara(string vkod)
+        {
+            return vkod.Trim().PadLeft(8, '0');
+        }
+
+        public static bool tryToDecimal(string szoveg)
+        {
+            decimal szam;
+            return decimal.TryParse(szoveg, NumberStyles.Number, CultureInfo.CurrentCulture, out szam);
+        }
+
+        /// <summary>
+        /// Szám szövegből; hibás szövegre 0
+        /// </summary>
+        public static decimal toDecimal(string szoveg)
+        {
+            decimal szam;
+            return decimal.TryParse(szoveg, NumberStyles.Number, CultureInfo.CurrentCulture, out szam) ? szam : 0;
+        }
+
+        public class NegyedEv
+        {
+            public int Ev;
+            public int Negyed;
+        }
+
+        /// <summary>
+        /// A dátum negyedéve, eltolas negyedévvel odébb; elozo esetén az azt megelőző negyedév
+        /// </summary>
+        public static NegyedEv NegyedEvKiszamol(int eltolas, DateTime datum, bool elozo)
+        {
+            int sorszam = datum.Year * 4 + (datum.Month - 1) / 3 + eltolas - (elozo ? 1 : 0);
+            return new NegyedEv { Ev = sorszam / 4, Negyed = sorszam % 4 + 1 };
+        }
+
+        /// <summary>
+        /// A hónap napjainak száma
+        /// </summary>
+        public static int NaptariNapokSzama(int ev, int honap)
+        {
+            return DateTime.DaysInMonth(ev, honap);
+        }
+
+        /// <summary>
+        /// A családi kedvezmény havi adóösszege gyermekenként az eltartottak száma szerint
+        /// </summary>
+        public static decimal SZJAGyermekKedvezmeny(int gyerekekSzama)
+        {
+            return gyerekekSzama <= 0 ? 0 : gyerekekSzama == 1 ? 10000 : gyerekekSzama == 2 ? 12500 : 33000;
+        }
+
+        /// <summary>
         /// A régi DOS program dBase (.dbf) táblájának beolvasása a mappából: a lekérdezés mezői, a WHERE
         /// "MEZO IS NULL" és "MEZO = 'szöveg'" feltételeivel (AND). Az üres mező NULL.
         /// </summary>

@@ -290,5 +290,10 @@ namespace Ber
             public static readonly ListBoxDataSource Tulora1 = new ListBoxDataSource("1", "Túlóra");
             public static readonly ListBoxDataSource Muszakpotlek2 = new ListBoxDataSource("2", "Műszakpótlék");
         }
+
+        public class NyugdijKod08 : AllandoLista
+        {
+            public static readonly ListBoxDataSource NemReszesul0 = new ListBoxDataSource("0", "Nem részesül nyugellátásban");
+        }
     }
 }

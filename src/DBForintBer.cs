@@ -196,14 +196,25 @@ namespace Ber
         [InverseProperty("SZEMELY")] public EntityCollection<SZJAAdatlapAdat> SZJAAdatlapAdat { get; set; }
         public string TAJ { get; set; }
         public string ADOAZON { get; set; }
+        public string ALLAMPOLG { get; set; }
+        public string TELEFON { get; set; }
+        public string ISKVEGZ { get; set; }
+        public string NYUGDKOD { get; set; }
+        public string NYUGTSZ { get; set; }
+        public decimal? HozottEKHO { get; set; }
+        public bool? LEVVAN { get; set; }
+        public bool? NyugdijasIdoszakSzuneteltetes { get; set; }
+        public DateTime? NEVVALTDATUM { get; set; }
+        public DateTime? NyugdijasIdoszakKezdet { get; set; }
+        public DateTime? NyugdijasIdoszakVeg { get; set; }
+        public DateTime? NyugdijasIdoszakSzunetKezdet { get; set; }
+        public DateTime? NyugdijasIdoszakSzunetVeg { get; set; }
         public string BANKSZ { get; set; }
         public string LVEZNEV { get; set; }
         public string LUTONEV { get; set; }
         public DateTime? SZULIDO { get; set; }
         public string SZULHELY { get; set; }
         public bool? NEME { get; set; }
-        public string ALLAMPOLG { get; set; }
-        public string ISKVEGZ { get; set; }
         public bool MunkaltatoiAdomegallapitasValasztott { get; set; }
         public int? ElozoEviAdomegallapitasHonapja { get; set; }
         public decimal? ElozoEviSZJAOsszege { get; set; }
@@ -384,6 +395,11 @@ namespace Ber
         public int? SzabadsagEgyebAranyositando { get; set; }
         public DateTime? MunkKeretKezdete { get; set; }
         public bool? KATAValasztasa { get; set; }
+        public bool CsaladiKedvJarulekokbol { get; set; }
+        public short? EltartottakSzama { get; set; }
+        public short? KedvezEltartottakSzama { get; set; }
+        public short EltartottKedvMegosztasMod { get; set; }
+        public decimal? EltartottKedvMegosztasErteke { get; set; }
 
         /// <summary>
         /// Órabéres, ha havibére nincs
@@ -684,9 +700,9 @@ namespace Ber
     {
         [Key] public int ELTARTAZ { get; set; }
         public int SZEMELYAZ { get; set; }
-        [ForeignKey("SZEMELYAZ")] public SZEMELY SZEMELY { get; set; }
         public string VNEV { get; set; }
         public string KNEV { get; set; }
+        [ForeignKey("SZEMELYAZ")] public SZEMELY SZEMELY { get; set; }
         public string ACSNEV { get; set; }
         public string AUTONEV1 { get; set; }
         public string AUTONEV2 { get; set; }
@@ -719,6 +735,8 @@ namespace Ber
     {
         [Key] public int ID { get; set; }
         public int SZEMELYAZ { get; set; }
+        public DateTime? EMLEKD { get; set; }
+        public string EMLEKSZ { get; set; }
         [ForeignKey("SZEMELYAZ")] public SZEMELY SZEMELY { get; set; }
     }
 
@@ -838,9 +856,9 @@ namespace Ber
         [Key] public int ID { get; set; }
         public int JOGAZON { get; set; }
         [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
-        public int TAVOKAZ { get; set; }
         public DateTime DATUMTOL { get; set; }
         public DateTime? DATUMIG { get; set; }
+        public int TAVOKAZ { get; set; }
     }
 
     public class MunkPJarulekNegyedevek : EntityObject
@@ -860,6 +878,7 @@ namespace Ber
         public int JOGAZON { get; set; }
         [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
         public int EGYEBAZ { get; set; }
+        public decimal? OSSZEG { get; set; }
         [ForeignKey("EGYEBAZ")] public EGYEBJUT EGYEBJUT { get; set; }
     }
 
@@ -869,6 +888,13 @@ namespace Ber
         public int JOGAZON { get; set; }
         [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
         public int LEVAZON { get; set; }
+        public int? Sorrend { get; set; }
+        public decimal? LEVFT { get; set; }
+        public decimal? LEVSZAZ { get; set; }
+        public decimal? LEVSZMIN { get; set; }
+        public decimal? SZAZMAX { get; set; }
+        public decimal? LEVMAX { get; set; }
+        public decimal? LEVTILTMER { get; set; }
         [ForeignKey("LEVAZON")] public Levonas Levonas { get; set; }
     }
 
@@ -878,6 +904,7 @@ namespace Ber
         public int JOGAZON { get; set; }
         [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
         public int POTAZON { get; set; }
+        public decimal? POTMERT { get; set; }
         [ForeignKey("POTAZON")] public POTLEK POTLEK { get; set; }
     }
 
@@ -888,6 +915,7 @@ namespace Ber
         [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
         public int ELLAZON { get; set; }
         [ForeignKey("ELLAZON")] public TBELLATAS TBELLATAS { get; set; }
+        public decimal? ELLATAS { get; set; }
         public int? ELTARTAZ { get; set; }
     }
 
@@ -1052,6 +1080,7 @@ namespace Ber
         [ForeignKey("VAzon")] public VALLAL VALLAL { get; set; }
         public string ADLAPSOR { get; set; }
         public decimal? LevonhatoFT { get; set; }
+        public string SzamitasiMod { get; set; }
         public string EGYEBNEV { get; set; }
     }
 

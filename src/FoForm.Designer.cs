@@ -23,6 +23,9 @@ namespace Ber
             this.kilepesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.riportokMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.cegTorzsKartonMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.torzsKartonMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.egyszFoglListaMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.tbKifizetohelyiElszamolasMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.berlapMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.kimutatasBerpotlekMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.kimutatasEgyebJuttatasMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -91,15 +94,33 @@ namespace Ber
             // 
             // riportokMenuItem
             // 
-            this.riportokMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.cegTorzsKartonMenuItem, this.berlapMenuItem, this.kimutatasBerpotlekMenuItem, this.kimutatasEgyebJuttatasMenuItem, this.kimutatasLevonasMenuItem, this.kimutatasNemRendszMenuItem, this.kivaKedvMenuItem, this.egyszFoglJovedelmeMenuItem, this.szemelyekMenuItem, this.tbKifLetszamMenuItem, this.szabadsagOsszesitoMenuItem });
+            this.riportokMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.torzsKartonMenuItem, this.cegTorzsKartonMenuItem, this.egyszFoglListaMenuItem, this.tbKifizetohelyiElszamolasMenuItem, this.berlapMenuItem, this.kimutatasBerpotlekMenuItem, this.kimutatasEgyebJuttatasMenuItem, this.kimutatasLevonasMenuItem, this.kimutatasNemRendszMenuItem, this.kivaKedvMenuItem, this.egyszFoglJovedelmeMenuItem, this.szemelyekMenuItem, this.tbKifLetszamMenuItem, this.szabadsagOsszesitoMenuItem });
             this.riportokMenuItem.Name = "riportokMenuItem";
             this.riportokMenuItem.Text = "Riportok";
+            this.riportokMenuItem.DropDownOpening += new System.EventHandler(this.riportokMenuItem_DropDownOpening);
             // 
             // cegTorzsKartonMenuItem
             // 
             this.cegTorzsKartonMenuItem.Name = "cegTorzsKartonMenuItem";
             this.cegTorzsKartonMenuItem.Text = "Cég törzskarton";
             this.cegTorzsKartonMenuItem.Click += new System.EventHandler(this.cegTorzsKartonMenuItem_Click);
+            // 
+            // torzsKartonMenuItem
+            // 
+            this.torzsKartonMenuItem.Name = "torzsKartonMenuItem";
+            this.torzsKartonMenuItem.Text = "Törzskarton";
+            // 
+            // egyszFoglListaMenuItem
+            // 
+            this.egyszFoglListaMenuItem.Name = "egyszFoglListaMenuItem";
+            this.egyszFoglListaMenuItem.Text = "Egyszerűsített foglalkoztatottak listája";
+            this.egyszFoglListaMenuItem.Click += new System.EventHandler(this.egyszFoglListaMenuItem_Click);
+            // 
+            // tbKifizetohelyiElszamolasMenuItem
+            // 
+            this.tbKifizetohelyiElszamolasMenuItem.Name = "tbKifizetohelyiElszamolasMenuItem";
+            this.tbKifizetohelyiElszamolasMenuItem.Text = "TB kifizetőhelyi elszámolás";
+            this.tbKifizetohelyiElszamolasMenuItem.Click += new System.EventHandler(this.tbKifizetohelyiElszamolasMenuItem_Click);
             // 
             // berlapMenuItem
             // 
@@ -298,6 +319,9 @@ namespace Ber
         private System.Windows.Forms.ToolStripMenuItem kilepesMenuItem;
         private System.Windows.Forms.ToolStripMenuItem riportokMenuItem;
         private System.Windows.Forms.ToolStripMenuItem cegTorzsKartonMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem torzsKartonMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem egyszFoglListaMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem tbKifizetohelyiElszamolasMenuItem;
         private System.Windows.Forms.ToolStripMenuItem berlapMenuItem;
         private System.Windows.Forms.ToolStripMenuItem kimutatasBerpotlekMenuItem;
         private System.Windows.Forms.ToolStripMenuItem kimutatasEgyebJuttatasMenuItem;

@@ -5,6 +5,7 @@ namespace Ber
     using System.Linq;
     using System.Windows.Forms;
     using Ber.Grafikon;
+    using ClassExtensions;
     using Velsavex;
     using Ber.CustomControls.AtutalasiMegbizasControl;
 
@@ -51,6 +52,31 @@ namespace Ber
             new CegTorzsKarton(Globalis.AktualisVAzon).Megjelenit();
             // A riport a végén törli a kiválasztott céget; a főablakban a választott marad
             Adatbazis.DB.AktualisVallalatBeallitasa((string)vallalatComboBox.SelectedValue, true);
+        }
+
+        /// <summary>
+        /// A törzskarton almenüje: a kiválasztott cég jogviszonyai
+        /// </summary>
+        private void riportokMenuItem_DropDownOpening(object sender, EventArgs e)
+        {
+            torzsKartonMenuItem.DropDownItems.Clear();
+            foreach (var jogviszony in Adatbazis.DB.Szemelyek(false).SelectMany(sz => sz.JOGVISZONY).OrderBy(j => j.SZEMELY.VEZNEV))
+            {
+                var jogv = jogviszony;
+                torzsKartonMenuItem.DropDownItems.Add(Segedeszkoz.TeljesNev(jogv.SZEMELY, Segedeszkoz.NevTipus.Mostani) + " (" + jogv.BELEPES.toStringSpecHu() + ")",
+                    null, (s, a) => new TorzsKarton(jogv).Megjelenit());
+            }
+        }
+
+        private void egyszFoglListaMenuItem_Click(object sender, EventArgs e)
+        {
+            new BejelentesEgyszFoglLista(Adatbazis.DB.Jogviszonyok(Szamfejtes.Tipus.Egyszerusitett, true)
+                .Where(j => j.BELEPES <= Globalis.AktualisSzamfejtesiDatum).ToList()).Megjelenit();
+        }
+
+        private void tbKifizetohelyiElszamolasMenuItem_Click(object sender, EventArgs e)
+        {
+            new TBKifizetohelyiElszamolasRiport().Megjelenit();
         }
 
         private void gyorsMentesMenuItem_Click(object sender, EventArgs e)

@@ -24,7 +24,15 @@ namespace Ber
         /// </summary>
         public static DateTime HonapEleje(int honap)
         {
-            return new DateTime(Globalis.SzamfejtesiEvInt, honap, 1);
+            return HonapEleje(honap, null);
+        }
+
+        /// <summary>
+        /// Az év hónapjának első napja; év nélkül a számfejtési évé
+        /// </summary>
+        public static DateTime HonapEleje(int honap, int? ev)
+        {
+            return new DateTime(ev ?? Globalis.SzamfejtesiEvInt, honap, 1);
         }
 
         /// <summary>
@@ -438,6 +446,15 @@ namespace Ber
             }
             while (datum.DayOfWeek == DayOfWeek.Saturday || datum.DayOfWeek == DayOfWeek.Sunday);
             return datum;
+        }
+
+        /// <summary>
+        /// Adószám 12345678-1-12 formában; más hosszú szöveg változatlan
+        /// </summary>
+        public static string AdoszamFormazasa(string adoszam)
+        {
+            string szamjegyek = new string((adoszam ?? "").Where(char.IsDigit).ToArray());
+            return szamjegyek.Length == 11 ? szamjegyek.Substring(0, 8) + "-" + szamjegyek.Substring(8, 1) + "-" + szamjegyek.Substring(9) : adoszam ?? "";
         }
     }
 }

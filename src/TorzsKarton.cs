@@ -53,6 +53,7 @@ namespace Ber
 
             // Allampolgársága
             var allamp = Adatbazis.DB.DbForintBer.ORSZAG.FirstOrDefault(o => o.ORSZAGAZON == szemely.ALLAMPOLG);
+            MezoHozzaad("ALLAMPOLG", "");
 
             if (allamp != null)
             {
@@ -220,7 +221,7 @@ namespace Ber
             }
             MezoHozzaad("ELTEROMUNKAREND", munkarend);
 
-            MezoHozzaad("ELLEVONMOD", jogviszony.EVSZJAMOD == Allando.SZJAFizetesModja.IgenI.ToString() ? "I" : "N");
+            MezoHozzaad("ELLEVONMOD", jogviszony.ELLEVONMOD == Allando.SZJAFizetesModja.IgenI.ToString() ? "I" : "N");
             MezoHozzaad("SZEMKEDV", jogviszony.JarSzemelyiKedv == true ? "I" : "N");
 
             MezoHozzaad("HOZOTTEHO", jogviszony.HozottEHO == true ? "I" : "N");
@@ -393,10 +394,11 @@ namespace Ber
             else
                 MezoHozzaad("SZABADSAGOK", "");
 
-            // For types other than Egyeb5, a calculation mode that is neither T nor A adds no
-            // TavolletiDij field at all.
+            // For types other than Egyeb5, a calculation mode that is neither T nor A leaves the
+            // TavolletiDij field empty.
             if (jogviszony.FoglalkozasJellege != Allando.FoglalkoztatasJellege.Egyeb5.ToString())
             {
+                MezoHozzaad("TavolletiDij", "");
                 if (jogviszony.TavolletiDijSzamitasiMod == Allando.TavolletiDijSzamMod.TModszerT.ToString())
                     MezoHozzaad("TavolletiDij", "\nTávolléti díj: T");
 

@@ -125,6 +125,14 @@ namespace Ber
         }
 
         /// <summary>
+        /// A számfejtési év utolsó napja
+        /// </summary>
+        public static DateTime EvUtolsoNapja
+        {
+            get { return new DateTime(Globalis.SzamfejtesiEvInt, 12, 31); }
+        }
+
+        /// <summary>
         /// A távollétek kódjai (TAVOK.TAVOKAZ)
         /// </summary>
         public enum Tavollet
@@ -294,6 +302,34 @@ namespace Ber
         public class NyugdijKod08 : AllandoLista
         {
             public static readonly ListBoxDataSource NemReszesul0 = new ListBoxDataSource("0", "Nem részesül nyugellátásban");
+        }
+
+        public class SZJAIgazolasTipus : AllandoLista
+        {
+            public static readonly ListBoxDataSource Munkaltatoi_M = new ListBoxDataSource("M", "Munkáltatói igazolás");
+            public static readonly ListBoxDataSource Kifizetoi_K = new ListBoxDataSource("K", "Kifizetői igazolás");
+            public static readonly ListBoxDataSource Egyeb_E = new ListBoxDataSource("E", "Egyéb igazolás");
+        }
+
+        public class SZJASzolgaltatasJelleg : AllandoLista
+        {
+            public static readonly ListBoxDataSource Eredeti_E = new ListBoxDataSource("E", "Eredeti");
+        }
+
+        public class SZJAK91Jogviszony : AllandoLista
+        {
+            public static readonly ListBoxDataSource SZJAK91_Szemelyes_1 = new ListBoxDataSource("1", "Személyes közreműködés");
+        }
+
+        /// <summary>
+        /// Az első házasok kedvezményének havi kódja; nem jogosult hónapban üres
+        /// </summary>
+        public class SZJAElsohazasKod : AllandoLista
+        {
+            public static readonly ListBoxDataSource NemJogosult = new ListBoxDataSource("", "Nem jogosult");
+            public static readonly ListBoxDataSource TeljesEn1 = new ListBoxDataSource("1", "Teljes összeg, saját maga");
+            public static readonly ListBoxDataSource TeljesO2 = new ListBoxDataSource("2", "Teljes összeg, a házastárs");
+            public static readonly ListBoxDataSource Megosztva3 = new ListBoxDataSource("3", "Megosztva");
         }
     }
 }

@@ -5,6 +5,8 @@ namespace ClassExtensions
     using System.IO;
     using System.Globalization;
     using System.Linq;
+    using System.Collections.Generic;
+    using System.Windows.Forms;
     using Ber;
 
     /// <summary>
@@ -117,6 +119,22 @@ namespace ClassExtensions
         public static decimal Kerekit(this decimal? szam)
         {
             return (szam ?? 0).Kerekit();
+        }
+
+        /// <summary>
+        /// Szám szövegből; üres vagy hibás szövegre 0
+        /// </summary>
+        public static decimal toDecimal(this string szoveg)
+        {
+            return Segedeszkoz.toDecimal(szoveg);
+        }
+
+        /// <summary>
+        /// A táblázat összes cellája, soronként
+        /// </summary>
+        public static IEnumerable<DataGridViewCell> AllCells(this DataGridView grid)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>());
         }
 
         public static bool NullOrEmpty(this string szoveg)

@@ -210,6 +210,7 @@ namespace Ber
         public DateTime? NyugdijasIdoszakSzunetKezdet { get; set; }
         public DateTime? NyugdijasIdoszakSzunetVeg { get; set; }
         public string BANKSZ { get; set; }
+        public string SzamlavezetoBankNeve { get; set; }
         public string LVEZNEV { get; set; }
         public string LUTONEV { get; set; }
         public DateTime? SZULIDO { get; set; }
@@ -400,6 +401,23 @@ namespace Ber
         public short? KedvezEltartottakSzama { get; set; }
         public short EltartottKedvMegosztasMod { get; set; }
         public decimal? EltartottKedvMegosztasErteke { get; set; }
+
+        /// <summary>
+        /// Van-e hónap, amelyben a családi kedvezményt a járulékokból is érvényesíti
+        /// </summary>
+        public bool CsaladiKedvJarulekokbol
+        {
+            get { return JOGEltartottKedvezmeny.Any(k => k.CsaladiKedvJarulekokbol); }
+        }
+
+        /// <summary>
+        /// A családi kedvezmény megosztásának módja a hónapban; megadás nélkül nincs megosztás
+        /// </summary>
+        public string EltartottKedvMegosztasModH(int honap)
+        {
+            var kedv = JOGEltartottKedvezmeny.FirstOrDefault(k => k.Honap == honap);
+            return kedv == null || kedv.KedvMegosztasMod == null ? Allando.EltartottMegosztasMod.Nincs1 : kedv.KedvMegosztasMod;
+        }
 
         /// <summary>
         /// Órabéres, ha havibére nincs
@@ -729,6 +747,24 @@ namespace Ber
             var kod = JOGEltartott.FirstOrDefault(j => j.JOGAZON == jogazon && j.Honap == honap);
             return kod == null ? Allando.EltartottTipus.NemSzamit0 : kod.Tipus;
         }
+
+        public string ELTKODHonap(int honap, JOGVISZONY jogviszony)
+        {
+            return ELTKODHonap(honap, jogviszony.JOGAZON);
+        }
+
+        public string CsaladiKedv01 { get; set; }
+        public string CsaladiKedv02 { get; set; }
+        public string CsaladiKedv03 { get; set; }
+        public string CsaladiKedv04 { get; set; }
+        public string CsaladiKedv05 { get; set; }
+        public string CsaladiKedv06 { get; set; }
+        public string CsaladiKedv07 { get; set; }
+        public string CsaladiKedv08 { get; set; }
+        public string CsaladiKedv09 { get; set; }
+        public string CsaladiKedv10 { get; set; }
+        public string CsaladiKedv11 { get; set; }
+        public string CsaladiKedv12 { get; set; }
     }
 
     public class EMLEKEZ : EntityObject
@@ -763,6 +799,129 @@ namespace Ber
         [Key] public int ID { get; set; }
         public int SZEMELYAZ { get; set; }
         [ForeignKey("SZEMELYAZ")] public SZEMELY SZEMELY { get; set; }
+        public string IgazolasTipus { get; set; }
+        public string Jelleg { get; set; }
+        public string CsKedvMegoszt1Adoazon { get; set; }
+        public string CsKedvMegoszt1Nev { get; set; }
+        public string CsKedvMegoszt2Adoazon { get; set; }
+        public string CsKedvMegoszt2Nev { get; set; }
+        public string M29_onk_penzterNeve { get; set; }
+        public string M29_onk_penztarAdoszam { get; set; }
+        public string M29_onk_penztarSzmalaszam { get; set; }
+        public string M29_nyugmegsz_PenzterNeve { get; set; }
+        public string M29_nyugmegsz_PenztarAdoszam { get; set; }
+        public string M29_nyugmegsz_PenztarSzmalaszam { get; set; }
+        public string M29_nyugszerz_penzterNeve { get; set; }
+        public string M29_nyugszerz_penztarAdoszam { get; set; }
+        public string M29_nyugszerz_penztarSzmalaszam { get; set; }
+        public string M29_nyugszerz_SzerzSzam { get; set; }
+        public string M29_nyugszerz_adozoSzmalaszam { get; set; }
+        public string M29_nyugszerz_adozoBanknev { get; set; }
+        public string M29_mgost_Igsz { get; set; }
+        public string M29_mgost_CsalGazdSzam { get; set; }
+        public string M29_EHKedv01 { get; set; }
+        public string M29_EHKedv02 { get; set; }
+        public string M29_EHKedv03 { get; set; }
+        public string M29_EHKedv04 { get; set; }
+        public string M29_EHKedv05 { get; set; }
+        public string M29_EHKedv06 { get; set; }
+        public string M29_EHKedv07 { get; set; }
+        public string M29_EHKedv08 { get; set; }
+        public string M29_EHKedv09 { get; set; }
+        public string M29_EHKedv10 { get; set; }
+        public string M29_EHKedv11 { get; set; }
+        public string M29_EHKedv12 { get; set; }
+        public string HazasTarsAdozaon { get; set; }
+        public string HazasTarsNev { get; set; }
+        public string CSKedvMegosztasHo1 { get; set; }
+        public string CSKedvMegosztasHo2 { get; set; }
+        public string K71Kod1 { get; set; }
+        public string K71Kod2 { get; set; }
+        public string K71Kod3 { get; set; }
+        public string K71Nev1 { get; set; }
+        public string K71Nev2 { get; set; }
+        public string K71Nev3 { get; set; }
+        public string K71Kovetoen1 { get; set; }
+        public string K71Kovetoen2 { get; set; }
+        public string K71Kovetoen3 { get; set; }
+        public string K91Jogviszony { get; set; }
+        public bool VanHozottAdat { get; set; }
+        public bool MunkaltatoiElszamolas { get; set; }
+        public bool MunkaltatoNemVallaja { get; set; }
+        public bool CsKedvMegoszt1Koz { get; set; }
+        public bool CsKedvMegoszt1Megoszt { get; set; }
+        public bool CsKedvMegoszt2Koz { get; set; }
+        public bool CsKedvMegoszt2Megoszt { get; set; }
+        public bool M29_onk_nemTagja { get; set; }
+        public bool M29_nyugmegsz_nemTagja { get; set; }
+        public bool M29_mgost_atalanyadozas { get; set; }
+        public bool M29_VanNyugmegsz { get; set; }
+        public bool M29_VanOnk { get; set; }
+        public bool M29_VanNyugbiztSzerz { get; set; }
+        public bool M29_MgOstermelo { get; set; }
+        public bool K37Helyesbit { get; set; }
+        public bool K71Helyesbit { get; set; }
+        public bool K91Helyesbit { get; set; }
+        public bool K71Atalakit1 { get; set; }
+        public bool K71Atalakit2 { get; set; }
+        public bool K71Atalakit3 { get; set; }
+        public int RendelkezoNyilatkozatokSzama { get; set; }
+        public int Varoandos1MagazatSzam { get; set; }
+        public int Varoandos2MagazatSzam { get; set; }
+        public int? AdomegallapitasHonapja { get; set; }
+        public DateTime? Varandos1TolDatum { get; set; }
+        public DateTime? Varandos1IgDatum { get; set; }
+        public DateTime? Varandos2TolDatum { get; set; }
+        public DateTime? Varandos2IgDatum { get; set; }
+        public decimal JoszErvCsJarKedv { get; set; }
+        public decimal ErvKivantCsJarKedvOsszeg { get; set; }
+        public decimal M29_LakasBerbeadCsokTetel { get; set; }
+        public decimal M29_onk_befiz_20 { get; set; }
+        public decimal M29_onk_egbizt_befiz_20 { get; set; }
+        public decimal M29_onk_egbizt_lekot_10 { get; set; }
+        public decimal M29_onk_egbizt_prev_10 { get; set; }
+        public decimal M29_onk_osszevont_adoalap_osszeg { get; set; }
+        public decimal M29_nyugmegsz_kifizeztes { get; set; }
+        public decimal M29_nyugmegsz_osszevont_adoalap_osszeg { get; set; }
+        public decimal M29_SzemelyiKedv { get; set; }
+        public decimal M29_nyugszerz_befiz20 { get; set; }
+        public decimal M29_nyugszerz_osszevont_adoalap { get; set; }
+        public decimal M29_mgost_Bevetel { get; set; }
+        public decimal M29_mgost_koltseg { get; set; }
+        public decimal M29_mgost_tamogatasTerulet { get; set; }
+        public decimal M29_mgost_tamogatasEgyeb { get; set; }
+        public decimal M29_mgost_jarulekalap { get; set; }
+        public decimal M29_mgost_15EHOAlap { get; set; }
+        public decimal M29_mgost_15EHOBefiz { get; set; }
+        public decimal N08EvesAdo { get; set; }
+        public decimal N08LevontAdoeloleg { get; set; }
+        public decimal N08Levont02 { get; set; }
+        public decimal N08Levont03 { get; set; }
+        public decimal N08Levont04 { get; set; }
+        public decimal N08Levont05 { get; set; }
+        public decimal N08Levont06 { get; set; }
+        public decimal N08Levont07 { get; set; }
+        public decimal N08Levont08 { get; set; }
+        public decimal N08Behajtando02 { get; set; }
+        public decimal N08Behajtando03 { get; set; }
+        public decimal N08Behajtando04 { get; set; }
+        public decimal N08Behajtando05 { get; set; }
+        public decimal N08Behajtando06 { get; set; }
+        public decimal N08Behajtando07 { get; set; }
+        public decimal N08Behajtando08 { get; set; }
+        public decimal K37Osszeg { get; set; }
+        public decimal K71Nevertek1 { get; set; }
+        public decimal K71Nevertek2 { get; set; }
+        public decimal K71Nevertek3 { get; set; }
+        public decimal K91Hatar60N1 { get; set; }
+        public decimal K91Hatar60N2 { get; set; }
+        public decimal K91Hatar60N3 { get; set; }
+        public decimal K91Hatar60N4 { get; set; }
+        public decimal K91Hatar125N1 { get; set; }
+        public decimal K91Hatar125N2 { get; set; }
+        public decimal K91Hatar125N3 { get; set; }
+        public decimal K91Hatar125N4 { get; set; }
+        public decimal? ExtraDecimal1 { get; set; }
     }
 
     public class SZJAAdatlapAdat : EntityObject
@@ -770,6 +929,9 @@ namespace Ber
         [Key] public int ID { get; set; }
         public int SZEMELYAZ { get; set; }
         [ForeignKey("SZEMELYAZ")] public SZEMELY SZEMELY { get; set; }
+        public string Cimke { get; set; }
+        public decimal? SzamErtek { get; set; }
+        public string StringErtek { get; set; }
     }
 
     public class EGBiztJarulekElozoEv : EntityObject
@@ -820,6 +982,8 @@ namespace Ber
         [Key] public int ID { get; set; }
         public int JOGAZON { get; set; }
         [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+        public string Cimke { get; set; }
+        public decimal? SzamErtek { get; set; }
     }
 
     public class JOGEltartottKedvezmeny : EntityObject

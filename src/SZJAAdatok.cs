@@ -1,10 +1,7 @@
-using Adatbazis;
 using ClassExtensions;
-using GridViewExport;
 using log4net;
 using log4net.Repository.Hierarchy;
 using Microsoft.Reporting.WinForms;
-using NirFramework;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,5 +1,4 @@
-using Adatbazis_REGi.adatszint;
-using Ber.ClassExtensions;
+using ClassExtensions;
 using log4net;
 using System;
 using System.Collections.Generic;

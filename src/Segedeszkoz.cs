@@ -61,6 +61,64 @@ namespace Ber
             return int.TryParse(szoveg, out szam) ? szam : 0;
         }
 
+        public static bool tryToDecimal(string szoveg)
+        {
+            decimal szam;
+            return decimal.TryParse(szoveg, NumberStyles.Number, CultureInfo.CurrentCulture, out szam);
+        }
+
+        /// <summary>
+        /// Szám szövegből; hibás szövegre 0
+        /// </summary>
+        public static decimal toDecimal(string szoveg)
+        {
+            decimal szam;
+            return decimal.TryParse(szoveg, NumberStyles.Number, CultureInfo.CurrentCulture, out szam) ? szam : 0;
+        }
+
+        /// <summary>
+        /// Adóazonosító jel: 10 jegy, 8-as kezdettel, a 2-6. jegy a születés napja 1867.01.01-től, a 10. jegy
+        /// az első kilenc jegy helyiértékkel szorzott összegének 11-es maradéka; jó jelnél a születési dátumot adja
+        /// </summary>
+        public static bool AdoAzonositoEllenorzes(string adoazon, ref DateTime szuletesiDatum)
+        {
+            if (adoazon == null || !Regex.IsMatch(adoazon, @"^8\d{9}$"))
+            {
+                return false;
+            }
+            int osszeg = 0;
+            for (int i = 0; i < 9; i++)
+            {
+                osszeg += (adoazon[i] - '0') * (i + 1);
+            }
+            if (osszeg % 11 != adoazon[9] - '0')
+            {
+                return false;
+            }
+            szuletesiDatum = new DateTime(1867, 1, 1).AddDays(int.Parse(adoazon.Substring(1, 5)));
+            return true;
+        }
+
+        /// <summary>
+        /// Adószám (12345678-1-12): 11 jegy, a 8. jegy a törzsszám első hét jegyének 9, 7, 3, 1 súlyú ellenőrző jegye;
+        /// jegyek nélkül akkor jó, ha lehet üres
+        /// </summary>
+        public static bool AdoszamEllenorzes(string adoszam, bool uresLehet)
+        {
+            string jegyek = new string((adoszam ?? "").Where(char.IsDigit).ToArray());
+            if (jegyek.Length == 0)
+            {
+                return uresLehet;
+            }
+            if (jegyek.Length != 11)
+            {
+                return false;
+            }
+            int[] sulyok = { 9, 7, 3, 1, 9, 7, 3 };
+            int osszeg = Enumerable.Range(0, 7).Sum(i => (jegyek[i] - '0') * sulyok[i]);
+            return (10 - osszeg % 10) % 10 == jegyek[7] - '0';
+        }
+
         /// <summary>
         /// A régi program vállalatkódja az adatbázis nyolc jegyű VAzon formájára
         /// </summary>

@@ -403,14 +403,6 @@ namespace Ber
         public decimal? EltartottKedvMegosztasErteke { get; set; }
 
         /// <summary>
-        /// Van-e hónap, amelyben a családi kedvezményt a járulékokból is érvényesíti
-        /// </summary>
-        public bool CsaladiKedvJarulekokbol
-        {
-            get { return JOGEltartottKedvezmeny.Any(k => k.CsaladiKedvJarulekokbol); }
-        }
-
-        /// <summary>
         /// A családi kedvezmény megosztásának módja a hónapban; megadás nélkül nincs megosztás
         /// </summary>
         public string EltartottKedvMegosztasModH(int honap)

@@ -127,21 +127,6 @@ namespace Ber
             return vkod.Trim().PadLeft(8, '0');
         }
 
-        public static bool tryToDecimal(string szoveg)
-        {
-            decimal szam;
-            return decimal.TryParse(szoveg, NumberStyles.Number, CultureInfo.CurrentCulture, out szam);
-        }
-
-        /// <summary>
-        /// Szám szövegből; hibás szövegre 0
-        /// </summary>
-        public static decimal toDecimal(string szoveg)
-        {
-            decimal szam;
-            return decimal.TryParse(szoveg, NumberStyles.Number, CultureInfo.CurrentCulture, out szam) ? szam : 0;
-        }
-
         public class NegyedEv
         {
             public int Ev;

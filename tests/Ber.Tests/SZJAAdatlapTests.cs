@@ -17,7 +17,7 @@ namespace Ber.Tests
             var sz = new SZEMELY { VEZNEV = "Nagy", UTONEV = "Péter", BANKSZ = "11773016-01234567", SzamlavezetoBankNeve = "OTP", HazasTTipus = "1",
                 HazasTVezeteknev = "Nagy", HazasTUtonev = "Éva", HazasTAdoazonosito = "8123456789" };
             db.VALLAL.Single(v => v.VAzon == TesztAdatbazis.CegVAzon).SZEMELY.Add(sz);
-            var jv = new JOGVISZONY { BELEPES = new DateTime(2015, 1, 1), FoglalkozasJellege = "2", JarHazasKedvezmeny = true,
+            var jv = new JOGVISZONY { BELEPES = new DateTime(2015, 1, 1), FoglalkozasJellege = "2", JarHazasKedvezmeny = true, CsaladiKedvJarulekokbol = true,
                 HazasKedvKezdete = new DateTime(2016, 3, 1), HazasKedvMaxOsszeg = 33335 };
             sz.JOGVISZONY.Add(jv);
             foreach (short honap in new short[] { 1, 2 })
@@ -33,7 +33,7 @@ namespace Ber.Tests
             {
                 jv.JOGEltartott.Add(new JOGEltartott { Honap = honap, Tipus = "1", ELTARTOTT = eltartott });
             }
-            jv.JOGEltartottKedvezmeny.Add(new JOGEltartottKedvezmeny { Honap = 2, KedvMegosztasMod = "2", CsaladiKedvJarulekokbol = true });
+            jv.JOGEltartottKedvezmeny.Add(new JOGEltartottKedvezmeny { Honap = 2, KedvMegosztasMod = "2" });
             jv.KilepoAdatlapAdat.Add(new KilepoAdatlapAdat { Cimke = "1-D", SzamErtek = 100000 });
             jv.KilepoAdatlapAdat.Add(new KilepoAdatlapAdat { Cimke = "IV_1-A", SzamErtek = 1000 });
             db.SaveChanges();

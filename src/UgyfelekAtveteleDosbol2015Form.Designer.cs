@@ -129,6 +129,7 @@ namespace Ber
             // UZENET
             // 
             this.UZENET.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.UZENET.DefaultCellStyle.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
             this.UZENET.HeaderText = "Üzenet";
             this.UZENET.Name = "UZENET";
             // 

@@ -41,12 +41,12 @@ namespace Ber
         {
             var nezo = new ReportViewer { Dock = DockStyle.Fill };
             nezo.LocalReport.ReportPath = DefinicioNev;
-            nezo.LocalReport.DisplayName = FileNev ?? DefinicioNev;
+            nezo.LocalReport.DisplayName = FileNev;
             foreach (var forras in AdatForras())
             {
                 nezo.LocalReport.DataSources.Add(forras);
             }
-            var ablak = new Form { Text = nezo.LocalReport.DisplayName, Width = 1240, Height = 800 };
+            var ablak = new Form { Text = FileNev ?? DefinicioNev, Width = 1240, Height = 800 };
             ablak.Controls.Add(nezo);
             nezo.RefreshReport();
             ablak.Show();

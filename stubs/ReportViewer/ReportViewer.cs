@@ -3,6 +3,7 @@
 // one column per public property of the rows.
 namespace Microsoft.Reporting.WinForms
 {
+    using System;
     using System.Collections;
     using System.Collections.Generic;
     using System.Data;
@@ -45,20 +46,29 @@ namespace Microsoft.Reporting.WinForms
         public void RefreshReport()
         {
             panel.Controls.Clear();
-            panel.Controls.Add(new Label { AutoSize = true, Font = new System.Drawing.Font(Font.FontFamily, 12), Text = LocalReport.DisplayName + " (" + LocalReport.ReportPath + ")" });
+            panel.Controls.Add(new Label { AutoSize = true, Font = new System.Drawing.Font(Font.FontFamily, 12), Text = LocalReport.ReportPath + (LocalReport.DisplayName == null ? "" : " – " + LocalReport.DisplayName) });
             foreach (var forras in LocalReport.DataSources)
             {
                 var tabla = Tabla(forras.Value as IEnumerable);
                 panel.Controls.Add(new Label { AutoSize = true, Text = forras.Name + ": " + tabla.Rows.Count + " sor" });
-                var racs = new DataGridView { ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells, Width = 1200 };
-                racs.DataSource = tabla;
-                racs.Height = racs.ColumnHeadersHeight + (tabla.Rows.Count + 1) * racs.RowTemplate.Height;
+                var racs = new DataGridView { ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false, Width = 1200 };
+                foreach (DataColumn oszlop in tabla.Columns)
+                {
+                    var szovegek = tabla.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[oszlop])).Concat(new[] { oszlop.ColumnName });
+                    racs.Columns.Add(oszlop.ColumnName, oszlop.ColumnName);
+                    racs.Columns[oszlop.ColumnName].Width = szovegek.Max(t => TextRenderer.MeasureText(t, racs.Font).Width) + 12;
+                }
+                foreach (DataRow sor in tabla.Rows)
+                {
+                    racs.Rows.Add(sor.ItemArray);
+                }
+                racs.Height = racs.ColumnHeadersHeight + tabla.Rows.Count * racs.RowTemplate.Height + SystemInformation.HorizontalScrollBarHeight + 4;
                 panel.Controls.Add(racs);
             }
         }
 
         /// <summary>
-        /// The rows as a table: one column per public property of the first row's type
+        /// The rows as a table: one column per public property of the first row's type, read by name from each row
         /// </summary>
         public static DataTable Tabla(IEnumerable sorok)
         {
@@ -75,7 +85,7 @@ namespace Microsoft.Reporting.WinForms
             }
             foreach (var sor in lista)
             {
-                tabla.Rows.Add(tulajdonsagok.Select(t => t.GetValue(sor, null)).ToArray());
+                tabla.Rows.Add(tulajdonsagok.Select(t => sor.GetType().GetProperty(t.Name)).Select(t => t == null ? null : t.GetValue(sor, null)).ToArray());
             }
             return tabla;
         }

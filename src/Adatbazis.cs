@@ -4,9 +4,13 @@ namespace Ber
     using System.Collections.Generic;
     using System.Data;
     using System.IO;
+    using System.ComponentModel.DataAnnotations;
     using System.Data.Objects;
+    using System.Data.Objects.DataClasses;
     using System.Linq;
+    using System.Reflection;
     using System.Text;
+    using ClassExtensions;
 
     /// <summary>
     /// Az adatbázis környezetei és a kiválasztott cég
@@ -105,6 +109,24 @@ namespace Ber
         }
 
         /// <summary>
+        /// A sorok másolata a környezetbe, a mezoNev mezőben az új értékkel (például egy másik cég azonosítójával); egész kulcsuk új lesz
+        /// </summary>
+        public void SorokKlonozasa<T>(IQueryable<T> sorok, string ujErtek, string mezoNev) where T : EntityObject
+        {
+            PropertyInfo kulcs = typeof(T).GetProperties().First(p => p.IsDefined(typeof(KeyAttribute), false));
+            foreach (T sor in sorok.ToList())
+            {
+                var masolat = sor.Clone();
+                if (kulcs.PropertyType == typeof(int))
+                {
+                    kulcs.SetValue(masolat, 0);
+                }
+                typeof(T).GetProperty(mezoNev).SetValue(masolat, ujErtek);
+                DbForintBer.AddObject(typeof(T).Name, masolat);
+            }
+        }
+
+        /// <summary>
         /// A kiválasztott cég beállítása; üres azonosítóval nincs kiválasztott cég
         /// </summary>
         public void AktualisVallalatBeallitasa(string vazon, bool frissites)
@@ -181,6 +203,16 @@ namespace Ber
     /// </summary>
     static class CSVReader
     {
+        private static List<FEOR> feor;
+
+        /// <summary>
+        /// A FEOR kódok és nevek (FEOR.csv), egyszer beolvasva
+        /// </summary>
+        public static List<FEOR> FEOR
+        {
+            get { return feor ?? (feor = Beolvas("FEOR.csv").Select(s => new Konstans.FEOR(s)).Select(f => new FEOR { FEORSZAM = f.FEORSZAM, FEORNEV = f.FEORNEV }).ToList()); }
+        }
+
         public static List<Array> Beolvas(string fajlNev)
         {
             return File.ReadAllLines(Path.Combine(Segedeszkoz.ProgramMappa, "Konstans", fajlNev), Encoding.UTF8)

@@ -299,6 +299,17 @@ namespace Ber
             public static readonly ListBoxDataSource Muszakpotlek2 = new ListBoxDataSource("2", "Műszakpótlék");
         }
 
+        public class TBKifizetoHely : AllandoLista
+        {
+            public static readonly ListBoxDataSource AltalanosI = new ListBoxDataSource("I", "Általános");
+            public static readonly ListBoxDataSource NemN = new ListBoxDataSource("N", "Nem kifizetőhely");
+        }
+
+        public class SzakkephjvissaigenyFeltKod : AllandoLista
+        {
+            public static readonly ListBoxDataSource Egyiksem0 = new ListBoxDataSource("0", "Egyik sem");
+        }
+
         public class NyugdijKod08 : AllandoLista
         {
             public static readonly ListBoxDataSource NemReszesul0 = new ListBoxDataSource("0", "Nem részesül nyugellátásban");

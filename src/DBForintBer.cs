@@ -148,6 +148,42 @@ namespace Ber
         public string VTIPUS { get; set; }
         public string ADOAZON { get; set; }
         public string MJNEV { get; set; }
+        public string MEP { get; set; }
+        public string VKEPV { get; set; }
+        public bool VANLEVCIM { get; set; }
+        public string LIRSZAM { get; set; }
+        public string LHELYSEG { get; set; }
+        public string LUTCA { get; set; }
+        public string LKOZTER { get; set; }
+        public string LHAZSZAM { get; set; }
+        public string LEPULET { get; set; }
+        public string LLEPCSO { get; set; }
+        public string LEMELET { get; set; }
+        public string LAJTO { get; set; }
+        public string KELLKTG { get; set; }
+        public string TBFOLYO { get; set; }
+        public decimal? BETSZABSZ { get; set; }
+        public DateTime? ALAKUL { get; set; }
+        public int? NAPTARKUL { get; set; }
+        public decimal? MAXTORA { get; set; }
+        public string EBNYILV { get; set; }
+        public string FELVEG { get; set; }
+        public string FELSZKOD { get; set; }
+        public DateTime? CEGVEGE { get; set; }
+        public string EMAIL { get; set; }
+        public string MJBEOSZT { get; set; }
+        public int? LEZARTHO { get; set; }
+        public string TBj56ATipus { get; set; }
+        public string TBj56AAzonosito { get; set; }
+        public string TBj56AAllam { get; set; }
+        public bool VanBevEllenjegyz { get; set; }
+        public string BevEllenjegyzNev { get; set; }
+        public string BevEllenjegyzAdoszm { get; set; }
+        public string BevEllenjegyzIgszam { get; set; }
+        public decimal SzakkepzesiAlapAranya { get; set; }
+        public string SzakkepHjVisszFeltKod { get; set; }
+        public DateTime? MODDATE { get; set; }
+        public string MODNEV { get; set; }
     }
 
     public class SZEMELY : EntityObject
@@ -234,6 +270,12 @@ namespace Ber
         public decimal? ElozoEviSZJAMeghajtandoHaviOsszeg06 { get; set; }
         public decimal? ElozoEviSZJAMeghajtandoHaviOsszeg07 { get; set; }
         public decimal? ElozoEviSZJAMeghajtandoHaviOsszeg08 { get; set; }
+        public string LUTCA { get; set; }
+        public bool Diak { get; set; }
+        public decimal? EKHOMaximum { get; set; }
+        public bool EGTTagallambanBiztositott { get; set; }
+        public DateTime? MODDATE { get; set; }
+        public string MODNEV { get; set; }
     }
 
     public class JOGVISZONY : EntityObject
@@ -241,6 +283,10 @@ namespace Ber
         [Key] public int JOGAZON { get; set; }
         public int SZEMELYAZ { get; set; }
         [ForeignKey("SZEMELYAZ")] public SZEMELY SZEMELY { get; set; }
+        public string KTGHELY { get; set; }
+        public int HozottElozolegKivettBetegszabadsagNapok { get; set; }
+        public int HozottEddigiEgyszFoglNapok { get; set; }
+        public DateTime? UtolsoBiztBejelentesDatum { get; set; }
         public DateTime? BELEPES { get; set; }
         public DateTime? KILEPES { get; set; }
         public string FoglalkozasJellege { get; set; }
@@ -322,18 +368,18 @@ namespace Ber
         public bool ELTERO { get; set; }
         public bool BeosztasNelkOrakKezelese { get; set; }
         public bool SZAKKEPZKOT { get; set; }
-        public bool OSTNEMH { get; set; }
-        public bool OSTMAGAS { get; set; }
+        public bool? OSTNEMH { get; set; }
+        public bool? OSTMAGAS { get; set; }
         public bool NincsSzochoEsEgyeniJarulek { get; set; }
         public bool KozfoglMunkszunDijazas { get; set; }
-        public bool MASHOLTAG { get; set; }
-        public bool MASHOL36 { get; set; }
-        public bool MVISZONY { get; set; }
+        public bool? MASHOLTAG { get; set; }
+        public bool? MASHOL36 { get; set; }
+        public bool? MVISZONY { get; set; }
         public bool BESZKOVET { get; set; }
         public bool JarSzemelyiKedv { get; set; }
         public bool JarHazasKedvezmeny { get; set; }
         public bool HozottEHO { get; set; }
-        public bool KorkMentesulFizetes { get; set; }
+        public bool? KorkMentesulFizetes { get; set; }
         public bool EKHOsKozteherTeljesites { get; set; }
         public bool KATAMagasabbAdoValasztasa { get; set; }
         public bool GYEDMelletiMunkavegzes { get; set; }
@@ -342,12 +388,12 @@ namespace Ber
         public bool IALAPSZAB { get; set; }
         public bool REHAB { get; set; }
         public bool EKHOValasztasa { get; set; }
-        public bool KULFDOLG { get; set; }
-        public bool ISKSZOVTAG { get; set; }
-        public bool OSZTONDIJAS { get; set; }
+        public bool? KULFDOLG { get; set; }
+        public bool? ISKSZOVTAG { get; set; }
+        public bool? OSZTONDIJAS { get; set; }
         public bool EGYHAZISZEM { get; set; }
         public bool HallgatoiMunkaszerzodes { get; set; }
-        public bool ALLASKERJAR { get; set; }
+        public bool? ALLASKERJAR { get; set; }
         public bool RESZMUNKKEDV { get; set; }
         public bool KOZCELUFOGL { get; set; }
         public bool FEOR9VEletkoerAlapjanTiltas { get; set; }
@@ -361,7 +407,7 @@ namespace Ber
         public bool KozutiArufuvarozo { get; set; }
         public bool DoktorjeloltUtaniKedv { get; set; }
         public bool SzocSzovetkezetTagja { get; set; }
-        public bool KARRIERHID { get; set; }
+        public bool? KARRIERHID { get; set; }
         public bool MasikTagallambanBiztositott { get; set; }
         public bool? SzakkepzettsegetNemIgenyloMunkakor { get; set; }
         public bool? Alatt25Felett55Kedv { get; set; }
@@ -757,6 +803,8 @@ namespace Ber
         public string CsaladiKedv10 { get; set; }
         public string CsaladiKedv11 { get; set; }
         public string CsaladiKedv12 { get; set; }
+        public DateTime? MODDATE { get; set; }
+        public string MODNEV { get; set; }
     }
 
     public class EMLEKEZ : EntityObject

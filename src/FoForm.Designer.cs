@@ -46,6 +46,7 @@ namespace Ber
             this.evzarAtvetelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.dos2015AtvetelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.dos2016AtvetelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.nyomtatvany1608ImportMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.valasztoPanel = new System.Windows.Forms.FlowLayoutPanel();
             this.vallalatLabel = new System.Windows.Forms.Label();
             this.vallalatComboBox = new System.Windows.Forms.ComboBox();
@@ -219,7 +220,7 @@ namespace Ber
             // 
             // adatatvetelMenuItem
             // 
-            this.adatatvetelMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.evzarAtvetelMenuItem, this.dos2015AtvetelMenuItem, this.dos2016AtvetelMenuItem });
+            this.adatatvetelMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.evzarAtvetelMenuItem, this.dos2015AtvetelMenuItem, this.dos2016AtvetelMenuItem, this.nyomtatvany1608ImportMenuItem });
             this.adatatvetelMenuItem.Name = "adatatvetelMenuItem";
             this.adatatvetelMenuItem.Text = "Adatátvétel";
             // 
@@ -240,6 +241,12 @@ namespace Ber
             this.dos2016AtvetelMenuItem.Name = "dos2016AtvetelMenuItem";
             this.dos2016AtvetelMenuItem.Text = "Ügyfelek átvétele a DOS programból (2016)";
             this.dos2016AtvetelMenuItem.Click += new System.EventHandler(this.dos2016AtvetelMenuItem_Click);
+            // 
+            // nyomtatvany1608ImportMenuItem
+            // 
+            this.nyomtatvany1608ImportMenuItem.Name = "nyomtatvany1608ImportMenuItem";
+            this.nyomtatvany1608ImportMenuItem.Text = "Új cég átvétele 1608-as bevallásból";
+            this.nyomtatvany1608ImportMenuItem.Click += new System.EventHandler(this.nyomtatvany1608ImportMenuItem_Click);
             // 
             // valasztoPanel
             // 
@@ -342,6 +349,7 @@ namespace Ber
         private System.Windows.Forms.ToolStripMenuItem evzarAtvetelMenuItem;
         private System.Windows.Forms.ToolStripMenuItem dos2015AtvetelMenuItem;
         private System.Windows.Forms.ToolStripMenuItem dos2016AtvetelMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem nyomtatvany1608ImportMenuItem;
         private System.Windows.Forms.FlowLayoutPanel valasztoPanel;
         private System.Windows.Forms.Label vallalatLabel;
         private System.Windows.Forms.ComboBox vallalatComboBox;

@@ -163,6 +163,59 @@ namespace Ber
                 form.ShowDialog(this);
         }
 
+        /// <summary>
+        /// Új cég egy 1608-as bevallásból: a fájl, a személyek és az új cég azonosítója a felhasználótól; mentés után a
+        /// figyelmeztetések, és az új cég lesz a kiválasztott
+        /// </summary>
+        private void nyomtatvany1608ImportMenuItem_Click(object sender, EventArgs e)
+        {
+            var import = new Nyomtatvany1608Import(null);
+            using (var dialog = new OpenFileDialog { Title = "1608-as bevallás (ÁNYK XML)", Filter = "ÁNYK XML (*.xml)|*.xml|Minden fájl|*.*" })
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+                import.FileNev = dialog.FileName;
+            }
+            string cegNev, azonosito;
+            if (!import.Megnyit(out cegNev, out azonosito))
+            {
+                return;
+            }
+            var panel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown };
+            var szemelyek = new CheckedListBox { Name = "szemelyekListBox", Width = 560, Height = 300, CheckOnClick = true, DisplayMember = "Value", ValueMember = "Key" };
+            foreach (var adozo in import.AdozoLista())
+            {
+                szemelyek.Items.Add(new KeyValuePair<string, string>(adozo.Adozonosito, adozo.Nev + "   " + adozo.Adozonosito + "   TAJ: " + adozo.TAJ + "   " + adozo.SzuletesiIdo), true);
+            }
+            var vazon = new TextBox { Name = "vazonTextBox", Width = 120 };
+            var ok = new Button { Text = "Átvétel", DialogResult = DialogResult.OK };
+            panel.Controls.AddRange(new Control[] { new Label { Text = cegNev + " (" + azonosito + ")", AutoSize = true }, szemelyek,
+                new Label { Text = "Az új cég azonosítója:", AutoSize = true }, vazon, ok });
+            using (var ablak = new Form { Name = "atvetel1608Form", Text = "Átvétel 1608-as bevallásból", Width = 600, Height = 480, AcceptButton = ok, StartPosition = FormStartPosition.CenterParent })
+            {
+                ablak.Controls.Add(panel);
+                if (ablak.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+            }
+            if (vazon.Text == "" || Adatbazis.DB.DbForintBer.VALLAL.Any(v => v.VAzon == vazon.Text))
+            {
+                MsgBox.Hiba("Az új cég azonosítója üres, vagy már van ilyen cég!", "Átvétel");
+                return;
+            }
+            VALLAL vallalat = import.Atvesz(szemelyek.CheckedItems.Cast<KeyValuePair<string, string>>().Select(k => k.Key).ToList(), vazon.Text);
+            Adatbazis.DB.SaveDB(true, true);
+            if (import.hibaLista.Count > 0)
+            {
+                MsgBox.Figyelmeztetes(string.Join(Environment.NewLine, import.hibaLista), "Ellenőrizendő beállítások");
+            }
+            vallalatComboBox.DataSource = Adatbazis.DB.DbForintBer.VALLAL.OrderBy(v => v.VNEV).ToList();
+            vallalatComboBox.SelectedValue = vallalat.VAzon;
+        }
+
         private void kilepesMenuItem_Click(object sender, EventArgs e)
         {
             Close();

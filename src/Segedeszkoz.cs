@@ -378,6 +378,19 @@ namespace Ber
             return NevResz(nev, 2);
         }
 
+        public static string Nev3(string nev)
+        {
+            return NevResz(nev, 3);
+        }
+
+        /// <summary>
+        /// A név az első szó (a vezetéknév) nélkül
+        /// </summary>
+        public static string Utonevek(string nev)
+        {
+            return string.Join(" ", (nev ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Skip(1));
+        }
+
         public static string TeljesNevEltarott(ELTARTOTT eltartott, NevTipus tipus)
         {
             var reszek = tipus == NevTipus.Anyja ? new[] { eltartott.ACSNEV, eltartott.AUTONEV1, eltartott.AUTONEV2 } : new[] { eltartott.VNEV, eltartott.KNEV };
@@ -498,6 +511,32 @@ namespace Ber
         {
             string szamjegyek = new string((adoszam ?? "").Where(char.IsDigit).ToArray());
             return szamjegyek.Length == 11 ? szamjegyek.Substring(0, 8) + "-" + szamjegyek.Substring(8, 1) + "-" + szamjegyek.Substring(9) : adoszam ?? "";
+        }
+
+        /// <summary>
+        /// A két dátum közül a későbbi
+        /// </summary>
+        public static DateTime Kesobbi(DateTime datum1, DateTime datum2)
+        {
+            return datum1 > datum2 ? datum1 : datum2;
+        }
+
+        /// <summary>
+        /// Éves alapszabadság: 20 nap, és az életkor szerinti pótszabadság abban az évben, amelyben a 25., 28., 31., 33., 35., 37., 39., 41.,
+        /// 43., 45. évét betölti (1-10 nap), 18 évesen vagy fiatalabban 5 nap; csak alkalmazotti jogviszonyban jár
+        /// </summary>
+        public static int SzabadsagSzamitas(DateTime? szulido, string foglalkozasJellege)
+        {
+            if (!Szamfejtes.JellegekTipusbol(Szamfejtes.Tipus.Alkalmazott).Contains(foglalkozasJellege))
+            {
+                return 0;
+            }
+            if (szulido == null)
+            {
+                return 20;
+            }
+            int kor = Globalis.SzamfejtesiEvInt - szulido.Value.Year;
+            return kor <= 18 ? 25 : 20 + new[] { 25, 28, 31, 33, 35, 37, 39, 41, 43, 45 }.Count(k => kor >= k);
         }
     }
 }

@@ -42,6 +42,8 @@ namespace Ber
             this.nyomtatvanyT1042MenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.tarifaMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.torzsadatokMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.szemelyTorzsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.jogviszonyTorzsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.adatatvetelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.evzarAtvetelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.dos2015AtvetelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -215,8 +217,21 @@ namespace Ber
             // 
             // torzsadatokMenuItem
             // 
+            this.torzsadatokMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.szemelyTorzsMenuItem, this.jogviszonyTorzsMenuItem });
             this.torzsadatokMenuItem.Name = "torzsadatokMenuItem";
             this.torzsadatokMenuItem.Text = "Törzsadatok";
+            // 
+            // szemelyTorzsMenuItem
+            // 
+            this.szemelyTorzsMenuItem.Name = "szemelyTorzsMenuItem";
+            this.szemelyTorzsMenuItem.Text = "Személy törzs";
+            this.szemelyTorzsMenuItem.Click += new System.EventHandler(this.szemelyTorzsMenuItem_Click);
+            // 
+            // jogviszonyTorzsMenuItem
+            // 
+            this.jogviszonyTorzsMenuItem.Name = "jogviszonyTorzsMenuItem";
+            this.jogviszonyTorzsMenuItem.Text = "Jogviszony törzs";
+            this.jogviszonyTorzsMenuItem.Click += new System.EventHandler(this.jogviszonyTorzsMenuItem_Click);
             // 
             // adatatvetelMenuItem
             // 
@@ -345,6 +360,8 @@ namespace Ber
         private System.Windows.Forms.ToolStripMenuItem nyomtatvanyT1042MenuItem;
         private System.Windows.Forms.ToolStripMenuItem tarifaMenuItem;
         private System.Windows.Forms.ToolStripMenuItem torzsadatokMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem szemelyTorzsMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem jogviszonyTorzsMenuItem;
         private System.Windows.Forms.ToolStripMenuItem adatatvetelMenuItem;
         private System.Windows.Forms.ToolStripMenuItem evzarAtvetelMenuItem;
         private System.Windows.Forms.ToolStripMenuItem dos2015AtvetelMenuItem;

@@ -216,6 +216,45 @@ namespace Ber
             vallalatComboBox.SelectedValue = vallalat.VAzon;
         }
 
+        /// <summary>
+        /// Egy elem választása a listából; elvetésre az alapérték
+        /// </summary>
+        private T Kivalasztas<T>(string cim, IEnumerable<KeyValuePair<T, string>> elemek)
+        {
+            var lista = new ListBox { Dock = DockStyle.Fill, DisplayMember = "Value", ValueMember = "Key", DataSource = elemek.ToList() };
+            var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
+            using (var ablak = new Form { Text = cim, Width = 400, Height = 400, AcceptButton = ok, StartPosition = FormStartPosition.CenterParent })
+            {
+                ablak.Controls.Add(lista);
+                ablak.Controls.Add(ok);
+                return ablak.ShowDialog(this) == DialogResult.OK && lista.SelectedValue != null ? (T)lista.SelectedValue : default(T);
+            }
+        }
+
+        private IEnumerable<SZEMELY> CegSzemelyei()
+        {
+            return Adatbazis.DB.vallalat == null ? Enumerable.Empty<SZEMELY>() : Adatbazis.DB.vallalat.SZEMELY.OrderBy(sz => Segedeszkoz.TeljesNev(sz, Segedeszkoz.NevTipus.Mostani));
+        }
+
+        private void szemelyTorzsMenuItem_Click(object sender, EventArgs e)
+        {
+            var szemely = Kivalasztas("Személy törzs", CegSzemelyei().Select(sz => new KeyValuePair<SZEMELY, string>(sz, Segedeszkoz.TeljesNev(sz, Segedeszkoz.NevTipus.Mostani))));
+            if (szemely != null)
+            {
+                new SzemelyTorzsForm(szemely).Show(this);
+            }
+        }
+
+        private void jogviszonyTorzsMenuItem_Click(object sender, EventArgs e)
+        {
+            var jogviszony = Kivalasztas("Jogviszony törzs", CegSzemelyei().SelectMany(sz => sz.JOGVISZONY).Select(j => new KeyValuePair<JOGVISZONY, string>(j,
+                Segedeszkoz.TeljesNev(j.SZEMELY, Segedeszkoz.NevTipus.Mostani) + " (" + new Allando.FoglalkoztatasJellege().KeresSzoveg(j.FoglalkozasJellege) + ", " + j.BELEPES.toStringSpecHu() + ")")));
+            if (jogviszony != null)
+            {
+                new JogviszonyTorzsForm(jogviszony).Show(this);
+            }
+        }
+
         private void kilepesMenuItem_Click(object sender, EventArgs e)
         {
             Close();

@@ -159,7 +159,8 @@ namespace Ber
         public bool VaneHiba(Control control, ErrorProvider errorProvider, out Control hibas)
         {
             hibas = null;
-            foreach (Control gyermek in control.Controls)
+            // A hibajelző az első lekérdezéskor maga is vezérlőt tesz a szülőbe, ezért a gyermekek listája előre rögzül
+            foreach (Control gyermek in control.Controls.Cast<Control>().ToList())
             {
                 if (errorProvider.GetError(gyermek) != "" || !VaneHiba(gyermek, errorProvider, out hibas))
                 {

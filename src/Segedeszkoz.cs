@@ -538,5 +538,13 @@ namespace Ber
             int kor = Globalis.SzamfejtesiEvInt - szulido.Value.Year;
             return kor <= 18 ? 25 : 20 + new[] { 25, 28, 31, 33, 35, 37, 39, 41, 43, 45 }.Count(k => kor >= k);
         }
+
+        /// <summary>
+        /// Az e-mail cím formája xxx@yyy.zzz
+        /// </summary>
+        public static bool JoEmailFormatum(string email)
+        {
+            return Regex.IsMatch(email, @"^[^@\s]+@[^@\s]+\.[^@\s]+$");
+        }
     }
 }

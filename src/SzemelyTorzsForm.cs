@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Resources;
 using System.ComponentModel;
-using System.Data.Entity;
+using ClassExtensions;
 using System.Data.SqlClient;
 using System.Diagnostics;
 

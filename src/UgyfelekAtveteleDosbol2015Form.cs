@@ -25,6 +25,13 @@ namespace Ber
 
         private void atvetelButton_Click(object sender, EventArgs e)
         {
+            ValidateControl(TesztUjVAzonTextBox);
+            Control hibas;
+            if (!VaneHiba(this, errorProviderAll, out hibas))
+            {
+                HibasKontrolKezeles(hibas);
+                return;
+            }
             vallalatPath = eleresiUtTextBox.Text;
             FeldolgozottNeve = FeldolgozottAdoazonositoja = "";
             HibaGridView.Rows.Clear();

@@ -175,6 +175,10 @@ namespace Ber.Tests
                     "8123456782: Nem konvertálható számérték! Mezőnév:eltartott kedvezmény megosztás módja",
                     "8123456782: 2016-ban a bevallásokhoz részletesebb adatok kellenek. Kérjük, állítsa be a jogviszony 'Eltartott' fülön a családi kedvezményre vonatkozó részletes adatokat!",
                     "8123456789: A személy nem található a vállalatnál!" }, Hibak(DosAtvetel(form)));
+                // A nulla azonosító (a mintacég) hibás, az átvétel el sem indul.
+                ((CalcBox)form.Controls.Find("TesztUjVAzonTextBox", true).Single()).ValueDecimal = 0;
+                Assert.Null(Gombnyomas(form, "atvetelButton"));
+                Assert.Equal(4, Hibak(form).Length);
                 ((CalcBox)form.Controls.Find("TesztUjVAzonTextBox", true).Single()).ValueDecimal = 99999999;
                 Gombnyomas(form, "atvetelButton");
                 Assert.Equal(new[] { ": Nem található a 99999999 azonosítójú vállalat az adatbázisban!" }, Hibak(form));

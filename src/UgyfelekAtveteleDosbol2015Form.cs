@@ -59,6 +59,12 @@ namespace Ber
                     }
                     TP_AllaskerJarAdatokAtvetele(jogviszony, SZEMSZAM);
                     KeresetiAdatokAtvetele(jogviszony, SZEMSZAM);
+                    if (AtutalLevonasKodTextBox.Text != "")
+                        foreach (DataRow levonas in Segedeszkoz.BeolvasDFBTable(vallalatPath, "select SZAMLASZ FROM LEVON15 WHERE EZREGI IS NULL AND SZEMSZAM = '" + SZEMSZAM.Replace("'", "''") + "' AND LEVKOD = '" + AtutalLevonasKodTextBox.Text.Replace("'", "''") + "'").Rows)
+                        {
+                            jogviszony.BERFIZMOD = Allando.BerfizetesModja.Atutalas2;
+                            szemely.BANKSZ = levonas["SZAMLASZ"].ToString();
+                        }
 
                     foreach (JOGEltartott je in jogviszony.JOGEltartott.ToList()) Adatbazis.DB.DbForintBer.DeleteObject(je);
                     foreach (JOGEltartottKedvezmeny jk in jogviszony.JOGEltartottKedvezmeny.ToList()) Adatbazis.DB.DbForintBer.DeleteObject(jk);

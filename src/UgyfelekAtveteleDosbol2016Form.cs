@@ -65,6 +65,12 @@ namespace Ber
           }
           TP_AllaskerJarAdatokAtvetele(jogviszony, SZEMSZAM);
           KeresetiAdatokAtvetele(jogviszony, SZEMSZAM);
+          if (AtutalLevonasKodTextBox.Text != "")
+            foreach (DataRow levonas in Segedeszkoz.BeolvasDFBTable(vallalatPath, "select SZAMLASZ FROM LEVON16 WHERE EZREGI IS NULL AND SZEMSZAM = '" + SqlSzoveg(SZEMSZAM) + "' AND LEVKOD = '" + SqlSzoveg(AtutalLevonasKodTextBox.Text) + "'").Rows)
+            {
+              jogviszony.BERFIZMOD = Allando.BerfizetesModja.Atutalas2;
+              szemely.BANKSZ = levonas["SZAMLASZ"].ToString();
+            }
 
           eltartottKodokCache = szemely.ELTARTOTT.ToDictionary(el => el.ELTARTAZ, el => Enumerable.Repeat(el.ELTKOD, 12).ToArray());
           foreach (DataRow regiEltartott in Segedeszkoz.BeolvasDFBTable(vallalatPath, "select ADOAZON," + string.Join(",", Enumerable.Range(1, 12).Select(h => "ELTKOD" + h.ToString("D2"))) + " FROM ELT16 WHERE EZREGI IS NULL AND SZEMSZAM = '" + SqlSzoveg(SZEMSZAM) + "'").Rows)

@@ -114,6 +114,7 @@ namespace Ber.Tests
         {
             form.Controls.Find("eleresiUtTextBox", true).Single().Text = DosMappa;
             ((CalcBox)form.Controls.Find("TesztUjVAzonTextBox", true).Single()).ValueDecimal = 12345678;
+            form.Controls.Find("AtutalLevonasKodTextBox", true).Single().Text = "51";
             Assert.Equal("Az átvétel befejeződött!", Gombnyomas(form, "atvetelButton"));
             return form;
         }
@@ -131,6 +132,9 @@ namespace Ber.Tests
                 .Select(n => n.Ev + "/" + n.Negyed + ": " + n.JarulekAlap + " " + n.HonapokSzama.ToString(System.Globalization.CultureInfo.InvariantCulture)));
             Assert.Equal(new[] { "01: 300000", "02: 300000", "04: 200000" },
                 jogviszony.TavolletAdatok.OrderBy(t => t.Idoszak).Select(t => t.Idoszak.ToString("MM") + ": " + t.NettoBerOsszeg));
+            // Az 51-es kódú levonás átutalást jelöl, a számlaszám a személyre kerül.
+            Assert.Equal(new[] { "2", "11773016-11111111" }, new[] { jogviszony.BERFIZMOD, jogviszony.SZEMELY.BANKSZ });
+            Assert.Null(Szemely("8123456782").JOGVISZONY.Single().BERFIZMOD);
             return jogviszony;
         }
 

@@ -89,7 +89,7 @@ namespace Ber
             this.emailLabel.Text = "E-mail cím:";
             this.emailTextBox.Location = new Point(500, 12);
             this.emailTextBox.Name = "emailTextBox";
-            this.emailTextBox.Size = new Size(250, 21);
+            this.emailTextBox.Size = new Size(230, 21);
             this.emailTextBox.TabIndex = 5;
             this.emailTextBox.Validating += new System.ComponentModel.CancelEventHandler(this.emailTextBox_Validating);
             this.vegzettsegLabel.AutoSize = true;

@@ -210,7 +210,12 @@ namespace Ber
             Adatbazis.DB.SaveDB(true, true);
             if (import.hibaLista.Count > 0)
             {
-                MsgBox.Figyelmeztetes(string.Join(Environment.NewLine, import.hibaLista), "Ellenőrizendő beállítások");
+                using (var hibak = new Form { Name = "hibaListaForm", Text = "Ellenőrizendő beállítások", Width = 700, Height = 300, StartPosition = FormStartPosition.CenterParent })
+                {
+                    hibak.Controls.Add(new ListBox { Dock = DockStyle.Fill, DataSource = import.hibaLista });
+                    hibak.Controls.Add(new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK });
+                    hibak.ShowDialog(this);
+                }
             }
             vallalatComboBox.DataSource = Adatbazis.DB.DbForintBer.VALLAL.OrderBy(v => v.VNEV).ToList();
             vallalatComboBox.SelectedValue = vallalat.VAzon;

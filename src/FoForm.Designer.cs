@@ -44,6 +44,7 @@ namespace Ber
             this.torzsadatokMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.szemelyTorzsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.jogviszonyTorzsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.szjaAdatlapMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.adatatvetelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.evzarAtvetelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.dos2015AtvetelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -217,9 +218,15 @@ namespace Ber
             // 
             // torzsadatokMenuItem
             // 
-            this.torzsadatokMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.szemelyTorzsMenuItem, this.jogviszonyTorzsMenuItem });
+            this.torzsadatokMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.szemelyTorzsMenuItem, this.jogviszonyTorzsMenuItem, this.szjaAdatlapMenuItem });
             this.torzsadatokMenuItem.Name = "torzsadatokMenuItem";
             this.torzsadatokMenuItem.Text = "Törzsadatok";
+            this.torzsadatokMenuItem.DropDownOpening += new System.EventHandler(this.torzsadatokMenuItem_DropDownOpening);
+            // 
+            // szjaAdatlapMenuItem
+            // 
+            this.szjaAdatlapMenuItem.Name = "szjaAdatlapMenuItem";
+            this.szjaAdatlapMenuItem.Text = "SZJA adatszolgáltatás adatlap";
             // 
             // szemelyTorzsMenuItem
             // 
@@ -362,6 +369,7 @@ namespace Ber
         private System.Windows.Forms.ToolStripMenuItem torzsadatokMenuItem;
         private System.Windows.Forms.ToolStripMenuItem szemelyTorzsMenuItem;
         private System.Windows.Forms.ToolStripMenuItem jogviszonyTorzsMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem szjaAdatlapMenuItem;
         private System.Windows.Forms.ToolStripMenuItem adatatvetelMenuItem;
         private System.Windows.Forms.ToolStripMenuItem evzarAtvetelMenuItem;
         private System.Windows.Forms.ToolStripMenuItem dos2015AtvetelMenuItem;

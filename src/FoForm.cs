@@ -68,6 +68,19 @@ namespace Ber
             }
         }
 
+        /// <summary>
+        /// Az SZJA adatlap almenüje: a kiválasztott cég személyei
+        /// </summary>
+        private void torzsadatokMenuItem_DropDownOpening(object sender, EventArgs e)
+        {
+            szjaAdatlapMenuItem.DropDownItems.Clear();
+            foreach (var szemely in Adatbazis.DB.Szemelyek(false).OrderBy(sz => sz.VEZNEV).ThenBy(sz => sz.UTONEV))
+            {
+                var sz = szemely;
+                szjaAdatlapMenuItem.DropDownItems.Add(Segedeszkoz.TeljesNev(sz, Segedeszkoz.NevTipus.Mostani), null, (s, a) => new SZJAAdatszolgaltatasAdatlapForm(sz).ShowDialog(this));
+            }
+        }
+
         private void egyszFoglListaMenuItem_Click(object sender, EventArgs e)
         {
             new BejelentesEgyszFoglLista(Adatbazis.DB.Jogviszonyok(Szamfejtes.Tipus.Egyszerusitett, true)

@@ -2,6 +2,7 @@ namespace Ber.Tests
 {
     using System;
     using System.Linq;
+    using System.Windows.Forms;
     using Xunit;
 
     public class SZJAAdatlapTests
@@ -15,7 +16,7 @@ namespace Ber.Tests
             TesztAdatbazis.Feltoltes();
             var db = Adatbazis.DB.DbForintBer;
             var sz = new SZEMELY { VEZNEV = "Nagy", UTONEV = "Péter", BANKSZ = "11773016-01234567", SzamlavezetoBankNeve = "OTP", HazasTTipus = "1",
-                HazasTVezeteknev = "Nagy", HazasTUtonev = "Éva", HazasTAdoazonosito = "8123456789" };
+                HazasTVezeteknev = "Nagy", HazasTUtonev = "Éva", HazasTAdoazonosito = "8123456786" };
             db.VALLAL.Single(v => v.VAzon == TesztAdatbazis.CegVAzon).SZEMELY.Add(sz);
             var jv = new JOGVISZONY { BELEPES = new DateTime(2015, 1, 1), FoglalkozasJellege = "2", JarHazasKedvezmeny = true, CsaladiKedvJarulekokbol = true,
                 HazasKedvKezdete = new DateTime(2016, 3, 1), HazasKedvMaxOsszeg = 33335 };
@@ -81,6 +82,49 @@ namespace Ber.Tests
             Assert.Equal("1", adat.M29_EHKedv03);
             Assert.Equal("11773016-01234567", adat.M29_nyugszerz_adozoSzmalaszam);
             Assert.Equal("1", sz.ELTARTOTT.Single().CsaladiKedv01);
+        }
+
+        static SZJAAdatszolgaltatasAdatlapForm Megnyit(int szemelyaz)
+        {
+            var ablak = new SZJAAdatszolgaltatasAdatlapForm(Betolt(szemelyaz));
+            ablak.Show();
+            Application.DoEvents();
+            return ablak;
+        }
+
+        static T Vezerlo<T>(Form ablak, string nev) where T : Control
+        {
+            return (T)ablak.Controls.Find(nev, true).Single();
+        }
+
+        static DataGridViewCell Cella(Form ablak, string cimke)
+        {
+            return Vezerlo<GridViewControl>(ablak, "AdatokGridView").FindCellbyTag(cimke);
+        }
+
+        [Fact]
+        public void AzAdatlapMentesEsUjraMegnyitas()
+        {
+            int szemelyaz = Szemely();
+            var ablak = Megnyit(szemelyaz);
+            Assert.Equal("700000", Cella(ablak, "1-D").Value);
+            Assert.Equal("M", Vezerlo<ListaUserControl>(ablak, "TipusListaControl").KivalasztottAzon);
+            Cella(ablak, "2-B").Value = "50000";
+            Vezerlo<ChooseBox>(ablak, "VanOnkentesPenztarChBox").Text = "X";
+            Vezerlo<CalcBox>(ablak, "M29_onk_befiz_20_CalcBox").ValueDecimal = 100000;
+            Vezerlo<ChooseBox>(ablak, "ho3ChBox2").Text = "X";
+            Vezerlo<Button>(ablak, "okButton").PerformClick();
+            Assert.True(ablak.IsDisposed);
+
+            ablak = Megnyit(szemelyaz);
+            Assert.Equal("50000", Cella(ablak, "2-B").Value);
+            Assert.Equal("700000", Cella(ablak, "1-D").Value);
+            Assert.Equal(100000m, Vezerlo<CalcBox>(ablak, "M29_onk_befiz_20_CalcBox").ValueDecimal);
+            Assert.Equal("X", Vezerlo<ChooseBox>(ablak, "ho3ChBox2").Text);
+            Assert.Equal("X", Vezerlo<ChooseBox>(ablak, "VanOnkentesPenztarChBox").Text);
+            var adat = Adatbazis.DB.DbForintBer.SZEMELY.Single(s => s.SZEMELYAZ == szemelyaz).SzemelySZJAAdat.Single();
+            Assert.Equal("  X         ", adat.CSKedvMegosztasHo2);
+            ablak.Dispose();
         }
     }
 }

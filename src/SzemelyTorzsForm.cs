@@ -87,7 +87,7 @@ namespace Ber
       }
       catch (Exception ex)
       {
-        MsgBox.Hiba("Az állomány nyitható meg!", ex);
+        MsgBox.Hiba("Az állomány nem nyitható meg!", ex);
       }
     }
 

@@ -466,21 +466,23 @@ namespace Ber
         }
 
         /// <summary>
-        /// A jogviszony havibére a napon; a jogviszonyon kívül null
+        /// A napon érvényes havibér: az előző bérek (EHAVIBER) közül az első, amely a napon még érvényes, különben a mostani
         /// </summary>
         public decimal? HaviberIdopontban(DateTime datum)
         {
-            return Fennall(datum) ? HAVIBER : null;
+            var elozo = ElozoBer(datum);
+            return elozo == null ? HAVIBER : elozo.HAVIBER;
         }
 
         public decimal? OraberIdopontban(DateTime datum)
         {
-            return Fennall(datum) ? ORABER : null;
+            var elozo = ElozoBer(datum);
+            return elozo == null ? ORABER : elozo.ORABER;
         }
 
-        private bool Fennall(DateTime datum)
+        private EHAVIBER ElozoBer(DateTime datum)
         {
-            return (BELEPES == null || BELEPES <= datum) && (KILEPES == null || datum <= KILEPES);
+            return EHAVIBER.Where(e => e.DATUMIG >= datum).OrderBy(e => e.DATUMIG).FirstOrDefault();
         }
         public int? Magzat1Szam { get; set; }
         public DateTime? Magzat1Kezdet { get; set; }
@@ -996,6 +998,9 @@ namespace Ber
         [Key] public int ID { get; set; }
         public int JOGAZON { get; set; }
         [ForeignKey("JOGAZON")] public JOGVISZONY JOGVISZONY { get; set; }
+        public DateTime DATUMIG { get; set; }
+        public decimal? HAVIBER { get; set; }
+        public decimal? ORABER { get; set; }
     }
 
     public class EMUNKAIDO : EntityObject

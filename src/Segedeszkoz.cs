@@ -317,11 +317,27 @@ namespace Ber
         }
 
         /// <summary>
-        /// A jogviszony bére az időszakban: a jogviszony órabére vagy havibére, az időszak végéig
+        /// A jogviszony bérei az időszakban: az időszakban lejárt előző bérek (EHAVIBER) és az időszak végén érvényes bér,
+        /// mindegyik az utolsó napjával; az egymás utáni egyező bérek összevonva
         /// </summary>
         public static List<OsszefuzottHistory> OsszefuzBer(JOGVISZONY jogviszony, DateTime kezdet, DateTime veg, bool oraberes)
         {
-            return new List<OsszefuzottHistory> { new OsszefuzottHistory { Veg = veg, Ertek = oraberes ? jogviszony.OraberIdopontban(veg) : jogviszony.HaviberIdopontban(veg) } };
+            var lista = new List<OsszefuzottHistory>();
+            var berek = jogviszony.EHAVIBER.Where(e => e.DATUMIG >= kezdet && e.DATUMIG < veg).OrderBy(e => e.DATUMIG)
+                .Select(e => new OsszefuzottHistory { Veg = e.DATUMIG, Ertek = oraberes ? e.ORABER : e.HAVIBER })
+                .Concat(new[] { new OsszefuzottHistory { Veg = veg, Ertek = oraberes ? jogviszony.OraberIdopontban(veg) : jogviszony.HaviberIdopontban(veg) } });
+            foreach (var ber in berek)
+            {
+                if (lista.Count > 0 && lista[lista.Count - 1].Ertek == ber.Ertek)
+                {
+                    lista[lista.Count - 1].Veg = ber.Veg;
+                }
+                else
+                {
+                    lista.Add(ber);
+                }
+            }
+            return lista;
         }
 
         /// <summary>

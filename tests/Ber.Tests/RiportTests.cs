@@ -84,6 +84,7 @@ namespace Ber.Tests
         public void BerlapKeszpenzesKerekitesselEsGyujtottSzabadsaggal()
         {
             var jogviszony = Jogviszony("Kiss", "2", new DateTime(2015, 1, 1));
+            jogviszony.EHAVIBER.Add(new EHAVIBER { DATUMIG = new DateTime(2016, 2, 14), HAVIBER = 280000 });
             Szamfejtes(jogviszony, 1).SZTAVOL.Add(new SZTAVOL { TAVOK = szabadsag, TAVOKAZ = 17, NapokSzama = 2, OrakSzama = 16, FIZETETT = true, OSSZEG = 30000, TOL = 5, IG = 6 });
             var feb = Szamfejtes(jogviszony, 2);
             feb.BERFIZMOD = Allando.BerfizetesModja.Keszpenz1;
@@ -109,6 +110,7 @@ namespace Ber.Tests
             Assert.Equal("11773005-12345678", E(adat, "Beszamla"));
             Assert.Equal(9000m, E(adat, "MunkaberBerOssz"));
             Assert.Equal("Szeged, 2016.02.29.", E(adat, "Kelt"));
+            Assert.Equal("Alapbér: 2016.02.14.-ig 280000 Ft/hó, utána 300000 Ft/hó ", E(adat, "AlapberezesTeljerezes"));
             var szab = (BerlapRiport.MunkaNapOra)Sorok(forrasok[2]).Single();
             Assert.Equal(44000m, szab.Ertek);
             Assert.Equal(new object[] { (short)10, (short)12 }, new[] { E(Sorok(forrasok[3]).Single(), "Tol"), E(Sorok(forrasok[3]).Single(), "Ig") });
@@ -233,14 +235,16 @@ namespace Ber.Tests
         [Fact]
         public void SzemelyekJogviszonyonkentAHonapVegiBerrel()
         {
-            Jogviszony("Kiss", "2", new DateTime(2015, 1, 1));
+            Jogviszony("Kiss", "2", new DateTime(2015, 1, 1)).EHAVIBER.Add(new EHAVIBER { DATUMIG = new DateTime(2016, 1, 31), HAVIBER = 280000 });
             var kilepett = Jogviszony("Nagy", "5", new DateTime(2015, 1, 1));
             kilepett.KILEPES = new DateTime(2016, 1, 31);
             Mentes();
 
             var sorok = Sorok(new SzemelyekRiport().AdatForras().Single());
             Assert.Equal(new object[] { "Kiss Anna", "123 456 789", "Alkalmazott", "2015.01.01.", "", 300000m, 0m, "6720 Szeged, Fő utca 1." }, new[] { "SzemelyNev", "TAJ", "FoglJelleg", "Beleps", "Kilepes", "Haviber", "Oraber", "Cim" }.Select(n => E(sorok[0], n)));
-            Assert.Equal(new object[] { "Egyéb jogviszony", 0m }, new[] { E(sorok[1], "FoglJelleg"), E(sorok[1], "Haviber") });
+            Assert.Equal(new object[] { "Egyéb jogviszony", "2016.01.31." }, new[] { E(sorok[1], "FoglJelleg"), E(sorok[1], "Kilepes") });
+            Globalis.AktualisHonapInt = 1;
+            Assert.Equal(280000m, E(Sorok(new SzemelyekRiport().AdatForras().Single())[0], "Haviber"));
         }
 
         [Fact]

@@ -56,7 +56,8 @@ namespace Ber
                     Location = new Point(12, 12),
                     Size = new Size(32, 32)
                 };
-                var uzenetLabel = new Label { Name = "uzenetLabel", Text = szoveg, AutoSize = true, MaximumSize = new Size(500, 0), Location = new Point(56, 18) };
+                var uzenetLabel = new Label { Name = "uzenetLabel", Text = szoveg, Location = new Point(56, 18) };
+                uzenetLabel.Size = TextRenderer.MeasureText(szoveg, uzenetLabel.Font, new Size(500, 0), TextFormatFlags.WordBreak);
                 var gombPanel = new FlowLayoutPanel { AutoSize = true, FlowDirection = FlowDirection.RightToLeft, Location = new Point(56, 60), Padding = new Padding(0, 0, 0, 8) };
                 ablak.Controls.AddRange(new Control[] { ikonKep, uzenetLabel, gombPanel });
                 ablak.Load += (s, e) => gombPanel.Top = Math.Max(ikonKep.Bottom, uzenetLabel.Bottom) + 16;

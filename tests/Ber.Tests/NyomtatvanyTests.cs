@@ -52,12 +52,13 @@ namespace Ber.Tests
         }
 
         /// <summary>
-        /// Menti és visszaolvassa a nyomtatványt; hibára a hibák a kivétel szövegében
+        /// A cég kiválasztása után elkészíti, menti és visszaolvassa a nyomtatványt; hibára a hibák a kivétel szövegében
         /// </summary>
-        private void Keszit(NyomtatvanyAlap nyomtatvany)
+        private void Keszit(Func<NyomtatvanyAlap> uj)
         {
             Adatbazis.DB.DbForintBer.SaveChanges();
             Adatbazis.DB.AktualisVallalatBeallitasa(CegVAzon, true);
+            var nyomtatvany = uj();
             Assert.True(nyomtatvany.Letrehoz() == 0, string.Join("; ", nyomtatvany.hibaLista));
             using (var stream = File.OpenRead(nyomtatvany.Ment(mappa)))
             {
@@ -80,7 +81,7 @@ namespace Ber.Tests
         public void T1042AzEgyszerusitettFoglalkoztatasokLapjai()
         {
             var jogviszonyok = new List<JOGVISZONY> { Jogviszony("8111111111", "6", new DateTime(2016, 3, 2), new DateTime(2016, 3, 2)), Jogviszony("8222222222", "6", new DateTime(2016, 3, 9), new DateTime(2016, 3, 11)) };
-            Keszit(new NyomtatvanyT1042 { jogviszonyok = jogviszonyok });
+            Keszit(() => new NyomtatvanyT1042 { jogviszonyok = jogviszonyok });
 
             Assert.Equal("17T1042E", nyomtatvanyok.Single().nyomtatvanyinformacio.nyomtatvanyazonosito);
             Assert.Equal("2", Mezo("17T1042E", "lap26_szama"));
@@ -99,7 +100,7 @@ namespace Ber.Tests
             Jogviszony("8333333333", "2", new DateTime(2015, 1, 1), new DateTime(2016, 4, 15));
             Adatbazis.DB.DbForintBer.SaveChanges();
             var valtozasok = BejelentesBiztositottakrol.Valtozasok(ceg, 3);
-            Keszit(new NyomtatvanyT1041 { valtozasok = valtozasok });
+            Keszit(() => new NyomtatvanyT1041 { valtozasok = valtozasok });
 
             Assert.Equal("2", Mezo("17T1041", "potlapok_szama"));
             Assert.Equal("U", Mezo("17T1041", "bejelentes_jellege", 1));
@@ -121,7 +122,7 @@ namespace Ber.Tests
             Szamfejtes(jogviszony, 1, 15, 100000m);
             Szamfejtes(jogviszony, 16, 31, 50400m);
             Szamfejtes(Jogviszony("8222222222", "2", new DateTime(2016, 1, 1)), 1, 31, 200000m);
-            Keszit(new Nyomtatvany08(3));
+            Keszit(() => new Nyomtatvany08(3));
 
             Assert.Equal("2", Mezo("1708A", "m_lapok_szama"));
             Assert.Equal("20160331", Mezo("1708A", "idoszak_ig"));
@@ -148,7 +149,7 @@ namespace Ber.Tests
                     eltartott.JOGEltartott.Add(new JOGEltartott { JOGVISZONY = jogviszony, Honap = honap, Tipus = "1" });
             }
             Szamfejtes(jogviszony, 1, 31, 100000m).EltartottKedvezmenyErteke = 33000m * 4;
-            Keszit(new Nyomtatvany08(3));
+            Keszit(() => new Nyomtatvany08(3));
 
             Assert.Equal("1", Mezo("1708M", "oldalszam_0401", 1));
             Assert.Equal("2", Mezo("1708M", "oldalszam_0401", 2));
@@ -173,7 +174,7 @@ namespace Ber.Tests
             sze.ElozoEviSZJALevontHaviOsszeg03 = 6000m;
             sze.ElozoEviSZJALevontHaviOsszeg04 = 4000m;
             Szamfejtes(jogviszony, 1, 30, 100000m).IDOSZAK = 4;
-            Keszit(new Nyomtatvany08(4));
+            Keszit(() => new Nyomtatvany08(4));
 
             Assert.Equal("20000", Mezo("1708M", "elozoevi_fizetendo_ado_osszeg"));
             Assert.Equal("9000", Mezo("1708M", "elozoevi_meg_fizetendo_SZJA"));
@@ -191,7 +192,7 @@ namespace Ber.Tests
             var masodik = Jogviszony("8111111111", "2", new DateTime(2016, 3, 10));
             masodik.HuzamosTavollet.Add(new HuzamosTavollet { DATUMTOL = new DateTime(2016, 3, 20), DATUMIG = new DateTime(2016, 4, 30), TAVOKAZ = 5 });
             Szamfejtes(masodik, 10, 31, 80000m);
-            Keszit(new Nyomtatvany08(3));
+            Keszit(() => new Nyomtatvany08(3));
 
             Assert.Equal("001", Mezo("1708M", "jogviszony_sorszam8", 1));
             Assert.Equal("002", Mezo("1708M", "jogviszony_sorszam8", 2));

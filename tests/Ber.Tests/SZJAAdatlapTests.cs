@@ -126,5 +126,62 @@ namespace Ber.Tests
             Assert.Equal("  X         ", adat.CSKedvMegosztasHo2);
             ablak.Dispose();
         }
+
+        static string Hiba(Form ablak, string nev)
+        {
+            var hibajelzo = (ErrorProvider)typeof(OsForm).GetField("errorProviderAll", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ablak);
+            return hibajelzo.GetError(Vezerlo<Control>(ablak, nev));
+        }
+
+        [Fact]
+        public void HibasAdatnalAzOKNemMent()
+        {
+            int szemelyaz = Szemely();
+            var ablak = Megnyit(szemelyaz);
+            Vezerlo<MaskedTextBox>(ablak, "HTAdoazonTextBox").Text = "8123456789";
+            Vezerlo<Button>(ablak, "okButton").PerformClick();
+            Assert.False(ablak.IsDisposed);
+            Assert.Equal("Hibás azonosító", Hiba(ablak, "HTAdoazonTextBox"));
+
+            Vezerlo<MaskedTextBox>(ablak, "HTAdoazonTextBox").Text = "8123456786";
+            Vezerlo<ChooseBox>(ablak, "VanOnkentesPenztarChBox").Text = "X";
+            Vezerlo<CalcBox>(ablak, "M29_onk_befiz_20_CalcBox").ValueDecimal = 100000;
+            Vezerlo<CalcBox>(ablak, "M29_onk_egbizt_befiz_20_CalcBox").ValueDecimal = 60000;
+            ablak.ValidateControl(Vezerlo<CalcBox>(ablak, "M29_onk_egbizt_befiz_20_CalcBox"));
+            Assert.Equal(160000m, Vezerlo<CalcBox>(ablak, "M29_onk_biztpenzt_egyut_osszeg_CalcBox").ValueDecimal);
+            Assert.Equal("Max. 150 000 Ft!", Hiba(ablak, "M29_onk_biztpenzt_egyut_osszeg_CalcBox"));
+            Vezerlo<ChooseBox>(ablak, "VanMegszuntNyugdijpChBox").Text = "X";
+            Vezerlo<CalcBox>(ablak, "M29_nyugmegsz_kifizeztes_CalcBox").ValueDecimal = 350000;
+            ablak.ValidateControl(Vezerlo<CalcBox>(ablak, "M29_nyugmegsz_kifizeztes_CalcBox"));
+            Assert.Equal("Max. 300 000 Ft", Hiba(ablak, "M29_nyugmegsz_kifizeztes_CalcBox"));
+            Assert.Equal(0m, Vezerlo<CalcBox>(ablak, "M29_nyugmegsz_osszevont_adoalap_osszeg_CalcBox").ValueDecimal);
+            Vezerlo<Button>(ablak, "okButton").PerformClick();
+            Assert.False(ablak.IsDisposed);
+            ablak.Dispose();
+            Assert.Equal(0m, Betolt(szemelyaz).SzemelySZJAAdat.Single().M29_onk_befiz_20);
+        }
+
+        [Fact]
+        public void MunkaltatoiElszamolasnalAzAdoelszamolasLapSzamol()
+        {
+            int szemelyaz = Szemely();
+            var ablak = Megnyit(szemelyaz);
+            var lapok = Vezerlo<TabControl>(ablak, "tabControl");
+            var adoelszamolas = Vezerlo<TabPage>(ablak, "AdoelszamolasPage");
+            Assert.False(adoelszamolas.Enabled);
+            Vezerlo<ChooseBox>(ablak, "MunkaltatoiElszamolasChBox").Text = "I";
+            ablak.ValidateControl(Vezerlo<ChooseBox>(ablak, "MunkaltatoiElszamolasChBox"));
+            Assert.True(adoelszamolas.Enabled && Vezerlo<TabPage>(ablak, "M29TabPage").Enabled);
+            lapok.SelectedTab = adoelszamolas;
+            Application.DoEvents();
+            Assert.Equal(84999m, Vezerlo<CalcBox>(ablak, "N08_491CalcBox").ValueDecimal);
+            Assert.Equal(70000m, Vezerlo<CalcBox>(ablak, "N08_492CalcBox").ValueDecimal);
+            Assert.Equal(14999m, Vezerlo<CalcBox>(ablak, "N08_493CalcBox").ValueDecimal);
+            Assert.Equal(14999m, Vezerlo<CalcBox>(ablak, "N08_MegElszLevontCalcBox").ValueDecimal);
+            ablak.Dispose();
+            var adat = Betolt(szemelyaz).SzemelySZJAAdat.Single();
+            Assert.True(adat.MunkaltatoiElszamolas);
+            Assert.Equal(70000m, adat.N08LevontAdoeloleg);
+        }
     }
 }

@@ -98,7 +98,7 @@ namespace Ber
             CsKedvMegosztNev2TextBox = Mezo(csaladiTabPage, "2. megosztó neve:", new TextBox(), "CsKedvMegosztNev2TextBox", 7, 250);
             CsKedvMegoszt2KozChBox = Mezo(csaladiTabPage, "Közös érvényesítés (X):", new ChooseBox { Valasztek = "X" }, "CsKedvMegoszt2KozChBox", 8, 24);
             CsKedvMegoszt2MegosztChBox = Mezo(csaladiTabPage, "Megosztás (X):", new ChooseBox { Valasztek = "X" }, "CsKedvMegoszt2MegosztChBox", 9, 24);
-            JoszErvCsJarKedv20CalcBox = Mezo(csaladiTabPage, "Jogosultként érvényesített családi járulékkedvezmény:", new CalcBox(), "JoszErvCsJarKedv20CalcBox", 11, 120);
+            JoszErvCsJarKedv20CalcBox = Mezo(csaladiTabPage, "Érvényesített családi járulékkedvezmény:", new CalcBox(), "JoszErvCsJarKedv20CalcBox", 11, 120);
             ErvKivantCsJarKedvOsszeg23CalcBox = Mezo(csaladiTabPage, "Érvényesíteni kívánt családi járulékkedvezmény:", new CalcBox(), "ErvKivantCsJarKedvOsszeg23CalcBox", 12, 120);
             var honapok1 = new[] { ho1ChBox1 = new ChooseBox(), ho2ChBox1 = new ChooseBox(), ho3ChBox1 = new ChooseBox(), ho4ChBox1 = new ChooseBox(), ho5ChBox1 = new ChooseBox(), ho6ChBox1 = new ChooseBox(),
                 ho7ChBox1 = new ChooseBox(), ho8ChBox1 = new ChooseBox(), ho9ChBox1 = new ChooseBox(), ho10ChBox1 = new ChooseBox(), ho11ChBox1 = new ChooseBox(), ho12ChBox1 = new ChooseBox() };
@@ -112,7 +112,7 @@ namespace Ber
             Cimke(csaladiTabPage, "Megosztás hónapjai (X):", 560, Sor(3.2));
 
             // Első házasok
-            ElsoHazasokGridView = new GridViewControl { Name = "ElsoHazasokGridView", Location = new Point(8, 8), Size = new Size(960, 60), AllowUserToAddRows = false, AllowUserToDeleteRows = false, RowHeadersVisible = false };
+            ElsoHazasokGridView = new GridViewControl { Name = "ElsoHazasokGridView", Location = new Point(8, 8), Size = new Size(960, 70), AllowUserToAddRows = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill, AllowUserToDeleteRows = false, RowHeadersVisible = false };
             ElsoHazasokGridView.Columns.AddRange(JAN = Oszlop("JAN", "Jan."), FEB = Oszlop("FEB", "Febr."), MARC = Oszlop("MARC", "Márc."), APR = Oszlop("APR", "Ápr."), MAJ = Oszlop("MAJ", "Máj."),
                 JUN = Oszlop("JUN", "Jún."), JUL = Oszlop("JUL", "Júl."), AUG = Oszlop("AUG", "Aug."), SZEPT = Oszlop("SZEPT", "Szept."), OKT = Oszlop("OKT", "Okt."), NOV = Oszlop("NOV", "Nov."), DEC = Oszlop("DEC", "Dec."));
             elsoHazasTabPage.Controls.Add(ElsoHazasokGridView);

@@ -84,6 +84,22 @@ namespace Ber.Tests
             Assert.Equal("1", sz.ELTARTOTT.Single().CsaladiKedv01);
         }
 
+        [Fact]
+        public void AzEvKozbenMegszuntJogviszonyCsakKeresreSzamit()
+        {
+            int szemelyaz = Szemely();
+            var sz = Betolt(szemelyaz);
+            new SZJAAdatok().Letrehoz(sz);
+            sz.JOGVISZONY.Single().KILEPES = new DateTime(2016, 6, 30);
+            new SZJAAdatok().Letrehoz(sz, true);
+            Assert.All(sz.SZJAAdatlapAdat, a => Assert.Null(a.SzamErtek));
+            Assert.Equal("M", sz.SzemelySZJAAdat.Single().IgazolasTipus);
+
+            new SZJAAdatok().Letrehoz(sz, true, true);
+            Assert.Equal("E", sz.SzemelySZJAAdat.Single().IgazolasTipus);
+            Assert.Equal(700000m, Mezo(sz, "1-D"));
+        }
+
         static SZJAAdatszolgaltatasAdatlapForm Megnyit(int szemelyaz)
         {
             var ablak = new SZJAAdatszolgaltatasAdatlapForm(Betolt(szemelyaz));

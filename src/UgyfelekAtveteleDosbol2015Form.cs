@@ -8,111 +8,23 @@ using ClassExtensions;
 
 namespace Ber
 {
-    public partial class UgyfelekAtveteleDosbol2015Form : OsForm
+    public partial class UgyfelekAtveteleDosbol2015Form : UgyfelekAtveteleDosForm
     {
-        private static readonly ILog log = LogManager.GetLogger(typeof(UgyfelekAtveteleDosbol2015Form));
-
-        private string vallalatPath;
-        private string FeldolgozottNeve = "", FeldolgozottAdoazonositoja = "";
-
-        public UgyfelekAtveteleDosbol2015Form()
+        public UgyfelekAtveteleDosbol2015Form() : base(2015, "SZEMSZAM,VEZNEV,UTONEV,ELTSZAM,KEDVELT,GYERKAT,GYERKMOD,CSJKNEM")
         {
-            InitializeComponent();
-            BillentyukezelesOsFormon = true;
-            EscGomb = nincsAtvetelButton;
-            TesztUjVAzonTextBox.ValueDecimal = Segedeszkoz.toDecimal(Globalis.AktualisVAzon);
+            TesztUjVAzonTextBox.Validating += TesztUjVAzonTextBox_Validated;
+            AtutalLevonasKodTextBox.Enter += AtutalLevonasKodTextBox_Enter;
         }
 
-        private void atvetelButton_Click(object sender, EventArgs e)
+        protected override void JogviszonyAtvetele(DataRow dr, SZEMELY szemely, JOGVISZONY jogviszony)
         {
-            ValidateControl(TesztUjVAzonTextBox);
-            Control hibas;
-            if (!VaneHiba(this, errorProviderAll, out hibas))
-            {
-                HibasKontrolKezeles(hibas);
-                return;
-            }
-            vallalatPath = eleresiUtTextBox.Text;
-            FeldolgozottNeve = FeldolgozottAdoazonositoja = "";
-            HibaGridView.Rows.Clear();
-            try
-            {
-                this.Cursor = Cursors.WaitCursor;
-                string VAzon = Segedeszkoz.VAzonAdatbazisFormara(TesztUjVAzonTextBox.ValueDecimal.ToString());
-                VALLAL vallalat = Adatbazis.DB.DbForintBer.VALLAL.FirstOrDefault(v => v.VAzon == VAzon);
-                if (vallalat == null)
-                {
-                    Hibauzenet("Nem található a " + VAzon + " azonosítójú vállalat az adatbázisban!");
-                    return;
-                }
-                foreach (DataRow dr in Segedeszkoz.BeolvasDFBTable(vallalatPath, "select SZEMSZAM,VEZNEV,UTONEV,ELTSZAM,KEDVELT,GYERKAT,GYERKMOD,CSJKNEM FROM ALK15 WHERE EZREGI IS NULL").Rows)
-                {
-                    string SZEMSZAM = dr["SZEMSZAM"].ToString();
-                    FeldolgozottAdoazonositoja = SZEMSZAM;
-                    FeldolgozottNeve = dr["VEZNEV"].ToString() + " " + dr["UTONEV"].ToString();
-                    SZEMELY szemely = vallalat.SZEMELY.FirstOrDefault(sz => sz.ADOAZON == SZEMSZAM.Left(10));
-                    JOGVISZONY jogviszony = szemely == null ? null : szemely.JOGVISZONY.OrderBy(j => j.BELEPES).LastOrDefault();
-                    if (jogviszony == null)
-                    {
-                        Hibauzenet(szemely == null ? "A személy nem található a vállalatnál!" : "A személynek nincs jogviszonya!");
-                        continue;
-                    }
-                    TP_AllaskerJarAdatokAtvetele(jogviszony, SZEMSZAM);
-                    KeresetiAdatokAtvetele(jogviszony, SZEMSZAM);
-                    if (AtutalLevonasKodTextBox.Text != "")
-                        foreach (DataRow levonas in Segedeszkoz.BeolvasDFBTable(vallalatPath, "select SZAMLASZ FROM LEVON15 WHERE EZREGI IS NULL AND SZEMSZAM = '" + SZEMSZAM.Replace("'", "''") + "' AND LEVKOD = '" + AtutalLevonasKodTextBox.Text.Replace("'", "''") + "'").Rows)
-                        {
-                            jogviszony.BERFIZMOD = Allando.BerfizetesModja.Atutalas2;
-                            szemely.BANKSZ = levonas["SZAMLASZ"].ToString();
-                        }
-
-                    foreach (JOGEltartott je in jogviszony.JOGEltartott.ToList()) Adatbazis.DB.DbForintBer.DeleteObject(je);
-                    foreach (JOGEltartottKedvezmeny jk in jogviszony.JOGEltartottKedvezmeny.ToList()) Adatbazis.DB.DbForintBer.DeleteObject(jk);
-                    string figyelmeztetes = EltartotakAtveszt(jogviszony, szemely, (Int16?)KonvertalInt(dr["ELTSZAM"].ToString(), "eltartottak száma", 0),
-                        (Int16?)KonvertalInt(dr["KEDVELT"].ToString(), "kedvezményezett eltartottak száma", 0), KonvertalDecimal(dr["GYERKAT"].ToString(), "eltartott kedvezmény megosztás mértéke", 0),
-                        (Int16)(KonvertalInt(dr["GYERKMOD"].ToString(), "eltartott kedvezmény megosztás módja", 1) ?? 1), dr["CSJKNEM"].ToString() != "N");
-                    if (figyelmeztetes != "") Hibauzenet(figyelmeztetes);
-                }
-                Adatbazis.DB.SaveDB(true, true);
-                MsgBox.Informacio("Az átvétel befejeződött!", "Információ");
-            }
-            catch (Exception ee)
-            {
-                MsgBox.Hiba("Hiba, a DOS program adatainak átvétele közben!", ee);
-            }
-            finally
-            {
-                this.Cursor = Cursors.Default;
-            }
-        }
-
-        private void tallozButton_Click(object sender, EventArgs e)
-        {
-            folderBrowserDialog.SelectedPath = eleresiUtTextBox.Text;
-            if (DialogResult.OK == folderBrowserDialog.ShowDialog()) eleresiUtTextBox.Text = folderBrowserDialog.SelectedPath;
-        }
-
-        private void MegseButton_Click(object sender, EventArgs e)
-        {
-            Close();
-        }
-
-        private void Hibauzenet(string uzenet)
-        {
-            HibaGridView.Rows.Add(new object[] { FeldolgozottNeve, FeldolgozottAdoazonositoja, uzenet });
-        }
-
-        private decimal? KonvertalDecimal(string ertek, string mezonev, decimal Default = 0)
-        {
-            if (ertek == "") return null;
-            if (Segedeszkoz.tryToDecimal(ertek)) return Segedeszkoz.toDecimal(ertek);
-            Hibauzenet("Nem konvertálható számérték! Mezőnév:" + mezonev);
-            return Default;
-        }
-
-        private int? KonvertalInt(string ertek, string mezonev, int Default = 0)
-        {
-            return (int?)KonvertalDecimal(ertek, mezonev, Default);
+            string SZEMSZAM = dr["SZEMSZAM"].ToString();
+            TP_AllaskerJarAdatokAtvetele(jogviszony, SZEMSZAM);
+            KeresetiAdatokAtvetele(jogviszony, SZEMSZAM);
+            string figyelmeztetes = EltartotakAtveszt(jogviszony, szemely, (Int16?)KonvertalInt(dr["ELTSZAM"].ToString(), "eltartottak száma", 0),
+                (Int16?)KonvertalInt(dr["KEDVELT"].ToString(), "kedvezményezett eltartottak száma", 0), KonvertalDecimal(dr["GYERKAT"].ToString(), "eltartott kedvezmény megosztás mértéke", 0),
+                (Int16)(KonvertalInt(dr["GYERKMOD"].ToString(), "eltartott kedvezmény megosztás módja", 1) ?? 1), dr["CSJKNEM"].ToString() != "N");
+            if (figyelmeztetes != "") Hibauzenet(figyelmeztetes);
         }
 
         /// <summary>

@@ -9,127 +9,37 @@ using log4net;
 namespace Ber
 {
   //A  régi rendszerből történő átvétel
-  public partial class UgyfelekAtveteleDosbol2016Form : OsForm
+  public partial class UgyfelekAtveteleDosbol2016Form : UgyfelekAtveteleDosForm
   {  
-    private static readonly ILog log = LogManager.GetLogger(typeof(UgyfelekAtveteleDosbol2016Form));
-
     private static readonly string RegiJogviszonyMezok = "SZEMSZAM,VEZNEV,UTONEV,MAGZAT1,VARAND1K,VARAND1V,MAGZAT2,VARAND2K,VARAND2V,NYILDAT,NYILVALT," +
       string.Join(",", Enumerable.Range(1, 12).Select(h => "CSJKNEM" + h.ToString("D2") + ",GYERKAT" + h.ToString("D2") + ",GYERKJV" + h.ToString("D2")));
 
-    private string vallalatPath;
-    private string FeldolgozottNeve = "", FeldolgozottAdoazonositoja = "";
     private Dictionary<int, string[]> eltartottKodokCache;
     private DateTime eltartottNyilatkozatValtozasDatum, eltartottNyilatkozatNyilatkozatDatum;
 
-    public UgyfelekAtveteleDosbol2016Form()
+    public UgyfelekAtveteleDosbol2016Form() : base(2016, RegiJogviszonyMezok)
     {
-      InitializeComponent();
-      BillentyukezelesOsFormon = true;
-      EscGomb = nincsAtvetelButton;
-      TesztUjVAzonTextBox.ValueDecimal = Segedeszkoz.toDecimal(Globalis.AktualisVAzon);
+      TesztUjVAzonTextBox.Validating += TesztUjVAzonTextBox_Validated;
+      AtutalLevonasKodTextBox.Enter += AtutalLevonasKodTextBox_Enter;
     }
 
-    private void atvetelButton_Click(object sender, EventArgs e)
+    protected override void JogviszonyAtvetele(DataRow regiJogviszony, SZEMELY szemely, JOGVISZONY jogviszony)
     {
-      ValidateControl(TesztUjVAzonTextBox);
-      System.Windows.Forms.Control hibas;
-      if (!VaneHiba(this, errorProviderAll, out hibas))
+      string SZEMSZAM = regiJogviszony["SZEMSZAM"].ToString();
+      TP_AllaskerJarAdatokAtvetele(jogviszony, SZEMSZAM);
+      KeresetiAdatokAtvetele(jogviszony, SZEMSZAM);
+      eltartottKodokCache = szemely.ELTARTOTT.ToDictionary(el => el.ELTARTAZ, el => Enumerable.Repeat(el.ELTKOD, 12).ToArray());
+      foreach (DataRow regiEltartott in SzemelySorai("select SZEMSZAM,ADOAZON," + string.Join(",", Enumerable.Range(1, 12).Select(h => "ELTKOD" + h.ToString("D2"))) + " FROM ELT16 WHERE EZREGI IS NULL", SZEMSZAM))
       {
-        HibasKontrolKezeles(hibas);
-        return;
+        ELTARTOTT eltartott = szemely.ELTARTOTT.FirstOrDefault(el => el.ADOAZON == regiEltartott["ADOAZON"].ToString());
+        if (eltartott == null)
+          Hibauzenet("Nem található a " + regiEltartott["ADOAZON"].ToString() + " adóazonosítójú eltartott!");
+        else
+          eltartottKodokCache[eltartott.ELTARTAZ] = Enumerable.Range(1, 12).Select(h => regiEltartott["ELTKOD" + h.ToString("D2")].ToString()).ToArray();
       }
-      vallalatPath = eleresiUtTextBox.Text;
-      FeldolgozottNeve = FeldolgozottAdoazonositoja = "";
-      HibaGridView.Rows.Clear();
-      try
-      {
-        this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-        string VAzon = Segedeszkoz.VAzonAdatbazisFormara(TesztUjVAzonTextBox.ValueDecimal.ToString());
-        VALLAL vallalat = Adatbazis.DB.DbForintBer.VALLAL.FirstOrDefault(v => v.VAzon == VAzon);
-        if (vallalat == null)
-        {
-          Hibauzenet("Nem található a " + VAzon + " azonosítójú vállalat az adatbázisban!");
-          return;
-        }
-        foreach (DataRow regiJogviszony in Segedeszkoz.BeolvasDFBTable(vallalatPath, "select " + RegiJogviszonyMezok + " FROM ALK16 WHERE EZREGI IS NULL").Rows)
-        {
-          string SZEMSZAM = regiJogviszony["SZEMSZAM"].ToString();
-          FeldolgozottAdoazonositoja = SZEMSZAM;
-          FeldolgozottNeve = regiJogviszony["VEZNEV"].ToString() + " " + regiJogviszony["UTONEV"].ToString();
-          SZEMELY szemely = vallalat.SZEMELY.FirstOrDefault(sz => sz.ADOAZON == SZEMSZAM.Left(10));
-          JOGVISZONY jogviszony = szemely == null ? null : szemely.JOGVISZONY.OrderBy(j => j.BELEPES).LastOrDefault();
-          if (jogviszony == null)
-          {
-            Hibauzenet(szemely == null ? "A személy nem található a vállalatnál!" : "A személynek nincs jogviszonya!");
-            continue;
-          }
-          TP_AllaskerJarAdatokAtvetele(jogviszony, SZEMSZAM);
-          KeresetiAdatokAtvetele(jogviszony, SZEMSZAM);
-          if (AtutalLevonasKodTextBox.Text != "")
-            foreach (DataRow levonas in Segedeszkoz.BeolvasDFBTable(vallalatPath, "select SZAMLASZ FROM LEVON16 WHERE EZREGI IS NULL AND SZEMSZAM = '" + SqlSzoveg(SZEMSZAM) + "' AND LEVKOD = '" + SqlSzoveg(AtutalLevonasKodTextBox.Text) + "'").Rows)
-            {
-              jogviszony.BERFIZMOD = Allando.BerfizetesModja.Atutalas2;
-              szemely.BANKSZ = levonas["SZAMLASZ"].ToString();
-            }
-
-          eltartottKodokCache = szemely.ELTARTOTT.ToDictionary(el => el.ELTARTAZ, el => Enumerable.Repeat(el.ELTKOD, 12).ToArray());
-          foreach (DataRow regiEltartott in Segedeszkoz.BeolvasDFBTable(vallalatPath, "select ADOAZON," + string.Join(",", Enumerable.Range(1, 12).Select(h => "ELTKOD" + h.ToString("D2"))) + " FROM ELT16 WHERE EZREGI IS NULL AND SZEMSZAM = '" + SqlSzoveg(SZEMSZAM) + "'").Rows)
-          {
-            ELTARTOTT eltartott = szemely.ELTARTOTT.FirstOrDefault(el => el.ADOAZON == regiEltartott["ADOAZON"].ToString());
-            if (eltartott == null)
-              Hibauzenet("Nem található a " + regiEltartott["ADOAZON"].ToString() + " adóazonosítójú eltartott!");
-            else
-              eltartottKodokCache[eltartott.ELTARTAZ] = Enumerable.Range(1, 12).Select(h => regiEltartott["ELTKOD" + h.ToString("D2")].ToString()).ToArray();
-          }
-          eltartottNyilatkozatValtozasDatum = KonvertalDatum(regiJogviszony["NYILVALT"].ToString(), "NYILVALT") ?? DateTime.MinValue;
-          eltartottNyilatkozatNyilatkozatDatum = KonvertalDatum(regiJogviszony["NYILDAT"].ToString(), "NYILDAT") ?? DateTime.MinValue;
-          foreach (JOGEltartott je in jogviszony.JOGEltartott.ToList())
-            Adatbazis.DB.DbForintBer.DeleteObject(je);
-          foreach (JOGEltartottKedvezmeny jk in jogviszony.JOGEltartottKedvezmeny.ToList())
-            Adatbazis.DB.DbForintBer.DeleteObject(jk);
-          EltartotakAtveszt(regiJogviszony, jogviszony, szemely);
-        }
-        Adatbazis.DB.SaveDB(true, true);
-        MsgBox.Informacio("Az átvétel befejeződött!", "Információ");
-      }
-      catch (Exception ee)
-      {
-        MsgBox.Hiba("Hiba, a DOS program adatainak átvétele közben!", ee);
-      }
-      finally
-      {
-        this.Cursor = System.Windows.Forms.Cursors.Default;
-      }
-    }
-
-    private void tallozButton_Click(object sender, EventArgs e)
-    {
-      folderBrowserDialog.SelectedPath = eleresiUtTextBox.Text;
-      if (System.Windows.Forms.DialogResult.OK == folderBrowserDialog.ShowDialog())
-        eleresiUtTextBox.Text = folderBrowserDialog.SelectedPath;
-    }
-
-    private void MegseButton_Click(object sender, EventArgs e)
-    {
-      Close();
-    }
-
-    private void Hibauzenet(string uzenet)
-    {
-      HibaGridView.Rows.Add(new object[] { FeldolgozottNeve, FeldolgozottAdoazonositoja, uzenet });
-    }
-
-    private decimal? KonvertalDecimal(string ertek, string mezonev, decimal Default = 0)
-    {
-      if (ertek == "") return null;
-      if (Segedeszkoz.tryToDecimal(ertek)) return Segedeszkoz.toDecimal(ertek);
-      Hibauzenet("Nem konvertálható számérték! Mezőnév:" + mezonev);
-      return Default;
-    }
-
-    private int? KonvertalInt(string ertek, string mezonev, int Default = 0)
-    {
-      return (int?)KonvertalDecimal(ertek, mezonev, Default);
+      eltartottNyilatkozatValtozasDatum = KonvertalDatum(regiJogviszony["NYILVALT"].ToString(), "NYILVALT") ?? DateTime.MinValue;
+      eltartottNyilatkozatNyilatkozatDatum = KonvertalDatum(regiJogviszony["NYILDAT"].ToString(), "NYILDAT") ?? DateTime.MinValue;
+      EltartotakAtveszt(regiJogviszony, jogviszony, szemely);
     }
 
     private DateTime? KonvertalDatum(string ertek, string mezonev)

@@ -1,11 +1,11 @@
 namespace Ber
 {
-    partial class UgyfelekAtveteleDosbol2016Form
+    partial class UgyfelekAtveteleDosForm
     {
         /// <summary>
         /// Required designer variable.
         /// </summary>
-        private System.ComponentModel.IContainer components = null;
+        protected System.ComponentModel.IContainer components = null;
 
         #region Windows Form Designer generated code
 
@@ -41,7 +41,6 @@ namespace Ber
             this.fejlecLabel.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.fejlecLabel.Name = "fejlecLabel";
             this.fejlecLabel.Size = new System.Drawing.Size(1003, 35);
-            this.fejlecLabel.Text = "Ügyfelek átvétele a DOS programból (2016)";
             this.fejlecLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // label1
@@ -80,7 +79,6 @@ namespace Ber
             this.TesztUjVAzonTextBox.Name = "TesztUjVAzonTextBox";
             this.TesztUjVAzonTextBox.Size = new System.Drawing.Size(120, 23);
             this.TesztUjVAzonTextBox.TabIndex = 2;
-            this.TesztUjVAzonTextBox.Validating += new System.ComponentModel.CancelEventHandler(this.TesztUjVAzonTextBox_Validated);
             // 
             // label3
             // 
@@ -95,7 +93,6 @@ namespace Ber
             this.AtutalLevonasKodTextBox.Name = "AtutalLevonasKodTextBox";
             this.AtutalLevonasKodTextBox.Size = new System.Drawing.Size(60, 23);
             this.AtutalLevonasKodTextBox.TabIndex = 3;
-            this.AtutalLevonasKodTextBox.Enter += new System.EventHandler(this.AtutalLevonasKodTextBox_Enter);
             // 
             // HibaGridView
             // 
@@ -151,7 +148,7 @@ namespace Ber
             this.nincsAtvetelButton.Text = "Kilépés (Esc)";
             this.nincsAtvetelButton.Click += new System.EventHandler(this.MegseButton_Click);
             // 
-            // UgyfelekAtveteleDosbol2016Form
+            // UgyfelekAtveteleDosForm
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(1003, 367);
@@ -166,8 +163,7 @@ namespace Ber
             this.Controls.Add(this.eleresiUtTextBox);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.fejlecLabel);
-            this.Name = "UgyfelekAtveteleDosbol2016Form";
-            this.Text = "Ügyfelek átvétele a DOS programból (2016)";
+            this.Name = "UgyfelekAtveteleDosForm";
             ((System.ComponentModel.ISupportInitialize)(this.HibaGridView)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
@@ -180,9 +176,9 @@ namespace Ber
         private System.Windows.Forms.TextBox eleresiUtTextBox;
         private System.Windows.Forms.Button tallozButton;
         private System.Windows.Forms.Label label2;
-        private CalcBox TesztUjVAzonTextBox;
+        protected CalcBox TesztUjVAzonTextBox;
         private System.Windows.Forms.Label label3;
-        private System.Windows.Forms.TextBox AtutalLevonasKodTextBox;
+        protected System.Windows.Forms.TextBox AtutalLevonasKodTextBox;
         private GridViewControl HibaGridView;
         private System.Windows.Forms.DataGridViewTextBoxColumn NEV1;
         private System.Windows.Forms.DataGridViewTextBoxColumn ADOAZON1;
@@ -190,6 +186,6 @@ namespace Ber
         private System.Windows.Forms.Button atvetelButton;
         private System.Windows.Forms.Button nincsAtvetelButton;
         private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog;
-        private System.Windows.Forms.ToolTip toolTip;
+        protected System.Windows.Forms.ToolTip toolTip;
     }
 }

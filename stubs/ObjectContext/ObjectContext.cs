@@ -307,7 +307,7 @@ namespace System.Data.Objects
             foreach (var e in entities.Where(e => e.Context == this && e.State != EntityState.Added))
             {
                 var meta = e.Set.Meta;
-                using (var cmd = Command("SELECT " + string.Join(", ", meta.Scalars.Select(p => "[" + p.Name + "]")) + " FROM [" + e.Set.Name + "] WHERE [" + meta.Key.Name + "] = @k",
+                using (var cmd = Command("SELECT " + string.Join(", ", meta.Scalars.Select(EntityMeta.Column)) + " FROM [" + e.Set.Name + "] WHERE " + EntityMeta.Column(meta.Key) + " = @k",
                     new[] { new KeyValuePair<string, object>("k", meta.Key.GetValue(e)) }))
                 using (var reader = cmd.ExecuteReader())
                 {

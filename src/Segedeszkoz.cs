@@ -367,12 +367,10 @@ namespace Ber
         public static int IdoaranyosSzabadsag(JOGVISZONY jogviszony, int? alap, int? gyermek, int? egyebAranyositando, int? elozoEvi, int? egyeb, DateTime? belepes, DateTime? kilepes)
         {
             DateTime evEleje = Allando.EvElsoNapja;
-            DateTime evVege = evEleje.AddYears(1).AddDays(-1);
-            DateTime kezdet = belepes != null && belepes > evEleje ? (DateTime)belepes : evEleje;
-            DateTime veg = kilepes != null && kilepes < evVege ? (DateTime)kilepes : evVege;
-            decimal napok = Math.Max(0, (veg - kezdet).Days + 1);
+            DateTime evVege = Allando.EvUtolsoNapja;
+            decimal napok = Math.Max(0, NaptariNapokSzama(Kesobbi(belepes ?? evEleje, evEleje), Korabbi(kilepes ?? evVege, evVege)));
             decimal aranyositando = (alap ?? 0) + (gyermek ?? 0) + (egyebAranyositando ?? 0);
-            int idoaranyos = (int)Math.Round(aranyositando * napok / ((evVege - evEleje).Days + 1), MidpointRounding.AwayFromZero);
+            int idoaranyos = (int)Math.Round(aranyositando * napok / NaptariNapokSzama(evEleje, evVege), MidpointRounding.AwayFromZero);
             return idoaranyos + (elozoEvi ?? 0) + (egyeb ?? 0);
         }
         /// <summary>
@@ -409,8 +407,7 @@ namespace Ber
 
         public static string TeljesNevEltarott(ELTARTOTT eltartott, NevTipus tipus)
         {
-            var reszek = tipus == NevTipus.Anyja ? new[] { eltartott.ACSNEV, eltartott.AUTONEV1, eltartott.AUTONEV2 } : new[] { eltartott.VNEV, eltartott.KNEV };
-            return string.Join(" ", reszek.Where(n => !string.IsNullOrEmpty(n)));
+            return tipus == NevTipus.Anyja ? Osszefuz(" ", eltartott.ACSNEV, eltartott.AUTONEV1, eltartott.AUTONEV2) : Osszefuz(" ", eltartott.VNEV, eltartott.KNEV);
         }
 
         /// <summary>
@@ -491,8 +488,8 @@ namespace Ber
         /// </summary>
         private static List<OsszefuzottHistory> SzakaszokIdoszakra(JOGVISZONY jogviszony, DateTime tol, DateTime ig, IEnumerable<OsszefuzottHistory> szakaszok)
         {
-            DateTime kezdet = jogviszony.BELEPES.HasValue && jogviszony.BELEPES > tol ? jogviszony.BELEPES.Value : tol;
-            DateTime veg = jogviszony.KILEPES.HasValue && jogviszony.KILEPES < ig ? jogviszony.KILEPES.Value : ig;
+            DateTime kezdet = Kesobbi(jogviszony.BELEPES ?? tol, tol);
+            DateTime veg = Korabbi(jogviszony.KILEPES ?? ig, ig);
             var lista = new List<OsszefuzottHistory>();
             foreach (var szakasz in szakaszok)
             {

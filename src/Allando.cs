@@ -32,13 +32,13 @@ namespace Ber
     }
 
     /// <summary>
-    /// Kódlista: a leszármazott osztály statikus ListBoxDataSource mezői, felsorolási sorrendben
+    /// Kódlista: a leszármazott osztály (és ősei) statikus ListBoxDataSource mezői, felsorolási sorrendben
     /// </summary>
     public class AllandoLista : List<ListBoxDataSource>
     {
         public AllandoLista()
         {
-            AddRange(GetType().GetFields(BindingFlags.Public | BindingFlags.Static)
+            AddRange(GetType().GetFields(BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy)
                 .Where(f => f.FieldType == typeof(ListBoxDataSource))
                 .Select(f => (ListBoxDataSource)f.GetValue(null)));
         }
@@ -217,11 +217,8 @@ namespace Ber
             public static readonly ListBoxDataSource GarantaltG = new ListBoxDataSource("G", "Garantált bérminimum");
         }
 
-        public class MinJarulekAlapTagSzocho : AllandoLista
+        public class MinJarulekAlapTagSzocho : MinJarulekAlap
         {
-            public static readonly ListBoxDataSource NincsN = new ListBoxDataSource("N", "Nincs minimum");
-            public static readonly ListBoxDataSource MinimalberM = new ListBoxDataSource("M", "Minimálbér");
-            public static readonly ListBoxDataSource GarantaltG = new ListBoxDataSource("G", "Garantált bérminimum");
         }
 
         public class AdofizetesModja : AllandoLista

@@ -9,16 +9,16 @@ namespace System.Windows.Forms.DataVisualization.Charting
     using System.Drawing;
     using System.Linq;
 
-    public enum GradientStyle { None, LeftRight, TopBottom, Center, DiagonalLeft, DiagonalRight, HorizontalCenter, VerticalCenter }
+    public enum GradientStyle { None, Center }
 
     [Flags]
-    public enum AreaAlignmentOrientations { None = 0, Vertical = 1, Horizontal = 2, All = 3 }
+    public enum AreaAlignmentOrientations { None = 0, Vertical = 1, Horizontal = 2 }
 
     public enum IntervalAutoMode { FixedCount, VariableCount }
 
-    public enum LabelOutsidePlotAreaStyle { Yes, No, Partial }
+    public enum LabelOutsidePlotAreaStyle { Yes, No }
 
-    public enum TextStyle { Default, Shadow, Emboss, Embed, Frame }
+    public enum TextStyle { Default, Shadow }
 
     public abstract class ChartNamedElement
     {
@@ -90,7 +90,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class DataPoint
     {
-        public double XValue { get; set; }
         public double[] YValues { get; set; }
         public string AxisLabel { get; set; }
     }
@@ -100,7 +99,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         internal Action Valtozott;
 
         /// <summary>
-        /// Text X values become axis labels at positions 1, 2, …; each point takes the next value of every Y list.
+        /// The X values become axis labels; each point takes the next value of every Y list.
         /// </summary>
         public void DataBindXY(IEnumerable xValue, params IEnumerable[] yValues)
         {
@@ -109,13 +108,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             var y = yValues.Select(l => l.Cast<object>().Select(Convert.ToDouble).ToList()).ToList();
             for (int i = 0; i < x.Count; i++)
             {
-                bool szoveg = x[i] is string;
-                Add(new DataPoint
-                {
-                    XValue = szoveg ? i + 1 : Convert.ToDouble(x[i]),
-                    AxisLabel = szoveg ? (string)x[i] : "",
-                    YValues = y.Select(l => l[i]).ToArray()
-                });
+                Add(new DataPoint { AxisLabel = Convert.ToString(x[i]), YValues = y.Select(l => l[i]).ToArray() });
             }
             if (Valtozott != null)
             {

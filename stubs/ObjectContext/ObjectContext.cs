@@ -142,7 +142,7 @@ namespace System.Data.Objects
         private readonly Dictionary<string, EntitySetData> setsByName = new Dictionary<string, EntitySetData>();
         private readonly Dictionary<Type, EntitySetData> setsByType = new Dictionary<Type, EntitySetData>();
 
-        public ObjectContext(string connectionString)
+        public ObjectContext(string connectionString, string defaultContainerName)
         {
             connection = new SqliteConnection(connectionString);
             connection.Open();
@@ -158,11 +158,6 @@ namespace System.Data.Objects
                 CreateTable(set);
                 p.SetValue(this, Activator.CreateInstance(p.PropertyType, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { this, set }, null));
             }
-        }
-
-        public ObjectContext(string connectionString, string defaultContainerName)
-            : this(connectionString)
-        {
         }
 
         public DbConnection Connection

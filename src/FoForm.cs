@@ -316,20 +316,12 @@ namespace Ber
 
         private void berlapMenuItem_Click(object sender, EventArgs e)
         {
-            var lista = new ListBox { Dock = DockStyle.Fill, DisplayMember = "Value", ValueMember = "Key" };
-            lista.DataSource = Adatbazis.DB.AktualisSzamfejtesek((short)Globalis.AktualisHonapInt, (short)Globalis.AktualisHonapInt, true, false)
-                .Select(sz => new KeyValuePair<SZAMFEJT, string>(sz, sz.TeljesNev() + (sz.HOKOZI ? " (hóközi)" : ""))).ToList();
-            var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
-            using (var ablak = new Form { Text = "Bérlap: számfejtés", Width = 400, Height = 400, AcceptButton = ok, StartPosition = FormStartPosition.CenterParent })
+            var szamfejtes = Kivalasztas("Bérlap: számfejtés", Adatbazis.DB.AktualisSzamfejtesek((short)Globalis.AktualisHonapInt, (short)Globalis.AktualisHonapInt, true, false)
+                .Select(sz => new KeyValuePair<SZAMFEJT, string>(sz, sz.TeljesNev() + (sz.HOKOZI ? " (hóközi)" : ""))));
+            if (szamfejtes == null)
             {
-                ablak.Controls.Add(lista);
-                ablak.Controls.Add(ok);
-                if (ablak.ShowDialog(this) != DialogResult.OK || lista.SelectedValue == null)
-                {
-                    return;
-                }
+                return;
             }
-            var szamfejtes = (SZAMFEJT)lista.SelectedValue;
             var tipus = Enum.GetValues(typeof(Szamfejtes.Tipus)).Cast<Szamfejtes.Tipus>().FirstOrDefault(t => Szamfejtes.JellegekTipusbol(t).Contains(szamfejtes.FOGJEL));
             new BerlapRiport(szamfejtes.SZAMFAZON, tipus) { LatszikMKeret = true, LatszikSzocho = true }.Megjelenit();
         }

@@ -251,7 +251,7 @@ namespace Ber
 
         private IEnumerable<SZEMELY> CegSzemelyei()
         {
-            return Adatbazis.DB.vallalat == null ? Enumerable.Empty<SZEMELY>() : Adatbazis.DB.vallalat.SZEMELY.OrderBy(sz => Segedeszkoz.TeljesNev(sz, Segedeszkoz.NevTipus.Mostani));
+            return Adatbazis.DB.Szemelyek(false).OrderBy(sz => Segedeszkoz.TeljesNev(sz, Segedeszkoz.NevTipus.Mostani));
         }
 
         private void szemelyTorzsMenuItem_Click(object sender, EventArgs e)

@@ -48,12 +48,10 @@ namespace Ber
                 MsgBox.Show(string.Join(Environment.NewLine, nyomtatvany.hibaLista), "Hibák a nyomtatványban", MsgButtons.OK, MsgBoxIcon.Error);
                 return;
             }
-            using (var dialog = new FolderBrowserDialog { SelectedPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ANYK") })
+            string mappa = MentesiMappa("", Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ANYK"));
+            if (mappa != null)
             {
-                if (dialog.ShowDialog(this) == DialogResult.OK)
-                {
-                    MsgBox.Show("A nyomtatvány elkészült: " + nyomtatvany.Ment(dialog.SelectedPath), "Nyomtatvány", MsgButtons.OK, MsgBoxIcon.Information);
-                }
+                MsgBox.Show("A nyomtatvány elkészült: " + nyomtatvany.Ment(mappa), "Nyomtatvány", MsgButtons.OK, MsgBoxIcon.Information);
             }
         }
     }

@@ -94,7 +94,7 @@ namespace Ber
 
         private void gyorsMentesMenuItem_Click(object sender, EventArgs e)
         {
-            string celMappa = MentesiMappa();
+            string celMappa = MentesiMappa("A mentés helye");
             if (celMappa != null)
             {
                 MentesEredmenye(new Mentes(celMappa, new List<string>()).GyorsMentes());
@@ -104,16 +104,16 @@ namespace Ber
         private void mentesMenuItem_Click(object sender, EventArgs e)
         {
             List<string> vallalatok = MentendoCegek();
-            string celMappa = vallalatok == null ? null : MentesiMappa();
+            string celMappa = vallalatok == null ? null : MentesiMappa("A mentés helye");
             if (celMappa != null)
             {
                 MentesEredmenye(new Mentes(celMappa, vallalatok).Ment());
             }
         }
 
-        private string MentesiMappa()
+        private string MentesiMappa(string leiras, string kezdoMappa = "")
         {
-            using (var dialog = new FolderBrowserDialog { Description = "A mentés helye" })
+            using (var dialog = new FolderBrowserDialog { Description = leiras, SelectedPath = kezdoMappa })
             {
                 return dialog.ShowDialog(this) == DialogResult.OK ? dialog.SelectedPath : null;
             }

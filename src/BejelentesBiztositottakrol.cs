@@ -3,6 +3,7 @@ namespace Ber
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using ClassExtensions;
 
     /// <summary>
     /// A biztosítottak bejelentendő változásai (T1041) egy hónapban
@@ -51,7 +52,7 @@ namespace Ber
                 if (j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6)
                     continue;
                 bool egyeb = j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.Egyeb5;
-                if (j.BELEPES >= tol && j.BELEPES <= ig)
+                if (j.BELEPES.In(tol, ig))
                     valtozasok.Add(new Valtozas
                     {
                         jogviszony = j,
@@ -60,14 +61,14 @@ namespace Ber
                     });
                 foreach (HuzamosTavollet t in j.HuzamosTavollet.OrderBy(t => t.DATUMTOL))
                 {
-                    if (t.DATUMTOL >= tol && t.DATUMTOL <= ig)
+                    if (t.DATUMTOL.In(tol, ig))
                         valtozasok.Add(new Valtozas { jogviszony = j, tipus = ValtozasTipus.BiztSzunetKezd, Bizt_szunet_kezdet = t.DATUMTOL });
-                    if (t.DATUMIG >= tol && t.DATUMIG <= ig)
+                    if (t.DATUMIG.In(tol, ig))
                         valtozasok.Add(new Valtozas { jogviszony = j, tipus = ValtozasTipus.BiztSzunetVeg, Bizt_szunet_kezdet = t.DATUMTOL, Bizt_szunet_vege = t.DATUMIG.Value });
                 }
                 var munkakorok = j.EMUNKAKOR.OrderBy(m => m.DATUMIG).ToList();
                 var munkaidok = j.EMUNKAIDO.OrderBy(m => m.DATUMIG).ToList();
-                foreach (DateTime meddig in munkakorok.Select(m => m.DATUMIG).Union(munkaidok.Select(m => m.DATUMIG)).Where(d => d >= tol && d <= ig).OrderBy(d => d))
+                foreach (DateTime meddig in munkakorok.Select(m => m.DATUMIG).Union(munkaidok.Select(m => m.DATUMIG)).Where(d => d.In(tol, ig)).OrderBy(d => d))
                 {
                     var munkakor = munkakorok.FirstOrDefault(m => m.DATUMIG == meddig);
                     var munkaido = munkaidok.FirstOrDefault(m => m.DATUMIG == meddig);
@@ -83,7 +84,7 @@ namespace Ber
                     };
                     valtozasok.Add(valtozas);
                 }
-                if (!egyeb && j.KILEPES >= tol && j.KILEPES <= ig)
+                if (!egyeb && j.KILEPES.In(tol, ig))
                     valtozasok.Add(new Valtozas { jogviszony = j, tipus = ValtozasTipus.Kilepes });
             }
             return valtozasok;

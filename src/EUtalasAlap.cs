@@ -107,7 +107,7 @@ namespace Ber
         /// </summary>
         protected static string Nullakkal(string szam, int hossz)
         {
-            return szam.PadLeft(hossz, '0').Substring(Math.Max(0, szam.Length - hossz));
+            return Segedeszkoz.Right(szam.PadLeft(hossz, '0'), hossz);
         }
     }
 }

@@ -105,15 +105,11 @@ namespace Ber
         /// </summary>
         private void AdoazonTextBox_Validating(object sender, CancelEventArgs e)
         {
-            // An empty field is not an error, but returning here also leaves any error icon set by
-            // an earlier invalid value in place.
-            if ((sender as MaskedTextBox).Text == "") return;
-
             // The check fills this date by reference; it is discarded here, so only the boolean
             // result matters.
             DateTime dT = default(DateTime);
             // ha az adóazonosító nem helyes
-            if (!Segedeszkoz.AdoAzonositoEllenorzes((sender as MaskedTextBox).Text, ref dT))
+            if ((sender as MaskedTextBox).Text != "" && !Segedeszkoz.AdoAzonositoEllenorzes((sender as MaskedTextBox).Text, ref dT))
             {
                 errorProviderAll.SetError((Control)(sender as MaskedTextBox), "Hibás azonosító");
             }

@@ -37,7 +37,7 @@ namespace Ber.Tests
             string szoveg = Szoveg(new CegTorzsKarton(TesztAdatbazis.CegVAzon));
             Assert.Contains("Cég neve:        Teszt Kft.", szoveg);
             Assert.Contains("Adószám:         12345678-2-06", szoveg);
-            Assert.Contains("Székhely:        6720 Szeged, Kárász utca 5.", szoveg);
+            Assert.Contains("Székhely:        6720 Szeged, Kárász utca 5.", szoveg, StringComparison.Ordinal);
             Assert.DoesNotContain("[!#", szoveg);
             Assert.Null(Adatbazis.DB.vallalat);
         }

@@ -143,6 +143,25 @@ namespace Ber.Tests
             ablak.Dispose();
         }
 
+        [Fact]
+        public void ATortSzamMentesUtanIsUgyanaz()
+        {
+            int szemelyaz = Szemely();
+            Betolt(szemelyaz).JOGVISZONY.Single().KilepoAdatlapAdat.Single(a => a.Cimke == "IV_1-A").SzamErtek = 70000.5m;
+            Adatbazis.DB.DbForintBer.SaveChanges();
+            var ablak = Megnyit(szemelyaz);
+            Assert.Equal("370000,5", Cella(ablak, "IV_1-A").Value);
+            Cella(ablak, "2-B").Value = "1234,5";
+            Vezerlo<Button>(ablak, "okButton").PerformClick();
+            Assert.True(ablak.IsDisposed);
+
+            ablak = Megnyit(szemelyaz);
+            Assert.Equal("370000,5", Cella(ablak, "IV_1-A").Value);
+            Assert.Equal("670000,5", Cella(ablak, "IV_13-A").Value);
+            ablak.Dispose();
+            Assert.Equal(1234.5m, Mezo(Betolt(szemelyaz), "2-B"));
+        }
+
         static string Hiba(Form ablak, string nev)
         {
             var hibajelzo = (ErrorProvider)typeof(OsForm).GetField("errorProviderAll", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ablak);
@@ -175,6 +194,22 @@ namespace Ber.Tests
             Assert.False(ablak.IsDisposed);
             ablak.Dispose();
             Assert.Equal(0m, Betolt(szemelyaz).SzemelySZJAAdat.Single().M29_onk_befiz_20);
+        }
+
+        [Fact]
+        public void AToroltHibasAdoazonositoMarNemAkadalyozza()
+        {
+            int szemelyaz = Szemely();
+            var ablak = Megnyit(szemelyaz);
+            var adoazon = Vezerlo<MaskedTextBox>(ablak, "HTAdoazonTextBox");
+            adoazon.Text = "8123456789";
+            Vezerlo<Button>(ablak, "okButton").PerformClick();
+            Assert.False(ablak.IsDisposed);
+
+            adoazon.Text = "";
+            Vezerlo<Button>(ablak, "okButton").PerformClick();
+            Assert.True(ablak.IsDisposed);
+            Assert.Equal("", Betolt(szemelyaz).SzemelySZJAAdat.Single().HazasTarsAdozaon);
         }
 
         [Fact]

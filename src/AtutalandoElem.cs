@@ -29,7 +29,7 @@ namespace Ber.CustomControls.AtutalasiMegbizasControl
 
         /// <summary>
         /// A kiválasztott cég kiválasztott havi aktuális számfejtéseiből az átutalással fizetett nettó bérek, a cég első
-        /// bankszámlájáról a dolgozó bankszámlájára
+        /// bankszámlájáról a dolgozó bankszámlájára, a jogviszony közleményével (ha nincs, a hónap munkabére)
         /// </summary>
         public static List<AtutalandoElem> HaviAtutalasok()
         {
@@ -44,7 +44,8 @@ namespace Ber.CustomControls.AtutalasiMegbizasControl
                     KedvSzamlaszamFormazott = Segedeszkoz.BankszamlaszamFormazas(sz.JOGVISZONY.SZEMELY.BANKSZ, true),
                     Kedvezmenyezett = Segedeszkoz.TeljesNev(sz.JOGVISZONY.SZEMELY, Segedeszkoz.NevTipus.Mostani),
                     Osszeg = sz.KifizetedoOsszeg.Value,
-                    Kozlemeny = "Munkabér " + Globalis.AktualisSzamfejtesiDatum.ToString("yyyy.MM"),
+                    Kozlemeny = string.IsNullOrEmpty(sz.JOGVISZONY.UtalasKozlemeny) ? "Munkabér " + Globalis.AktualisSzamfejtesiDatum.ToString("yyyy.MM")
+                        : sz.JOGVISZONY.UtalasKozlemeny,
                 }).ToList();
         }
     }

@@ -20,17 +20,20 @@ namespace Ber.Tests
             Szamfejtes(ceg, "Nagy", "Béla", "1160000600000001", "1", 2, 120000, true);
             Szamfejtes(ceg, "Tóth", "Cecil", "1160000600000002", "2", 2, 99000, false);
             Szamfejtes(ceg, "Szabó", "Dóra", "1160000600000003", "2", 3, 99000, true);
+            Szamfejtes(ceg, "Kovács", "Éva", "1160000600000004", "2", 2, 50000, true).JOGVISZONY.UtalasKozlemeny = "Lakáscélú támogatás";
             db.SaveChanges();
             Adatbazis.DB.AktualisVallalatBeallitasa(TesztAdatbazis.CegVAzon, true);
             Globalis.SzamfejtesiEvInt = 2016;
             Globalis.AktualisHonapInt = 2;
 
-            var elem = AtutalandoElem.HaviAtutalasok().Single();
+            var elemek = AtutalandoElem.HaviAtutalasok();
+            // A jogviszony saját közleménye, ha van; különben a hónap munkabére.
+            Assert.Equal(new[] { "Munkabér 2016.02", "Lakáscélú támogatás" }, elemek.Select(e => e.Kozlemeny));
+            var elem = elemek[0];
             Assert.Equal("11773016-12345678-00000000", elem.FizetoSzamlaszamFormazott);
             Assert.Equal("11600006 00000000", elem.KedvSzamlaszamFormazott);
             Assert.Equal("Kiss Anna", elem.Kedvezmenyezett);
             Assert.Equal(185000.5m, elem.Osszeg);
-            Assert.Equal("Munkabér 2016.02", elem.Kozlemeny);
         }
 
         static SZAMFEJT Szamfejtes(VALLAL ceg, string vezNev, string utoNev, string bankSz, string berfizMod, short honap, decimal kifizetendo, bool aktualis)

@@ -3,6 +3,7 @@ namespace Ber
     using System;
     using System.Linq;
     using System.Windows.Forms;
+    using ClassExtensions;
 
     /// <summary>
     /// A jogviszony eltartottjai havonta: soronként a személy egy eltartottja, hónaponként az eltartotti típus kódja
@@ -29,11 +30,25 @@ namespace Ber
             }
             eltartottakGridView.CellValidating += (s, e) =>
             {
-                string kod = (e.FormattedValue ?? "").ToString();
-                eltartottakGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].ErrorText = e.ColumnIndex == 0 || kod == "" || tipusok.KeresSzoveg(kod) != "" ? "" : "Ismeretlen kód!";
+                eltartottakGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].ErrorText = e.ColumnIndex == 0 ? "" : KodHiba((e.FormattedValue ?? "").ToString());
             };
             Controls.Add(eltartottakGridView);
             Controls.Add(new Label { Dock = DockStyle.Top, Text = string.Join(", ", tipusok.Select(t => t.Azonosito + " = " + t.Megnevezes)) });
+        }
+
+        private string KodHiba(string kod)
+        {
+            return kod == "" || tipusok.KeresSzoveg(kod) != "" ? "" : "Ismeretlen kód!";
+        }
+
+        /// <summary>
+        /// A szerkesztett cellát lezárja; "Ismeretlen kód!", ha valamelyik havi kód ismeretlen, különben üres
+        /// </summary>
+        public string Hiba()
+        {
+            eltartottakGridView.EndEdit();
+            return eltartottakGridView.AllCells().Where(c => c.ColumnIndex > 0).Select(c => KodHiba(Convert.ToString(c.Value).Trim()))
+                .FirstOrDefault(h => h != "") ?? "";
         }
 
         /// <summary>

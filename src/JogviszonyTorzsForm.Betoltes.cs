@@ -1,6 +1,7 @@
 namespace Ber
 {
     using System;
+    using System.Windows.Forms;
     using ClassExtensions;
 
     public partial class JogviszonyTorzsForm
@@ -182,6 +183,13 @@ namespace Ber
 
         private void okButton_Click(object sender, EventArgs e)
         {
+            errorProviderAll.SetError(eltarottPanel, eltarottPanel.Hiba());
+            Control hibas;
+            if (!VaneHiba(this, errorProviderAll, out hibas))
+            {
+                HibasKontrolKezeles(hibas);
+                return;
+            }
             if (AdatokMentese())
             {
                 Close();

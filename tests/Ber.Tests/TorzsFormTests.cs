@@ -129,6 +129,20 @@ namespace Ber.Tests
         }
 
         [Fact]
+        public void JogviszonyIsmeretlenEltartottiKodotNemMent()
+        {
+            using (var form = new JogviszonyTorzsForm(Jogviszony()))
+            {
+                form.Show();
+                Vezerlo<DataGridView>(form, "eltartottakGridView").Rows[0].Cells["HONAP4"].Value = "7";
+                Assert.Null(Uzenet(Vezerlo<Button>(form, "okButton").PerformClick));
+                Assert.False(form.IsDisposed);
+            }
+            Ujranyit();
+            Assert.Empty(Jogviszony().JOGEltartott);
+        }
+
+        [Fact]
         public void DemoVerziobanJellegenkentEgyJogviszony()
         {
             Assert.True(Globalis.Tulajdonos.Demo);

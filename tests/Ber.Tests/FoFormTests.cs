@@ -20,7 +20,7 @@ namespace Ber.Tests
             }
             var db = Adatbazis.DB.DbForintBer;
             Assert.Equal("Szoftverfejlesztő", db.FEOR.Single(f => f.FEORSZAM == "2512").FEORNEV);
-            Assert.Equal("Magyarország", db.ORSZAG.Single(o => o.ORSZAGAZON == "HU").ALLAMMEGN);
+            Assert.Equal("Magyarország", db.ORSZAG.Single(o => o.ORSZAGAZON == "348").ALLAMMEGN);
             Assert.Equal("munkaviszony", db.JOGCIM.Single(j => j.JOGCIMAZON == "1101").JOGCIMMEGN);
             Assert.Contains(db.KOZTERULET, k => k.Nev == "utca");
             Assert.Equal(6, db.IRSZAM.Single(i => i.Szam == "6720").MegyeKod);

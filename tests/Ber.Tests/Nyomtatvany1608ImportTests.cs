@@ -68,15 +68,17 @@ namespace Ber.Tests
             Assert.Equal(new[] { "Kovács Anna", "Szabó Péter" }, lista.Select(a => a.Nev));
             Assert.Equal("1980.01.15.", lista[0].SzuletesiIdo);
 
-            import.Atvesz(new List<string> { "8123456789" }, "55555555");
+            import.Atvesz(new List<string> { "8123456789", "8111111111" }, "55555555");
             Adatbazis.DB.SaveDB(true, true);
             Assert.Equal(new[] { "Kovács Anna (8123456789): Ellenőrizze a családi kedvezmény beállításait(eltartottak, magzatok, megosztás)!" }, import.hibaLista);
 
             Adatbazis.DB.AdatbazisContextFelepitese(ref Adatbazis.DB.DbForintBer);
             var ceg = Adatbazis.DB.DbForintBer.VALLAL.Single(v => v.VAzon == "55555555");
             Assert.Equal(new[] { "Import Kft.", "1111", "Budapest", "12345678-2-41" }, new[] { ceg.VNEV, ceg.IRSZAM, ceg.HELYSEG, ceg.ADOSZAM });
-            var szemely = ceg.SZEMELY.Single();
-            Assert.Equal(new object[] { "Kovács", "123456789", new DateTime(1980, 1, 15), "DE" }, new object[] { szemely.VEZNEV, szemely.TAJ, szemely.SZULIDO, szemely.ALLAMPOLG });
+            // Az állampolgárság az ORSZAG tábla kódja; ha az állomány nem adja meg, magyar (348).
+            Assert.Equal(new[] { "Kovács 276", "Szabó 348" }, ceg.SZEMELY.Select(sz => sz.VEZNEV + " " + sz.ALLAMPOLG).OrderBy(n => n));
+            var szemely = ceg.SZEMELY.Single(sz => sz.VEZNEV == "Kovács");
+            Assert.Equal(new object[] { "Kovács", "123456789", new DateTime(1980, 1, 15) }, new object[] { szemely.VEZNEV, szemely.TAJ, szemely.SZULIDO });
             var jogviszony = szemely.JOGVISZONY.Single();
             Assert.Equal(new object[] { "2", "1", new DateTime(2015, 3, 1), "2512", "Szoftverfejlesztő", 250000m, (short)25 },
                 new object[] { jogviszony.FoglalkozasJellege, jogviszony.FOGMOD, jogviszony.BELEPES, jogviszony.FEORSZAM, jogviszony.MUNKAKOR, jogviszony.HAVIBER, jogviszony.SZABTENYL });

@@ -96,6 +96,7 @@ namespace Ber.Tests
         {
             var uj = Jogviszony("8111111111", "2", new DateTime(2016, 3, 1));
             uj.SZEMELY.Vegzettseg.Add(new Vegzettseg { Megnevezes = "Programozó", IntezmenyNev = "SZTE", OkiratSzam = "A-1" });
+            uj.SZEMELY.ALLAMPOLG = "348";
             Jogviszony("8222222222", "2", new DateTime(2015, 1, 1), new DateTime(2016, 3, 15));
             Jogviszony("8333333333", "2", new DateTime(2015, 1, 1), new DateTime(2016, 4, 15));
             Adatbazis.DB.DbForintBer.SaveChanges();
@@ -106,6 +107,7 @@ namespace Ber.Tests
             Assert.Equal("U", Mezo("17T1041", "bejelentes_jellege", 1));
             Assert.Equal("20160301", Mezo("17T1041", "jogv_kezdet_uj", 1));
             Assert.Equal("munkaviszony", Mezo("17T1041", "jogv_kod_nev_uj", 1));
+            Assert.Equal(new[] { "Magyarország", "HU" }, new[] { Mezo("17T1041", "állampolgárságország", 1), Mezo("17T1041", "állampolgárságkód", 1) });
             Assert.Equal("V", Mezo("17T1041", "bejelentes_jellege", 2));
             Assert.Equal("20160315", Mezo("17T1041", "jogv_vege_uj", 2));
             Assert.Equal("20160315", Mezo("17T1041", "hately_datum_uj", 2));

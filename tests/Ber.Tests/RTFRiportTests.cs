@@ -46,7 +46,7 @@ namespace Ber.Tests
         public void TorzsKartonASzemelyEsAJogviszonyAdataival()
         {
             var ceg = Adatbazis.DB.DbForintBer.VALLAL.Single(v => v.VAzon == TesztAdatbazis.CegVAzon);
-            var szemely = new SZEMELY { VEZNEV = "Kiss", UTONEV = "Anna", AVEZNEV = "Nagy", AUTONEV = "Éva", ALLAMPOLG = "HU", ISKVEGZ = "9",
+            var szemely = new SZEMELY { VEZNEV = "Kiss", UTONEV = "Anna", AVEZNEV = "Nagy", AUTONEV = "Éva", ALLAMPOLG = "348", ISKVEGZ = "9",
                 TAJ = "123456789", TELEFON = "", EMAIL = "", BANKSZ = "", NYUGDKOD = "0", NYUGTSZ = "" };
             var jogviszony = new JOGVISZONY { BELEPES = new DateTime(2016, 1, 4), FoglalkozasJellege = "2", MUNKATR = "R", HETIMIDO = 20,
                 NAPKEZD = "0800", NAPVEG = "1200", FEORREGI = "", ELLEVONMOD = "I" };
@@ -56,7 +56,7 @@ namespace Ber.Tests
             Assert.Contains("Teszt Kft.", szoveg);
             Assert.Contains("Név: Kiss Anna", szoveg);
             Assert.Contains("Anyja neve: Nagy Éva", szoveg);
-            Assert.Contains("Állampolgárság: Magyarország HU", szoveg);
+            Assert.Contains("Állampolgárság: Magyarország 348 HU", szoveg);
             Assert.Contains("Iskolai végzettség: Egyetem", szoveg);
             Assert.Contains("Belépés: 2016.01.04.", szoveg);
             Assert.Contains("Heti munkaidő: rész 20 óra     Napimunkaidő: 08.00-12.00", szoveg);

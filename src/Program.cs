@@ -2,6 +2,7 @@ namespace Ber
 {
     using System;
     using System.Globalization;
+    using System.IO;
     using System.Threading;
     using System.Windows.Forms;
 
@@ -13,6 +14,7 @@ namespace Ber
         static void Main()
         {
             MagyarKultura();
+            Naplozas();
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Adatbazis.DB.AdatbazisContextFelepitese(ref Adatbazis.DB.DbForintBer);
@@ -27,6 +29,14 @@ namespace Ber
         public static void MagyarKultura()
         {
             CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = CultureInfo.GetCultureInfo("hu-HU");
+        }
+
+        /// <summary>
+        /// A log4net beállítása a program App.config-jából: a naplózott hibák a program melletti Ber.log fájlba kerülnek
+        /// </summary>
+        public static void Naplozas()
+        {
+            log4net.Config.XmlConfigurator.Configure(new FileInfo(typeof(Program).Assembly.Location + ".config"));
         }
     }
 }

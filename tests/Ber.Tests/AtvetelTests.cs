@@ -192,5 +192,29 @@ namespace Ber.Tests
             Assert.All(jogviszony.JOGEltartottKedvezmeny, k => Assert.False(k.CsaladiKedvJarulekokbol));
             Assert.Equal(12, jogviszony.JOGEltartottKedvezmeny.Count);
         }
+    
+        [Fact]
+        public void DosAtvetelAHianyzoTablakatANaplobaIrja()
+        {
+            Program.Naplozas();
+            string mappa = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(mappa);
+            File.Copy(Path.Combine(DosMappa, "ALK15.dbf"), Path.Combine(mappa, "ALK15.dbf"));
+            string naplo = Path.Combine(Segedeszkoz.ProgramMappa, "Ber.log");
+            long eleje = File.Exists(naplo) ? new FileInfo(naplo).Length : 0;
+            Adatbazis3Szemellyel();
+            using (var form = new UgyfelekAtveteleDosbol2015Form())
+            {
+                form.Controls.Find("eleresiUtTextBox", true).Single().Text = mappa;
+                ((CalcBox)form.Controls.Find("TesztUjVAzonTextBox", true).Single()).ValueDecimal = 12345678;
+                Assert.Equal("Az átvétel befejeződött!", Gombnyomas(form, "atvetelButton"));
+            }
+            using (var olvaso = new FileStream(naplo, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                olvaso.Position = eleje;
+                string uj = new StreamReader(olvaso).ReadToEnd();
+                Assert.Contains("ERROR Ber.UgyfelekAtveteleDosForm - Nincs meg a ALKTB15 tabla", uj);
+            }
+        }
     }
 }

@@ -152,7 +152,14 @@ namespace Ber
 
         private void elektronikusUtalasMenuItem_Click(object sender, EventArgs e)
         {
-            using (var utalas = new ElektronikusUtalasForm(AtutalandoElem.HaviAtutalasok()))
+            var atutalandok = AtutalandoElem.HaviAtutalasok();
+            var racs = new DataGridView { Name = "atutalasokGridView", DataSource = atutalandok, ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false };
+            racs.DataBindingComplete += (s, ev) => racs.AutoResizeColumns();
+            if (!ListaAblak("atutalasokForm", "A hónap átutalásai", racs))
+            {
+                return;
+            }
+            using (var utalas = new ElektronikusUtalasForm(atutalandok))
             {
                 utalas.ShowDialog(this);
             }
@@ -223,15 +230,24 @@ namespace Ber
             Adatbazis.DB.SaveDB(true, true);
             if (import.hibaLista.Count > 0)
             {
-                using (var hibak = new Form { Name = "hibaListaForm", Text = "Ellenőrizendő beállítások", Width = 700, Height = 300, StartPosition = FormStartPosition.CenterParent })
-                {
-                    hibak.Controls.Add(new ListBox { Dock = DockStyle.Fill, DataSource = import.hibaLista });
-                    hibak.Controls.Add(new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK });
-                    hibak.ShowDialog(this);
-                }
+                ListaAblak("hibaListaForm", "Ellenőrizendő beállítások", new ListBox { DataSource = import.hibaLista });
             }
             vallalatComboBox.DataSource = Adatbazis.DB.DbForintBer.VALLAL.OrderBy(v => v.VNEV).ToList();
             vallalatComboBox.SelectedValue = vallalat.VAzon;
+        }
+
+        /// <summary>
+        /// A lista egy ablakban, alatta OK gombbal; igaz, ha az OK-val zárták
+        /// </summary>
+        private bool ListaAblak(string nev, string cim, Control lista)
+        {
+            using (var ablak = new Form { Name = nev, Text = cim, Width = 700, Height = 300, StartPosition = FormStartPosition.CenterParent })
+            {
+                lista.Dock = DockStyle.Fill;
+                ablak.Controls.Add(lista);
+                ablak.Controls.Add(new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK });
+                return ablak.ShowDialog(this) == DialogResult.OK;
+            }
         }
 
         /// <summary>

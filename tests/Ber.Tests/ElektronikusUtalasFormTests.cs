@@ -8,8 +8,11 @@ namespace Ber.Tests
 
     public class ElektronikusUtalasFormTests
     {
-        [Fact]
-        public void AHaviAtutalasokAzAtutalassalFizetettAktualisSzamfejtesekbol()
+        /// <summary>
+        /// A teszt cég februári számfejtései: két átutalásos aktuális (az egyik jogviszonynak saját közleménye van), egy
+        /// készpénzes, egy nem aktuális, és egy márciusi
+        /// </summary>
+        static void Szamfejtesek()
         {
             TesztAdatbazis.UjAdatbazis();
             var db = Adatbazis.DB.DbForintBer;
@@ -25,7 +28,12 @@ namespace Ber.Tests
             Adatbazis.DB.AktualisVallalatBeallitasa(TesztAdatbazis.CegVAzon, true);
             Globalis.SzamfejtesiEvInt = 2016;
             Globalis.AktualisHonapInt = 2;
+        }
 
+        [Fact]
+        public void AHaviAtutalasokAzAtutalassalFizetettAktualisSzamfejtesekbol()
+        {
+            Szamfejtesek();
             var elemek = AtutalandoElem.HaviAtutalasok();
             // A jogviszony saját közleménye, ha van; különben a hónap munkabére.
             Assert.Equal(new[] { "Munkabér 2016.02", "Lakáscélú támogatás" }, elemek.Select(e => e.Kozlemeny));
@@ -48,16 +56,26 @@ namespace Ber.Tests
         }
 
         [Fact]
-        public void AFoablakbolNyilikLicencNelkulCsakBezarhato()
+        public void AFoablakbolAzAtutalasokListajaUtanNyilikLicencNelkulCsakBezarhato()
         {
-            TesztAdatbazis.UjAdatbazis();
+            Szamfejtesek();
             Assert.False(Globalis.Tulajdonos.BankiModul);
             using (var foForm = new FoForm())
             {
+                ((ComboBox)foForm.Controls.Find("vallalatComboBox", true).Single()).SelectedValue = TesztAdatbazis.CegVAzon;
                 bool[] engedelyezett = null;
+                object[] kozlemenyek = null;
                 var idozito = new Timer { Interval = 100 };
                 idozito.Tick += (s, e) =>
                 {
+                    var lista = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "atutalasokForm");
+                    if (lista != null)
+                    {
+                        var racs = (DataGridView)lista.Controls.Find("atutalasokGridView", false).Single();
+                        kozlemenyek = racs.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Kozlemeny"].Value).ToArray();
+                        lista.DialogResult = DialogResult.OK;
+                        return;
+                    }
                     var utalas = Application.OpenForms.OfType<ElektronikusUtalasForm>().FirstOrDefault();
                     if (utalas == null)
                         return;
@@ -70,6 +88,7 @@ namespace Ber.Tests
                 var menu = foForm.Controls.OfType<MenuStrip>().Single();
                 ((ToolStripMenuItem)menu.Items["fajlMenuItem"]).DropDownItems["elektronikusUtalasMenuItem"].PerformClick();
                 idozito.Dispose();
+                Assert.Equal(new object[] { "Munkabér 2016.02", "Lakáscélú támogatás" }, kozlemenyek);
                 // A 15 bankformátum és az OK gomb.
                 Assert.Equal(Enumerable.Repeat(false, 16), engedelyezett);
             }

@@ -51,9 +51,10 @@ namespace Ber
                 else
                 {
                     // Without a payroll record the calendar days of the period are shown; a
-                    // missing entry or exit date falls back to Allando.EvElsoNapja.
+                    // missing entry date falls back to Allando.EvElsoNapja, a missing exit date
+                    // to Allando.EvUtolsoNapja.
                     LedolgozottNapok = Segedeszkoz.NaptariNapokSzama(jog.BELEPES ?? Allando.EvElsoNapja,
-                        jog.KILEPES ?? Allando.EvElsoNapja);
+                        jog.KILEPES ?? Allando.EvUtolsoNapja);
                 }
                 felsorolas += string.Format("- foglalkoztatás napjainak száma: {0}\r\n", LedolgozottNapok.toStringHu());
                 // Any value other than GarantalberminimumG is printed as minimum wage.

@@ -1144,6 +1144,7 @@ namespace Ber
     public class NORA : EntityObject
     {
         [Key] public int SZAMFAZON { get; set; }
+        [ForeignKey("SZAMFAZON")] public SZAMFEJT SZAMFEJT { get; set; }
     }
 
     public class SZBERPOT : EntityObject

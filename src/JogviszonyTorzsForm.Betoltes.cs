@@ -83,7 +83,7 @@ namespace Ber
             elozo8millTextBox.Text = IgenNem(jogviszony.OSTNEMH);
             magJarAlapTextBox.Text = IgenNem(jogviszony.OSTMAGAS);
             Ertek(ostermHavJarAlapTextBox, jogviszony.OSTHAVI);
-            OstermMagasabbLista.KivalasztottAzon = (jogviszony.OstermeloMagasJarNegyedev ?? 1).ToString();
+            OstermMagasabbLista.KivalasztottAzon = Convert.ToString(jogviszony.OstermeloMagasJarNegyedev);
             NincsSzochoJarulekChBox.Text = Jelolt(jogviszony.NincsSzochoEsEgyeniJarulek);
             KozfoglMunkaSzNapChBoxChBox.Text = IgenNem(jogviszony.KozfoglMunkszunDijazas);
             minJarAlapTextBoxListaUserControl.KivalasztottAzon = jogviszony.MinimumJarulekAlap;

@@ -144,9 +144,8 @@ namespace Ber
 				jogviszony.OSTNEMH = elozo8millTextBox.Text == "I";
 				jogviszony.OSTMAGAS = magJarAlapTextBox.Text == "I";
 				jogviszony.OSTHAVI = ostermHavJarAlapTextBox.ValueDecimal;
-				// int.Parse throws when nothing is selected; the exception is caught below and
-				// reported as a save error, and the record is not saved.
-				jogviszony.OstermeloMagasJarNegyedev = int.Parse(OstermMagasabbLista.KivalasztottAzon);
+				// The quarter is optional: with nothing selected it is stored as null.
+				jogviszony.OstermeloMagasJarNegyedev = OstermMagasabbLista.KivalasztottAzon == "" ? (int?)null : int.Parse(OstermMagasabbLista.KivalasztottAzon);
 				jogviszony.NincsSzochoEsEgyeniJarulek = NincsSzochoJarulekChBox.Text == "X";
 				jogviszony.KozfoglMunkszunDijazas = KozfoglMunkaSzNapChBoxChBox.Text == "I";
 				jogviszony.MinimumJarulekAlap = minJarAlapTextBoxListaUserControl.KivalasztottAzon;

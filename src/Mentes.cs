@@ -61,7 +61,7 @@ namespace Ber
 
                 #region Bezárjuk az adatbázis kapcsolatot - ha nem tesszük meg most, akkor nem lesz másolható
                 // The live context is closed and disposed so the database file can be copied. It
-                // is rebuilt further down only on success. After any exception it stays disposed.
+                // is rebuilt further down on success, and by GyorsMentesHibaUtan after an exception.
                 if (Adatbazis.DB.DbForintBer != null && Adatbazis.DB.DbForintBer.Connection.State == System.Data.ConnectionState.Open)
                     Adatbazis.DB.DbForintBer.Connection.Close();
                 if (Adatbazis.DB.DbForintBer != null)
@@ -72,8 +72,7 @@ namespace Ber
                 #endregion
 
                 // The file is copied next to the zip first, and the zip is built from that copy.
-                // The copy is deleted only on success, so after a failure it stays in the target
-                // folder.
+                // The copy is deleted on success, and by GyorsMentesHibaUtan after a failure.
                 File.Copy(Globalis.kozoasApplikaciosAdatok.SQLCEDBEleresiUt, TeljesFileNev, true);
                 #region Mentjük az adatbázist
                 using (ZipFile ZipBer = new ZipFile())
@@ -97,6 +96,7 @@ namespace Ber
             catch (IOException ex1)
             {
                 log.Error(ex1);
+                GyorsMentesHibaUtan();
                 // Only the low 16 bits of the HRESULT are compared, because a Win32 error wrapped
                 // as an HRESULT carries the error code there. For example, 0x80070070 masked with
                 // 0xFFFF gives 0x70, which is 112, the disk-full code.
@@ -111,9 +111,20 @@ namespace Ber
             catch (Exception ex)
             {
                 log.Error(ex);
+                GyorsMentesHibaUtan();
                 return "Hiba a mentési folyamat alatt! A mentés nem sikeres!";
             }
             return "";
+        }
+
+        /// <summary>
+        /// Sikertelen gyors mentés után a program újra megnyitja az adatbázist, és a tömörítetlen másolat nem marad a célmappában
+        /// </summary>
+        void GyorsMentesHibaUtan()
+        {
+            Adatbazis.DB.AdatbazisContextFelepitese(ref Adatbazis.DB.DbForintBer);
+            if (TeljesFileNev != null && File.Exists(TeljesFileNev))
+                File.Delete(TeljesFileNev);
         }
 
         public string Ment()
@@ -645,10 +656,9 @@ namespace Ber
                     // Nem szabad ellenőrizni, hogy üres szemlyának a tartottjait, mert később még hozzáadásra kerülhetnek tartottak
                     foreach (JOGEltartott tabla in item.JOGEltartott)
                     {
-                        // A JOGEltartott row is copied only while its dependant belongs to the
-                        // same person. At the first one that does not, the row is logged and the
-                        // loop stops, so the remaining rows for this legal relationship are
-                        // skipped.
+                        // A JOGEltartott row is copied only when its dependant belongs to the
+                        // same person. One that does not is logged and skipped, and the loop goes
+                        // on with the remaining rows for this legal relationship.
                         if (szemely.ELTARTOTT.Select(e => e.ELTARTAZ).Contains(tabla.ELTARTAZ))
                         {
                             uj.JOGEltartott.Add((JOGEltartott)tabla.Clone());
@@ -656,7 +666,7 @@ namespace Ber
                         else
                         {
                             log.Error(string.Format("NOJOGELT {0}({1})/{2} - {3}", VAzon, tabla.ELTARTOTT.SZEMELY.VAzon, Segedeszkoz.TeljesNev(szemely, Segedeszkoz.NevTipus.Mostani), tabla.ELTARTAZ));
-                            break;
+                            continue;
                         }
                     }
 
@@ -695,9 +705,9 @@ namespace Ber
                         if (tabla.NORA != null)
                         {
                             NORA nora = (NORA)tabla.NORA.Clone();
-                            // The clone's SZAMFAZON is still unsaved at this point, so this copies
-                            // whatever value the clone holds right now.
-                            nora.SZAMFAZON = uszf.SZAMFAZON;
+                            // The clone's SZAMFAZON is only set when the backup is saved; the
+                            // reference carries that key into the NORA row then.
+                            nora.SZAMFEJT = uszf;
                             BackupDB.AddToNORA(nora);
                         }
 

@@ -143,12 +143,12 @@ namespace Ber
                         string motteltkod = el.ELTKODHonap(Honap - 1, sz.JOGAZON);
                         if (eltkod != motteltkod)              //változott
                         {
-                            // A changed status needs a declaration date that falls in the current
+                            // A changed status needs a change date that falls in the current
                             // month. If it does not, an error is recorded and the change date is
                             // left empty; the rest of the row is still written.
-                            if (sz.JOGVISZONY.EltartottKedvNyilatDatum == null)
+                            if (sz.JOGVISZONY.EltartottKedvNyilatBekovDatum == null)
                                 hibaLista.Add(Segedeszkoz.TeljesNev(sz) + ":ha az eltartotti minőség változik, akkor a változás bekövetkezésének időpontja kötelezően kitöltendő!");
-                            else if (sz.JOGVISZONY.EltartottKedvNyilatDatum.Value.Month != Honap)
+                            else if (sz.JOGVISZONY.EltartottKedvNyilatBekovDatum.Value.Month != Honap)
                                 hibaLista.Add(Segedeszkoz.TeljesNev(sz) + ":ha az eltartotti minőség változik, akkor a változás bekövetkezésének időpontja a tárgyhónapba kell essen!");
                             else
                             {

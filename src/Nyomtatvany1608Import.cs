@@ -98,16 +98,16 @@ namespace Ber
 			Program.foForm.progressBar.Value = 0;
 			Program.foForm.progressBar.Visible = true;
 			// The bar maximum is the number of chosen persons; a tax number appearing on more
-			// sheets would push the value past it.
+			// sheets is taken from its first sheet only.
 			Program.foForm.progressBar.Maximum = szemelyek.Count();
 
 			foreach(nyomtatvany nyu in nyomtatvanyok)
 			{
 				AktualisNyomtatvany = nyu;
 				string adoazon = StringErtek("szemely_adoazon_jel");
-				// Persons are matched by tax ID, so unselected sheets are skipped without
-				// progress.
-				if(szemelyek.Contains(adoazon))
+				// Persons are matched by tax ID, so unselected sheets, and the further sheets of a
+				// person already taken, are skipped without progress.
+				if(szemelyek.Contains(adoazon) && !vallalat.SZEMELY.Any(sz => sz.ADOAZON == adoazon))
 				{
 					AtveszSzemely();
 					Program.foForm.progressBar.Value++;
@@ -791,6 +791,10 @@ namespace Ber
 			}
 
 			bool van = false;
+			// Every relation of the sheet reads the same dependants: a later relation links the
+			// ones that an earlier relation has already added to the person, in the same order.
+			var korabbiEltartottak = szemely.ELTARTOTT.ToList();
+			int eltartottSorszam = 0;
 			for(int j = 1; j <= 99; j++)
 			{
 				for(int i = 1; i <= 3; i++)
@@ -828,7 +832,11 @@ namespace Ber
 					eltartott.JogosultsagJogcim = jogcim;
 					eltartott.MODDATE = DateTime.Now;
 					eltartott.MODNEV = Globalis.Felhasznalo.Nev;
-					szemely.ELTARTOTT.Add(eltartott);
+					if(eltartottSorszam < korabbiEltartottak.Count)
+						eltartott = korabbiEltartottak[eltartottSorszam];
+					else
+						szemely.ELTARTOTT.Add(eltartott);
+					eltartottSorszam++;
 
 					for(int m = 1; m <= 12; m++)
 					{

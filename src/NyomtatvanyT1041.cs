@@ -340,13 +340,10 @@ namespace Ber
                 ny["vegz_nev" + i].Value = vegz.Megnevezes;
                 ny["intezmenynev" + i].Value = vegz.IntezmenyNev;
                 ny["okiratszam" + i].Value = vegz.OkiratSzam;
-                // A 1301 sheet holds four education entries. After the fourth, a new sheet header
-                // is started and numbering restarts at 1.
-                if (i == 4)
+                // A 1301 sheet holds four education entries. After the fourth, when more entries
+                // follow, a new sheet header is started and numbering restarts at 1.
+                if (i == 4 && vegz != valtozas.jogviszony.SZEMELY.Vegzettseg.Last())
                 {
-                    // This starts a new header even when the fourth entry is the last one, so
-                    // exactly four entries leave a next sheet with no education rows, and it is
-                    // still counted.
                     Fejlec1301(ny, ref potlapSorszam, valtozas);
                     i = 0;
                 }

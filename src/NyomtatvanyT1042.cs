@@ -104,9 +104,9 @@ namespace Ber
             }
             else
             {
-                // A missing entry or exit date is replaced by the first day of the year before the
-                // days are counted.
-                ny["napok_szama"].ValueD = Segedeszkoz.NaptariNapokSzama(jogviszony.BELEPES.HasValue ? jogviszony.BELEPES.GetValueOrDefault() : Allando.EvElsoNapja, jogviszony.KILEPES.HasValue ? jogviszony.KILEPES.GetValueOrDefault() : Allando.EvElsoNapja);
+                // A missing entry date is replaced by the first day of the year, a missing exit
+                // date by the last day of the year, before the days are counted.
+                ny["napok_szama"].ValueD = Segedeszkoz.NaptariNapokSzama(jogviszony.BELEPES.HasValue ? jogviszony.BELEPES.GetValueOrDefault() : Allando.EvElsoNapja, jogviszony.KILEPES.HasValue ? jogviszony.KILEPES.GetValueOrDefault() : Allando.EvUtolsoNapja);
             }
 
         

@@ -432,9 +432,11 @@ namespace Ber
 
                 XmlSerializer serializer = new XmlSerializer(typeof(Ber.Tarifa.tarifa_2008));
                 // Overwrites any existing file and writes it in Windows-1250 encoding.
-                StreamWriter writer = new StreamWriter(FileNev, false, System.Text.Encoding.GetEncoding("Windows-1250"));
-                serializer.Serialize(writer, this.Tarifa);
-                writer.Close();
+                using (StreamWriter writer = new StreamWriter(FileNev, false, System.Text.Encoding.GetEncoding("Windows-1250")))
+                {
+                    serializer.Serialize(writer, this.Tarifa);
+                    writer.Close();
+                }
             }
             catch (Exception ex)
             {

@@ -345,6 +345,7 @@ namespace Ber
             // Builds a 12-character mask, one position per month: "X" where family-allowance
             // sharing applies in that month, a space where it does not.
             SzJAAdat.CSKedvMegosztasHo1 = "";
+            SzJAAdat.CsKedvMegoszt1Koz = false;
             bool megosztott = false;
 
             for (int ho = 1; ho <= 12; ho++)
@@ -360,8 +361,8 @@ namespace Ber
                 }
             }
 
-            // CsKedvMegoszt1Koz is only ever set to true here, so a true value on a reused record
-            // is never reset.
+            // CsKedvMegoszt1Koz is cleared with the mask above and set again only when a month is
+            // shared, so a reused record does not keep an old true value.
             if (megosztott)
             {
                 SzJAAdat.CsKedvMegoszt1Koz = true;

@@ -91,8 +91,9 @@ namespace Ber
                     decimal szamErtek;
                     // A value that parses as a decimal is stored only as a number and its text is
                     // cleared, so exactly one of SzamErtek and StringErtek holds the value.
-                    // Anything else, such as a code or a name, is kept as text.
-                    if (decimal.TryParse(c.Value.ToString(), out szamErtek))
+                    // Anything else, such as a code or a name, is kept as text; an emptied cell
+                    // (null value) is empty text.
+                    if (decimal.TryParse(Convert.ToString(c.Value), out szamErtek))
                     {
                         adatlapAdat.SzamErtek = szamErtek;
                         adatlapAdat.StringErtek = null;
@@ -124,7 +125,10 @@ namespace Ber
             }
             catch (Exception ex)
             {
-                log.ErrorFormat("szja adatlap mentesi hiba", ex);
+                // A failed copy saves nothing: the error is logged and shown.
+                log.Error("szja adatlap mentesi hiba", ex);
+                MsgBox.Hiba("Hiba az adatlap mentése közben, az adatlap nem mentődött!", ex);
+                return;
             }
 
             #endregion adatok

@@ -56,7 +56,7 @@ namespace Ber
                 else
                     sor +="\"\","; //access-nek való feltöltésnél szükség van mindegyik mezőre.
                 if(atutal.Kozlemeny.Length > 64)
-                    sor +=  "\"" + atutal.Kozlemeny.Substring(64).Left(32) + "\",";
+                    sor +=  "\"" + atutal.Kozlemeny.Substring(64).Left(32) + "\"";
                 else
                     sor +="\"\"";
 
@@ -69,8 +69,7 @@ namespace Ber
         }
 
         /// <summary>
-        /// Always returns true, even when writing fails; the failure is shown to the user only in a
-        /// message box.
+        /// Returns false when writing fails, after showing the failure in a message box.
         /// </summary>
         bool Ment(string TeljesFileNev, List<string> sorok)
         {
@@ -97,6 +96,7 @@ namespace Ber
             catch
             {
                 MsgBox.Hiba("Hiba az elektronikus átutalási állomány előállítása közben!", "Hiba!");
+                return false;
             }
             return true;
         }

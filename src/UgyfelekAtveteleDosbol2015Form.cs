@@ -176,8 +176,8 @@ namespace Ber
                 {
                     honap = KonvertalInt(dr["HONAP"].ToString(), "TP adat", 0) ?? 0;
 
-                    // HONAP is not range-checked here; a value outside 1..12 throws, and the catch
-                    // stops the rest of the rows.
+                    // A row whose HONAP is outside 1..12 has no month to go to and is skipped.
+                    if (honap < 1 || honap > 12) continue;
                     datum = new DateTime(Globalis.SzamfejtesiEvInt - 1, honap, 1);
                     levonas = KonvertalDecimal(dr["LEVONAS"].ToString(), "TP adat", 0) ?? 0;
                     kifiz = KonvertalDecimal(dr["KIFIZ"].ToString(), "TP adat", 0) ?? 0;

@@ -210,8 +210,8 @@ namespace Ber
         foreach (DataRow drET in DFBTable.Rows)
         {
           int honap = KonvertalInt(drET["HONAP"].ToString(), "TP adat").GetValueOrDefault(0);
-          // The month is not range checked here, so a HONAP outside 1..12 throws, and the catch
-          // below drops all rows that come after it.
+          // A row whose HONAP is outside 1..12 has no month to go to and is skipped.
+          if (honap < 1 || honap > 12) continue;
           DateTime datum = new DateTime(Globalis.SzamfejtesiEvInt - 1, honap, 1);
           decimal levonas = KonvertalDecimal(drET["LEVONAS"].ToString(), "TP adat").GetValueOrDefault(0);
           decimal kifizetes = KonvertalDecimal(drET["KIFIZ"].ToString(), "TP adat").GetValueOrDefault(0);

@@ -58,6 +58,8 @@ namespace Ber.Tests
         public void TagoltUtalasFHB()
         {
             Adatbazis.DB.vallalat = new VALLAL { VNEV = "Teszt Kft." };
+            Lista.Add(new AtutalandoElem { FizetoSzamlaszamFormazott = "11773016-12345678", KedvSzamlaszamFormazott = "11600006 00000000 12345678",
+                Kedvezmenyezett = "Kiss Árpád", Osszeg = 1000, Kozlemeny = X32 + X32 + "vege", MegbizasKelte = new DateTime(2016, 2, 5) });
             var sorok = Sorok(new TagoltUtalas(Lista).Elkeszit, "atutalas_12345678_Teszt Kft._20160131.csv");
             Assert.Equal(new[]
             {
@@ -65,6 +67,7 @@ namespace Ber.Tests
                 "Forrásszámla,Célszámla,Kedvezményezett neve,Összeg,Dátum,Közlemény1,Közlemény2,Közlemény3",
                 "11773016-12345678,116000060000000012345678,\"Kiss Árpád\",150000,2016.02.05,\"Munkabér 2016.01\",\"\",\"\"",
                 "11773016-12345678,117730160000000087654321,\"Nagy; \"Őrs\"\",98765,2016.01.31,\"" + X32 + "\",\"xxxxxxxx+:'?\",\"\"",
+                "11773016-12345678,116000060000000012345678,\"Kiss Árpád\",1000,2016.02.05,\"" + X32 + "\",\"" + X32 + "\",\"vege\"",
             }, sorok);
         }
 

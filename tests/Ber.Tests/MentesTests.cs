@@ -23,6 +23,8 @@ namespace Ber.Tests
             db.AddToVALLAL(ceg);
             var masikSzemely = new SZEMELY { VEZNEV = "Kiss" };
             masik.SZEMELY.Add(masikSzemely);
+            var masikGyerek = new ELTARTOTT();
+            masikSzemely.ELTARTOTT.Add(masikGyerek);
             var masikJogviszony = new JOGVISZONY();
             masikSzemely.JOGVISZONY.Add(masikJogviszony);
             masikJogviszony.SZAMFEJT.Add(new SZAMFEJT { IDOSZAK = 5 });
@@ -51,6 +53,8 @@ namespace Ber.Tests
             db.SaveChanges();
             februar.ONELLSZAMF = januar.SZAMFAZON;
             db.AddToNORA(new NORA { SZAMFAZON = januar.SZAMFAZON });
+            // Egy másik személy eltartottjára mutató sor nem kerül a mentésbe; az utána következők igen.
+            jogviszony.JOGEltartott.Add(new JOGEltartott { ELTARTAZ = masikGyerek.ELTARTAZ });
             jogviszony.JOGEltartott.Add(new JOGEltartott { ELTARTAZ = gyerek1.ELTARTAZ });
             jogviszony.JOGTBELL.Add(new JOGTBELL { ELTARTAZ = gyerek2.ELTARTAZ });
             db.SaveChanges();
@@ -108,6 +112,21 @@ namespace Ber.Tests
             db.SaveChanges();
             Adatbazis.DB.AdatbazisContextFelepitese(ref Adatbazis.DB.DbForintBer);
             Assert.Equal(3, Adatbazis.DB.DbForintBer.SZEMELY.Count());
+        }
+
+        [Fact]
+        public void SikertelenGyorsMentesUtanIsMukodikAzAdatbazis()
+        {
+            // A zip helyén (ebben és a következő percben) mappa áll, így a tömörítés nem sikerül.
+            foreach (var ido in new[] { DateTime.Now, DateTime.Now.AddMinutes(1) })
+            {
+                Directory.CreateDirectory(Path.Combine(mappa, "ForintBer2016_Mentes_" + ido.ToString("yyyyMMdd_HHmm") + ".zip"));
+            }
+            Assert.Equal("Hiba a mentési folyamat alatt! A mentés nem sikeres!", new Mentes(mappa, new System.Collections.Generic.List<string>()).GyorsMentes());
+            var db = Adatbazis.DB.DbForintBer;
+            db.VALLAL.Single(v => v.VAzon == TesztAdatbazis.CegVAzon).SZEMELY.Add(new SZEMELY());
+            db.SaveChanges();
+            Assert.Equal(3, db.SZEMELY.Count());
         }
 
         [Fact]

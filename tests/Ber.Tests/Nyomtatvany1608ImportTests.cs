@@ -89,6 +89,25 @@ namespace Ber.Tests
         }
 
         [Fact]
+        public void KetLaponSzereploSzemelyEsKetJogviszonyEltartottjaEgyszer()
+        {
+            Ment(Lap("1608A", "vallalat_nev", "Import Kft.", 1),
+                Dolgozo("8123456789", "Kovács", "Anna", "alk_minosege_azonosito8", "20", 2, "alk_minosege_azonosito8", "20", 3,
+                    "1_csaladik_gyer_eltkod", "1", 1, "1_csaladik_gyer_jogcim", "4", 1, "1_csaladik_gyer_nev", "Kovács Bence", 1),
+                Dolgozo("8123456789", "Kovács", "Anna"));
+            var import = new Nyomtatvany1608Import(fileNev);
+            string cegNev, azonosito;
+            Assert.True(import.Megnyit(out cegNev, out azonosito));
+            import.Atvesz(new List<string> { "8123456789" }, "55555555");
+            Adatbazis.DB.SaveDB(true, true);
+
+            var szemely = Adatbazis.DB.DbForintBer.VALLAL.Single(v => v.VAzon == "55555555").SZEMELY.Single();
+            var gyerek = szemely.ELTARTOTT.Single();
+            Assert.Equal(2, szemely.JOGVISZONY.Count);
+            Assert.All(szemely.JOGVISZONY, j => Assert.Equal(12, j.JOGEltartott.Count(e => e.ELTARTOTT == gyerek)));
+        }
+
+        [Fact]
         public void CeglapNelkulAzAllomanytElutasitja()
         {
             Ment(Dolgozo("8111111111", "Szabó", "Péter"));

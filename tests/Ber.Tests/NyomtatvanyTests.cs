@@ -80,15 +80,18 @@ namespace Ber.Tests
         [Fact]
         public void T1042AzEgyszerusitettFoglalkoztatasokLapjai()
         {
-            var jogviszonyok = new List<JOGVISZONY> { Jogviszony("8111111111", "6", new DateTime(2016, 3, 2), new DateTime(2016, 3, 2)), Jogviszony("8222222222", "6", new DateTime(2016, 3, 9), new DateTime(2016, 3, 11)) };
+            var jogviszonyok = new List<JOGVISZONY> { Jogviszony("8111111111", "6", new DateTime(2016, 3, 2), new DateTime(2016, 3, 2)), Jogviszony("8222222222", "6", new DateTime(2016, 3, 9), new DateTime(2016, 3, 11)),
+                Jogviszony("8333333333", "6", new DateTime(2016, 3, 30)) };
             Keszit(() => new NyomtatvanyT1042 { jogviszonyok = jogviszonyok });
 
             Assert.Equal("17T1042E", nyomtatvanyok.Single().nyomtatvanyinformacio.nyomtatvanyazonosito);
-            Assert.Equal("2", Mezo("17T1042E", "lap26_szama"));
+            Assert.Equal("3", Mezo("17T1042E", "lap26_szama"));
             Assert.Equal("8111111111", Mezo("17T1042E", "munkavallalo_adoazon", 1));
             Assert.Equal("8222222222", Mezo("17T1042E", "munkavallalo_adoazon", 2));
             Assert.Equal("20160309", Mezo("17T1042E", "fogl_kezdet", 2));
             Assert.Equal("3", Mezo("17T1042E", "napok_szama", 2));
+            // Kilépés nélkül az év végéig számol.
+            Assert.Equal("277", Mezo("17T1042E", "napok_szama", 3));
         }
 
         [Fact]
@@ -96,6 +99,10 @@ namespace Ber.Tests
         {
             var uj = Jogviszony("8111111111", "2", new DateTime(2016, 3, 1));
             uj.SZEMELY.Vegzettseg.Add(new Vegzettseg { Megnevezes = "Programozó", IntezmenyNev = "SZTE", OkiratSzam = "A-1" });
+            for (int i = 2; i <= 4; i++)
+            {
+                uj.SZEMELY.Vegzettseg.Add(new Vegzettseg { Megnevezes = "Tanfolyam " + i });
+            }
             uj.SZEMELY.ALLAMPOLG = "348";
             Jogviszony("8222222222", "2", new DateTime(2015, 1, 1), new DateTime(2016, 3, 15));
             Jogviszony("8333333333", "2", new DateTime(2015, 1, 1), new DateTime(2016, 4, 15));
@@ -111,9 +118,10 @@ namespace Ber.Tests
             Assert.Equal("V", Mezo("17T1041", "bejelentes_jellege", 2));
             Assert.Equal("20160315", Mezo("17T1041", "jogv_vege_uj", 2));
             Assert.Equal("20160315", Mezo("17T1041", "hately_datum_uj", 2));
-            // Csak a belépőnek van végzettségi (1301) lapja.
+            // Csak a belépőnek van végzettségi (1301) lapja; négy végzettség egy lapon.
             Assert.Equal("1", Mezo("17T1041", "potlapszam"));
             Assert.Equal("Programozó", Mezo("17T1041", "vegz_nev1", 1));
+            Assert.Equal("Tanfolyam 4", Mezo("17T1041", "vegz_nev4", 1));
         }
 
         [Fact]

@@ -82,6 +82,12 @@ namespace Ber.Tests
             Assert.Equal("1", adat.M29_EHKedv03);
             Assert.Equal("11773016-01234567", adat.M29_nyugszerz_adozoSzmalaszam);
             Assert.Equal("1", sz.ELTARTOTT.Single().CsaladiKedv01);
+
+            // Újraszámolásnál a megtartott adatlapon sem marad meg a már nem létező megosztás.
+            sz.JOGVISZONY.Single().JOGEltartottKedvezmeny.Single().KedvMegosztasMod = "1";
+            new SZJAAdatok().Letrehoz(sz, true);
+            Assert.Equal("            ", adat.CSKedvMegosztasHo1);
+            Assert.False(adat.CsKedvMegoszt1Koz);
         }
 
         [Fact]
@@ -160,6 +166,21 @@ namespace Ber.Tests
             Assert.Equal("670000,5", Cella(ablak, "IV_13-A").Value);
             ablak.Dispose();
             Assert.Equal(1234.5m, Mezo(Betolt(szemelyaz), "2-B"));
+        }
+
+        [Fact]
+        public void AKiuritettCellaSoraTorlodikAToobbiMentodik()
+        {
+            int szemelyaz = Szemely();
+            var ablak = Megnyit(szemelyaz);
+            Cella(ablak, "1-D").Value = null;
+            Cella(ablak, "2-B").Value = "50000";
+            Vezerlo<Button>(ablak, "okButton").PerformClick();
+            Assert.True(ablak.IsDisposed);
+
+            var sz = Betolt(szemelyaz);
+            Assert.DoesNotContain(sz.SZJAAdatlapAdat, a => a.Cimke == "1-D");
+            Assert.Equal(50000m, Mezo(sz, "2-B"));
         }
 
         static string Hiba(Form ablak, string nev)

@@ -106,7 +106,8 @@ namespace Ber.Tests
             Assert.Equal(300000m, mentett.HAVIBER);
             Assert.True(mentett.REHAB);
             Assert.False(mentett.ELTERO);
-            Assert.Equal(1, mentett.OstermeloMagasJarNegyedev);
+            // A nem őstermelő jogviszony negyedéve üres marad.
+            Assert.Null(mentett.OstermeloMagasJarNegyedev);
             Assert.Equal("1", mentett.JOGEltartott.Single(e => e.Honap == 3).Tipus);
         }
 

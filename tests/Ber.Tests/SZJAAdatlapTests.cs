@@ -169,7 +169,7 @@ namespace Ber.Tests
         }
 
         [Fact]
-        public void AKiuritettCellaSoraTorlodikAToobbiMentodik()
+        public void AKiuritettCellaSoraTorlodikATobbiMentodik()
         {
             int szemelyaz = Szemely();
             var ablak = Megnyit(szemelyaz);

@@ -31,19 +31,11 @@ namespace Ber
         public IsolationLevel TransactionIsolationLevel = IsolationLevel.ReadCommitted;
 
         /// <summary>
-        /// A lekérdezések környezete, ugyanaz az adatbázis
-        /// </summary>
-        public DBForintBerEntities DbGalnoDor
-        {
-            get { return DbForintBer; }
-        }
-
-        /// <summary>
         /// Az élő adatbázis megnyitása; egy új fájlba a konstans táblák és a mintacég kerül
         /// </summary>
         public void AdatbazisContextFelepitese(ref DBForintBerEntities dbForintBer)
         {
-            string eleresiUt = Globalis.kozoasApplikaciosAdatok.SQLCEDBEleresiUt;
+            string eleresiUt = Globalis.kozosApplikaciosAdatok.SQLCEDBEleresiUt;
             bool ujAdatbazis = !File.Exists(eleresiUt);
             AdatbazisContextFelepiteseEF(ref dbForintBer, eleresiUt);
             if (ujAdatbazis)

@@ -65,7 +65,7 @@ namespace Ber
             public static readonly ListBoxDataSource SzakmunkasTanulo3 = new ListBoxDataSource("3", "Szakmunkástanuló");
             public static readonly ListBoxDataSource Kozfoglalkoztatott4 = new ListBoxDataSource("4", "Közfoglalkoztatott");
             public static readonly ListBoxDataSource Egyeb5 = new ListBoxDataSource("5", "Egyéb jogviszony");
-            public static readonly ListBoxDataSource EgyszerusitettFoglalkoztats6 = new ListBoxDataSource("6", "Egyszerűsített foglalkoztatás");
+            public static readonly ListBoxDataSource EgyszerusitettFoglalkoztatas6 = new ListBoxDataSource("6", "Egyszerűsített foglalkoztatás");
             public static readonly ListBoxDataSource Bedolgozo7 = new ListBoxDataSource("7", "Bedolgozó");
         }
 
@@ -97,7 +97,7 @@ namespace Ber
             public static readonly ListBoxDataSource GarantalberminimumG = new ListBoxDataSource("G", "Garantált bérminimum");
         }
 
-        public class KoltsegelszamoloasiNyilatkozat : AllandoLista
+        public class KoltsegelszamolasiNyilatkozat : AllandoLista
         {
             public static readonly ListBoxDataSource NincsNyil0 = new ListBoxDataSource("0", "Nincs nyilatkozat");
             public static readonly ListBoxDataSource Teteles1 = new ListBoxDataSource("1", "Tételes költségelszámolás");
@@ -254,7 +254,7 @@ namespace Ber
             public static readonly ListBoxDataSource SzakIskola3 = new ListBoxDataSource("3", "Szakiskola");
             public static readonly ListBoxDataSource Szakkozep4 = new ListBoxDataSource("4", "Szakközépiskola");
             public static readonly ListBoxDataSource Technikum5 = new ListBoxDataSource("5", "Technikum");
-            public static readonly ListBoxDataSource Gimazium6 = new ListBoxDataSource("6", "Gimnázium");
+            public static readonly ListBoxDataSource Gimnazium6 = new ListBoxDataSource("6", "Gimnázium");
             public static readonly ListBoxDataSource KozepMeghSzakkepz7 = new ListBoxDataSource("7", "Középfokú végzettségre épülő szakképzés");
             public static readonly ListBoxDataSource Foiskola8 = new ListBoxDataSource("8", "Főiskola");
             public static readonly ListBoxDataSource Egyetem9 = new ListBoxDataSource("9", "Egyetem");
@@ -302,7 +302,7 @@ namespace Ber
             public static readonly ListBoxDataSource NemN = new ListBoxDataSource("N", "Nem kifizetőhely");
         }
 
-        public class SzakkephjvissaigenyFeltKod : AllandoLista
+        public class SzakkephjVisszaigenyFeltKod : AllandoLista
         {
             public static readonly ListBoxDataSource Egyiksem0 = new ListBoxDataSource("0", "Egyik sem");
         }

@@ -79,7 +79,7 @@ namespace Ber
                 string ForrasTablaNev = "select " + EVZARMezok + " from evzar";
                 // The table name is "evzar" plus the last two digits of the previous payroll year,
                 // so a previous year of 2023 reads table evzar23 from the folder in the text box.
-                DataTable Forrastabla = Segedeszkoz.BeolvasDFBTable(Eleresiut, (ForrasTablaNev + Segedeszkoz.Right(Globalis.ElozoSzamfejtesiEvInt.ToString(), 2)));
+                DataTable Forrastabla = Segedeszkoz.BeolvasDBFTable(Eleresiut, (ForrasTablaNev + Segedeszkoz.Right(Globalis.ElozoSzamfejtesiEvInt.ToString(), 2)));
                 var HibasVAzonok = new List<string>();
 
                 foreach (DataRow sor in Forrastabla.Rows)

@@ -49,7 +49,7 @@ namespace Ber
             var valtozasok = new List<Valtozas>();
             foreach (JOGVISZONY j in vallalat.SZEMELY.SelectMany(sz => sz.JOGVISZONY).OrderBy(j => j.SZEMELYAZ).ThenBy(j => j.JOGAZON))
             {
-                if (j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6)
+                if (j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
                     continue;
                 bool egyeb = j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.Egyeb5;
                 if (j.BELEPES.In(tol, ig))

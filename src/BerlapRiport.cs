@@ -328,7 +328,7 @@ namespace Ber
             ReportDataSource egyszerusitett = new ReportDataSource();
             egyszerusitett.Name = "Egyszerusitett";
             List<object> eg = new List<object>();
-            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6)
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
             {
                 Egyszerusitett ctl = new Egyszerusitett();
                 Allando.FoglalkoztatasModja dij = new Allando.FoglalkoztatasModja();

@@ -58,7 +58,7 @@ namespace Ber
                 OKButton.Enabled = true;
                 // The due date defaults to the working day following the current payroll date. It
                 // is only editable while the OTP 178 format is selected.
-                esedekesTextBox.Text = Segedeszkoz.KovektezoMunkanap(Globalis.AktualisSzamfejtesiDatum).toStringSpecHu();
+                esedekesTextBox.Text = Segedeszkoz.KovetkezoMunkanap(Globalis.AktualisSzamfejtesiDatum).toStringSpecHu();
 
                 // The last-used bank is restored by control name among the panel's radio buttons.
                 // An unknown or empty saved name leaves the designer default (EDIFACT) checked.

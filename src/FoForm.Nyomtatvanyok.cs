@@ -26,7 +26,7 @@ namespace Ber
             NyomtatvanyKeszites(new NyomtatvanyT1042
             {
                 jogviszonyok = Adatbazis.DB.vallalat.SZEMELY.SelectMany(sz => sz.JOGVISZONY)
-                    .Where(j => j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6 && j.BELEPES >= tol && j.BELEPES <= ig).ToList()
+                    .Where(j => j.FoglalkozasJellege == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6 && j.BELEPES >= tol && j.BELEPES <= ig).ToList()
             });
         }
 

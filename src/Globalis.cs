@@ -14,7 +14,7 @@ namespace Ber
             public string SQLCEDBEleresiUt;
         }
 
-        public static ApplikaciosAdatok kozoasApplikaciosAdatok = new ApplikaciosAdatok
+        public static ApplikaciosAdatok kozosApplikaciosAdatok = new ApplikaciosAdatok
         {
             SQLCEDBEleresiUt = string.IsNullOrEmpty(ConfigurationManager.AppSettings["SQLCEDBEleresiUt"])
                 ? Path.Combine(Segedeszkoz.ProgramMappa, "DBForintBer.sdf")

@@ -185,7 +185,7 @@ namespace Ber
         {
             errorProviderAll.SetError(eltarottPanel, eltarottPanel.Hiba());
             Control hibas;
-            if (!VaneHiba(this, errorProviderAll, out hibas))
+            if (!NincsHiba(this, errorProviderAll, out hibas))
             {
                 HibasKontrolKezeles(hibas);
                 return;

@@ -18,7 +18,7 @@ namespace Ber
 			foglJellListaControl.ListaMegadas(new Allando.FoglalkoztatasJellege());
 			foglModListaControl.ListaMegadas(new Allando.FoglalkoztatasModja());
 			kltsElszNyilatUserControl.AzonositoLatszik = false;
-			kltsElszNyilatUserControl.ListaMegadas(new Allando.KoltsegelszamoloasiNyilatkozat());
+			kltsElszNyilatUserControl.ListaMegadas(new Allando.KoltsegelszamolasiNyilatkozat());
 			adoLevonListaControl.ListaMegadas(new Allando.SZJAFizetesModja());
 			berFormListaControl.ListaMegadas(new Allando.BerezesiForma());
 			munkaidoListaControl.ListaMegadas(new Allando.MunkaidoTipus());

@@ -73,7 +73,7 @@ namespace Ber
 
                 // The file is copied next to the zip first, and the zip is built from that copy.
                 // The copy is deleted on success, and by GyorsMentesHibaUtan after a failure.
-                File.Copy(Globalis.kozoasApplikaciosAdatok.SQLCEDBEleresiUt, TeljesFileNev, true);
+                File.Copy(Globalis.kozosApplikaciosAdatok.SQLCEDBEleresiUt, TeljesFileNev, true);
                 #region Mentjük az adatbázist
                 using (ZipFile ZipBer = new ZipFile())
                 {

@@ -12,7 +12,7 @@ namespace Ber
         private void Lap08M_06(SZAMFEJT sz, NyomtatvanyElemDictionary szem, NyomtatvanyElemDictionary ceges, int jogviszonySzama)
         {
             // The simplified employment type has no sheet on this page.
-            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6)
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
                 return;
 
             // Page 06 always uses relationship number 1, whatever number is passed in.
@@ -129,7 +129,7 @@ namespace Ber
 
         private void Lap08M_07(SZAMFEJT sz, NyomtatvanyElemDictionary szem, NyomtatvanyElemDictionary ceges, int jogviszonySzama)
         {
-            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6)
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
                 return;
             szem.JogviszonySorszam = 1;
 
@@ -282,7 +282,7 @@ namespace Ber
             if (sz.FOGJEL == Allando.FoglalkoztatasJellege.Egyeb5)
                 return;
 
-            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6)
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
                 return;
 
             if (sz.FOGMOD == Allando.FoglalkoztatasModja.KulfoldiSZMentes4)

@@ -9,7 +9,7 @@ namespace Ber
     {
         private void Lap08M_0401(SZAMFEJT sz, NyomtatvanyElemDictionary szem, NyomtatvanyElemDictionary ceges, int jogviszonySzama)
         {
-            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6.ToString())
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6.ToString())
                 return;
 
             SZEMELY sz3 = sz.JOGVISZONY.SZEMELY;
@@ -118,10 +118,10 @@ namespace Ber
                         eltkod = Allando.EltartottTipus.Kedvezmenyezett1.ToString(); ;
 
                     szem[i.ToString() + "_" + "csaladik_gyer_adoazon"].Value = el.ADOAZON;
-                    szem[i.ToString() + "_" + "csaladik_gyer_nev"].Value = Segedeszkoz.TeljesNevEltarott(el, Segedeszkoz.NevTipus.Mostani);
+                    szem[i.ToString() + "_" + "csaladik_gyer_nev"].Value = Segedeszkoz.TeljesNevEltartott(el, Segedeszkoz.NevTipus.Mostani);
                     szem[i.ToString() + "_" + "csaladik_gyer_szulido"].Value = el.SZULIDO.HasValue ? datumforma(el.SZULIDO.Value, false) : "";                //A teljes születési dátum, azaz egész év, hóanap és nap, ha szerepel a rendelésben.
                     szem[i.ToString() + "_" + "csaladik_gyer_szulhely"].Value = el.SZULHELY;                                                                 //Az eltartott születési helye, ha szerepel a rendelésben.
-                    szem[i.ToString() + "_" + "csaladik_gyer_anyja_neve"].Value = Segedeszkoz.TeljesNevEltarott(el, Segedeszkoz.NevTipus.Anyja);             //Az eltartott anyjának születési vezeték- és keresztneve, ha szerepel a rendelésben.
+                    szem[i.ToString() + "_" + "csaladik_gyer_anyja_neve"].Value = Segedeszkoz.TeljesNevEltartott(el, Segedeszkoz.NevTipus.Anyja);             //Az eltartott anyjának születési vezeték- és keresztneve, ha szerepel a rendelésben.
                     szem[i.ToString() + "_" + "csaladik_gyer_irszam"].Value = el.IRSZAM;                                                                     //Az eltartott lakóhelyi címének irányítószáma, ha szerepel a rendelésben.
                     szem[i.ToString() + "_" + "csaladik_gyer_varos"].Value = el.HELYSEG;                                                                     //Az eltartott lakóhelyi címének községe, ha szerepel a rendelésben.
                     szem[i.ToString() + "_" + "csaladik_gyer_koztnev"].Value = el.KOZTER;                                                                    //Az eltartott lakóhelyi címének utca neve, ha szerepel a rendelésben.
@@ -162,7 +162,7 @@ namespace Ber
 
         private void Lap08M_05(SZAMFEJT sz, NyomtatvanyElemDictionary szem, NyomtatvanyElemDictionary ceges, int jogviszonySzama, bool UtolsoSzamfejtesJogviszonyhoz)
         {
-            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6.ToString())
+            if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6.ToString())
                 return;
 
             szem.JogviszonySorszam = 1;

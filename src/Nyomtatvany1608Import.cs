@@ -214,7 +214,7 @@ namespace Ber
 				vallalat.NonprofitTars = false;
 			}
 
-			vallalat.SzakkepHjVisszFeltKod = Allando.SzakkephjvissaigenyFeltKod.Egyiksem0;
+			vallalat.SzakkepHjVisszFeltKod = Allando.SzakkephjVisszaigenyFeltKod.Egyiksem0;
 			if(StringErtek("visszaig_jogkód").NotNullOrEmpty())
 			{
 				vallalat.SzakkepHjVisszFeltKod = StringErtek("visszaig_jogkód");
@@ -471,7 +471,7 @@ namespace Ber
 				jogviszony.ORABER = null;
 				jogviszony.HAVIBER = DecimalErtek("term_egbizt_alap_09", jogviszonySzam) ?? 0;
 				jogviszony.SZAKMTEBE = Allando.SzakmunkasTanJarulekFiz.MasodikFelevtol2;
-				jogviszony.KTGELSZ = Allando.KoltsegelszamoloasiNyilatkozat.NincsNyil0;
+				jogviszony.KTGELSZ = Allando.KoltsegelszamolasiNyilatkozat.NincsNyil0;
 				jogviszony.KERETHO = 1;
 			}
 			else
@@ -600,7 +600,7 @@ namespace Ber
 				}
 				else
 				{
-					jogviszony.KTGELSZ = Allando.KoltsegelszamoloasiNyilatkozat.NincsNyil0;
+					jogviszony.KTGELSZ = Allando.KoltsegelszamolasiNyilatkozat.NincsNyil0;
 				}
 				jogviszony.KERETHO = 0;
 			}

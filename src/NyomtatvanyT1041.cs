@@ -147,7 +147,7 @@ namespace Ber
             
             // If no country matches the citizenship code, both citizenship fields are left as they
             // were.
-            ORSZAG orszag = Adatbazis.DB.DbGalnoDor.ORSZAG.Where(o => o.ORSZAGAZON == valtozas.jogviszony.SZEMELY.ALLAMPOLG).FirstOrDefault();
+            ORSZAG orszag = Adatbazis.DB.DbForintBer.ORSZAG.Where(o => o.ORSZAGAZON == valtozas.jogviszony.SZEMELY.ALLAMPOLG).FirstOrDefault();
             if (orszag != null)
             {
                 ny["állampolgárságország"].Value = orszag.ALLAMMEGN;

@@ -101,7 +101,7 @@ namespace Ber
                 // Only these employment kinds are reported: codes 1, 5, 6 and 7 are left out, as
                 // is anyone flagged as working abroad. Everyone else goes on to the presence and
                 // pay checks.
-                if (sz.FOGJEL != Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1 && sz.FOGJEL != Allando.FoglalkoztatasJellege.Egyeb5 && sz.FOGJEL != Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6 && sz.FOGJEL != Allando.FoglalkoztatasJellege.Bedolgozo7 && !sz.KulfoldonDolgozik)
+                if (sz.FOGJEL != Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1 && sz.FOGJEL != Allando.FoglalkoztatasJellege.Egyeb5 && sz.FOGJEL != Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6 && sz.FOGJEL != Allando.FoglalkoztatasJellege.Bedolgozo7 && !sz.KulfoldonDolgozik)
                 {
                     // Manually entered worked days override the computed ones. Paid absence days
                     // count as present. The person qualifies with up to three days short of the
@@ -306,7 +306,7 @@ namespace Ber
                 datarow.Add(UjMezo("V13", "40"));
             else if (sz.JOGVISZONY.SZEMELY.ISKVEGZ == Allando.IskolaiVegzettseg.Szakkozep4)
                 datarow.Add(UjMezo("V13", "50"));
-            else if (sz.JOGVISZONY.SZEMELY.ISKVEGZ == Allando.IskolaiVegzettseg.Gimazium6)
+            else if (sz.JOGVISZONY.SZEMELY.ISKVEGZ == Allando.IskolaiVegzettseg.Gimnazium6)
                 datarow.Add(UjMezo("V13", "60"));
             else if (sz.JOGVISZONY.SZEMELY.ISKVEGZ == Allando.IskolaiVegzettseg.Technikum5)
                 datarow.Add(UjMezo("V13", "70"));
@@ -337,7 +337,7 @@ namespace Ber
                 sz.JOGVISZONY.SZEMELY.ISKVEGZ==Allando.IskolaiVegzettseg.SzakIskola3 ||
                 sz.JOGVISZONY.SZEMELY.ISKVEGZ==Allando.IskolaiVegzettseg.Szakkozep4 ||
                 sz.JOGVISZONY.SZEMELY.ISKVEGZ==Allando.IskolaiVegzettseg.Technikum5 ||
-                sz.JOGVISZONY.SZEMELY.ISKVEGZ==Allando.IskolaiVegzettseg.Gimazium6 ||
+                sz.JOGVISZONY.SZEMELY.ISKVEGZ==Allando.IskolaiVegzettseg.Gimnazium6 ||
                 sz.JOGVISZONY.SZEMELY.ISKVEGZ==Allando.IskolaiVegzettseg.KozepMeghSzakkepz7 ||
                 sz.JOGVISZONY.SZEMELY.ISKVEGZ==Allando.IskolaiVegzettseg.Ismeretlen ||
                 sz.JOGVISZONY.SZEMELY.ISKVEGZ==Allando.IskolaiVegzettseg.Altalanos7o0))

@@ -156,14 +156,14 @@ namespace Ber
         /// <summary>
         /// Igaz, ha a vezérlőn és gyermekein nincs hibajelzés; különben a hibásat adja vissza
         /// </summary>
-        public bool VaneHiba(Control control, ErrorProvider errorProvider, out Control hibas)
+        public bool NincsHiba(Control control, ErrorProvider errorProvider, out Control hibas)
         {
             hibas = null;
             // A hibajelző az első lekérdezéskor maga is vezérlőt (ErrorWindow) tesz a szülőbe, ezért a gyermekek listája
             // előre rögzül, és a saját vezérlői kimaradnak; a lapot nem kérdezi, mert a TabControlba nem tehet vezérlőt
             foreach (Control gyermek in control.Controls.Cast<Control>().Where(c => c.GetType().DeclaringType != typeof(ErrorProvider)).ToList())
             {
-                if (!(gyermek is TabPage) && errorProvider.GetError(gyermek) != "" || !VaneHiba(gyermek, errorProvider, out hibas))
+                if (!(gyermek is TabPage) && errorProvider.GetError(gyermek) != "" || !NincsHiba(gyermek, errorProvider, out hibas))
                 {
                     hibas = hibas ?? gyermek;
                     return false;

@@ -46,11 +46,11 @@ namespace Ber
             // Simplified-employment relationships are always left out.
             if (megszuntJogviszonyokatIs)
             {
-                jogviszonyok = sz.JOGVISZONY.Where(j => j.FoglalkozasJellege != Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6 && (!j.KILEPES.HasValue || j.KILEPES >= Allando.EvElsoNapja));
+                jogviszonyok = sz.JOGVISZONY.Where(j => j.FoglalkozasJellege != Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6 && (!j.KILEPES.HasValue || j.KILEPES >= Allando.EvElsoNapja));
             }
             else
             {
-                jogviszonyok = sz.JOGVISZONY.Where(j => j.FoglalkozasJellege != Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6 && (!j.KILEPES.HasValue || j.KILEPES > Allando.EvUtolsoNapja));
+                jogviszonyok = sz.JOGVISZONY.Where(j => j.FoglalkozasJellege != Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6 && (!j.KILEPES.HasValue || j.KILEPES > Allando.EvUtolsoNapja));
             }
 
             if ((sz.VALLAL.VTIPUS == Allando.VallalkozasTipusa.Egyeni2 || sz.VALLAL.VTIPUS == Allando.VallalkozasTipusa.Ostermelo3))

@@ -358,11 +358,11 @@ namespace Ber
         #region ShortCutok
         private void okButton_Click(object sender, EventArgs e)
         {
-            // Validation runs before saving. If VaneHiba reports a problem, the faulty control is
+            // Validation runs before saving. If NincsHiba reports a problem, the faulty control is
             // handled and the form stays open without saving.
             ValidateChildren();
             Control c_ret;
-            if (!VaneHiba(this, errorProviderAll, out c_ret))
+            if (!NincsHiba(this, errorProviderAll, out c_ret))
             {
                 HibasKontrolKezeles(c_ret);
                 return;

@@ -162,7 +162,7 @@ namespace Ber
         /// A régi DOS program dBase (.dbf) táblájának beolvasása a mappából: a lekérdezés mezői, a WHERE
         /// "MEZO IS NULL" és "MEZO = 'szöveg'" feltételeivel (AND). Az üres mező NULL.
         /// </summary>
-        public static DataTable BeolvasDFBTable(string mappa, string select)
+        public static DataTable BeolvasDBFTable(string mappa, string select)
         {
             var lekerdezes = Regex.Match(select, @"^\s*select\s+(?<mezok>.+?)\s+from\s+(?<tabla>\w+)(?:\s+where\s+(?<feltetel>.*?))?\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             if (!lekerdezes.Success)
@@ -405,7 +405,7 @@ namespace Ber
             return string.Join(" ", (nev ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Skip(1));
         }
 
-        public static string TeljesNevEltarott(ELTARTOTT eltartott, NevTipus tipus)
+        public static string TeljesNevEltartott(ELTARTOTT eltartott, NevTipus tipus)
         {
             return tipus == NevTipus.Anyja ? Osszefuz(" ", eltartott.ACSNEV, eltartott.AUTONEV1, eltartott.AUTONEV2) : Osszefuz(" ", eltartott.VNEV, eltartott.KNEV);
         }
@@ -507,7 +507,7 @@ namespace Ber
         /// <summary>
         /// A nap utáni első munkanap: hétköznap
         /// </summary>
-        public static DateTime KovektezoMunkanap(DateTime datum)
+        public static DateTime KovetkezoMunkanap(DateTime datum)
         {
             do
             {

@@ -31,7 +31,7 @@ namespace Ber
                 case Tipus.Egyeb:
                     return new List<string> { Allando.FoglalkoztatasJellege.Egyeb5 };
                 default:
-                    return new List<string> { Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6 };
+                    return new List<string> { Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6 };
             }
         }
 

@@ -87,7 +87,7 @@ namespace Ber
         {
             ValidateChildren();
             Control hibas;
-            if (!VaneHiba(this, errorProviderAll, out hibas))
+            if (!NincsHiba(this, errorProviderAll, out hibas))
             {
                 HibasKontrolKezeles(hibas);
                 return;

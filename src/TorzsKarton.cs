@@ -277,7 +277,7 @@ namespace Ber
             }
             MezoHozzaad("GYESMUNK", gyesMelletti);
 
-            KoltsegelszamoloasiNyilatkozat ktgElsz = new KoltsegelszamoloasiNyilatkozat();
+            KoltsegelszamolasiNyilatkozat ktgElsz = new KoltsegelszamolasiNyilatkozat();
             string ktgelsznyil = ktgElsz.KeresSzoveg(jogviszony.KTGELSZ);  // Amelyik nem kell riportba, azokat is legyártatjuk, hátha kellenek
             // An unmatched or empty cost accounting code prints "nincs kitöltve" rather than an
             // empty field.

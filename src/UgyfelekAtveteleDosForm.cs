@@ -38,7 +38,7 @@ namespace Ber
         {
             ValidateControl(TesztUjVAzonTextBox);
             Control hibas;
-            if (!VaneHiba(this, errorProviderAll, out hibas))
+            if (!NincsHiba(this, errorProviderAll, out hibas))
             {
                 HibasKontrolKezeles(hibas);
                 return;
@@ -56,7 +56,7 @@ namespace Ber
                     Hibauzenet("Nem található a " + VAzon + " azonosítójú vállalat az adatbázisban!");
                     return;
                 }
-                foreach (DataRow regiJogviszony in Segedeszkoz.BeolvasDFBTable(vallalatPath, "select " + jogviszonyMezok + " FROM ALK" + evKod + " WHERE EZREGI IS NULL").Rows)
+                foreach (DataRow regiJogviszony in Segedeszkoz.BeolvasDBFTable(vallalatPath, "select " + jogviszonyMezok + " FROM ALK" + evKod + " WHERE EZREGI IS NULL").Rows)
                 {
                     string SZEMSZAM = regiJogviszony["SZEMSZAM"].ToString();
                     FeldolgozottAdoazonositoja = SZEMSZAM;
@@ -98,7 +98,7 @@ namespace Ber
         /// </summary>
         protected DataRow[] SzemelySorai(string select, string SZEMSZAM)
         {
-            return Segedeszkoz.BeolvasDFBTable(vallalatPath, select).Rows.Cast<DataRow>().Where(r => r["SZEMSZAM"].ToString() == SZEMSZAM).ToArray();
+            return Segedeszkoz.BeolvasDBFTable(vallalatPath, select).Rows.Cast<DataRow>().Where(r => r["SZEMSZAM"].ToString() == SZEMSZAM).ToArray();
         }
 
         private void tallozButton_Click(object sender, EventArgs e)

@@ -45,7 +45,7 @@ namespace Ber
 
             try
             {
-                dtalktb15 = Segedeszkoz.BeolvasDFBTable(vallalatPath, "select SZEMSZAM,HONAP,EBALAP,NEMREND1,NEMREND2,NEMREND3,NEMREND4,NEMREND5,NEMREND6,EUJARP,EUJARM,TAVOL FROM ALKTB15 WHERE EZREGI IS NULL AND SZEMSZAM = '" + (SZEMSZAM ?? "").Replace("'", "''") + "'");
+                dtalktb15 = Segedeszkoz.BeolvasDBFTable(vallalatPath, "select SZEMSZAM,HONAP,EBALAP,NEMREND1,NEMREND2,NEMREND3,NEMREND4,NEMREND5,NEMREND6,EUJARP,EUJARM,TAVOL FROM ALKTB15 WHERE EZREGI IS NULL AND SZEMSZAM = '" + (SZEMSZAM ?? "").Replace("'", "''") + "'");
 
                 // ToList takes a snapshot so the navigation collection is not enumerated while
                 // DeleteObject changes it.
@@ -117,7 +117,7 @@ namespace Ber
             {
                 // TAGTB15 amounts are added on top of the ALKTB15 sums in the same monthly rows,
                 // so this block must run after the first one.
-                dttagtb15 = Segedeszkoz.BeolvasDFBTable(vallalatPath, "select SZEMSZAM,HONAP,EBALAP,EUJARP,KATA FROM TAGTB15 WHERE EZREGI IS NULL AND SZEMSZAM = '" + (SZEMSZAM ?? "").Replace("'", "''") + "'");
+                dttagtb15 = Segedeszkoz.BeolvasDBFTable(vallalatPath, "select SZEMSZAM,HONAP,EBALAP,EUJARP,KATA FROM TAGTB15 WHERE EZREGI IS NULL AND SZEMSZAM = '" + (SZEMSZAM ?? "").Replace("'", "''") + "'");
                 foreach (DataRow dr in dttagtb15.Rows)
                 {
                     honap = KonvertalInt(dr["HONAP"].ToString(), "TP adat", 0) ?? 0;
@@ -171,7 +171,7 @@ namespace Ber
 
             try
             {
-                dt = Segedeszkoz.BeolvasDFBTable(vallalatPath, "select SZEMSZAM,HONAP,LEVONAS,KIFIZ FROM ALKTB15 WHERE EZREGI IS NULL AND SZEMSZAM = '" + (SZEMSZAM ?? "").Replace("'", "''") + "'");
+                dt = Segedeszkoz.BeolvasDBFTable(vallalatPath, "select SZEMSZAM,HONAP,LEVONAS,KIFIZ FROM ALKTB15 WHERE EZREGI IS NULL AND SZEMSZAM = '" + (SZEMSZAM ?? "").Replace("'", "''") + "'");
                 foreach (DataRow dr in dt.Rows)
                 {
                     honap = KonvertalInt(dr["HONAP"].ToString(), "TP adat", 0) ?? 0;
@@ -285,8 +285,8 @@ namespace Ber
                 }
             }
 
-            // Simplified employment (EgyszerusitettFoglalkoztats6) never gets the warning.
-            if (AGF && ujJogviszony.FoglalkozasJellege != (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztats6)
+            // Simplified employment (EgyszerusitettFoglalkoztatas6) never gets the warning.
+            if (AGF && ujJogviszony.FoglalkozasJellege != (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
             {
                 figyelmeztetes = "2016-ban a bevallásokhoz részletesebb adatok kellenek. Kérjük, állítsa be a" +
                     " jogviszony 'Eltartott' fülön a családi kedvezményre vonatkozó részletes adatokat!";

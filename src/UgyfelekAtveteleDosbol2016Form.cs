@@ -64,12 +64,12 @@ namespace Ber
     private void TP_AllaskerJarAdatokAtvetele(JOGVISZONY jogviszony, string SZEMSZAM)
     {
 
-      DataTable DFBTable;
+      DataTable DBFTable;
       decimal BiztAlap, RendszeresJarulekAlap, NemRendszeresKereset;
 
       try
       {
-        DFBTable = Segedeszkoz.BeolvasDFBTable(vallalatPath, "select SZEMSZAM,HONAP,EBALAP,NEMREND1,NEMREND2,NEMREND3,NEMREND4,NEMREND5,NEMREND6,EUJARP,EUJARM,TAVOL FROM ALKTB16 WHERE EZREGI IS NULL AND SZEMSZAM = '" + SqlSzoveg(SZEMSZAM) + "'");
+        DBFTable = Segedeszkoz.BeolvasDBFTable(vallalatPath, "select SZEMSZAM,HONAP,EBALAP,NEMREND1,NEMREND2,NEMREND3,NEMREND4,NEMREND5,NEMREND6,EUJARP,EUJARM,TAVOL FROM ALKTB16 WHERE EZREGI IS NULL AND SZEMSZAM = '" + SqlSzoveg(SZEMSZAM) + "'");
         // Both previous-year collections are cleared before ALKTB16 is read, so a repeated
         // takeover does not add the same amounts twice. If the read fails, the method returns with
         // the old rows already deleted and TAGTB16 is not read.
@@ -83,7 +83,7 @@ namespace Ber
           Adatbazis.DB.DbForintBer.DeleteObject(egb);
         } 
 
-        foreach (DataRow DR in DFBTable.Rows)
+        foreach (DataRow DR in DBFTable.Rows)
         {
           int honap = KonvertalInt(DR["HONAP"].ToString(), "TP adat").GetValueOrDefault(0);
           BiztAlap = KonvertalDecimal(DR["EBALAP"].ToString(), "TP adat").GetValueOrDefault(0);
@@ -160,8 +160,8 @@ namespace Ber
 
       try
       {
-        DFBTable = Segedeszkoz.BeolvasDFBTable(vallalatPath, "select SZEMSZAM,HONAP,EBALAP,EUJARP,KATA FROM TAGTB16 WHERE EZREGI IS NULL AND SZEMSZAM = '" + SqlSzoveg(SZEMSZAM) + "'");
-        foreach (DataRow DR in DFBTable.Rows)
+        DBFTable = Segedeszkoz.BeolvasDBFTable(vallalatPath, "select SZEMSZAM,HONAP,EBALAP,EUJARP,KATA FROM TAGTB16 WHERE EZREGI IS NULL AND SZEMSZAM = '" + SqlSzoveg(SZEMSZAM) + "'");
+        foreach (DataRow DR in DBFTable.Rows)
         {
           int honap = KonvertalInt(DR["HONAP"].ToString(), "TP adat").GetValueOrDefault(0);
           BiztAlap = KonvertalDecimal(DR["EBALAP"].ToString(), "TP adat").GetValueOrDefault(0);
@@ -202,12 +202,12 @@ namespace Ber
 
     private void KeresetiAdatokAtvetele(JOGVISZONY jogviszony, string SZEMSZAM)
     {
-      DataTable DFBTable;
+      DataTable DBFTable;
       /////////////////////ET rögzítés
       try
       {
-        DFBTable = Segedeszkoz.BeolvasDFBTable(vallalatPath, "select SZEMSZAM,HONAP,LEVONAS,KIFIZ FROM ALKTB16 WHERE EZREGI IS NULL AND SZEMSZAM = '" + SqlSzoveg(SZEMSZAM) + "'");
-        foreach (DataRow drET in DFBTable.Rows)
+        DBFTable = Segedeszkoz.BeolvasDBFTable(vallalatPath, "select SZEMSZAM,HONAP,LEVONAS,KIFIZ FROM ALKTB16 WHERE EZREGI IS NULL AND SZEMSZAM = '" + SqlSzoveg(SZEMSZAM) + "'");
+        foreach (DataRow drET in DBFTable.Rows)
         {
           int honap = KonvertalInt(drET["HONAP"].ToString(), "TP adat").GetValueOrDefault(0);
           // A row whose HONAP is outside 1..12 has no month to go to and is skipped.

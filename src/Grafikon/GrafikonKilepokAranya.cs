@@ -22,7 +22,7 @@ namespace Ber.Grafikon
                 chart.ChartAreas[0].AxisY.Title = "Kilépők aránya %";
 
                 // 1 Szám lekérése
-                var resJog = new ObjectQuery<DbDataRecord>("SELECT[JOGVISZONY].[BELEPES], [JOGVISZONY].[KILEPES] FROM [JOGVISZONY] INNER JOIN [SZEMELY] ON [JOGVISZONY].[SZEMELYAZ] = [SZEMELY].[SZEMELYAZ]  WHERE[JOGVISZONY].[FoglalkozasJellege] <> '5' AND [JOGVISZONY].[FoglalkozasJellege] <> '6' AND [SZEMELY].[VAZON] = @vazon", Adatbazis.DB.DbGalnoDor);
+                var resJog = new ObjectQuery<DbDataRecord>("SELECT[JOGVISZONY].[BELEPES], [JOGVISZONY].[KILEPES] FROM [JOGVISZONY] INNER JOIN [SZEMELY] ON [JOGVISZONY].[SZEMELYAZ] = [SZEMELY].[SZEMELYAZ]  WHERE[JOGVISZONY].[FoglalkozasJellege] <> '5' AND [JOGVISZONY].[FoglalkozasJellege] <> '6' AND [SZEMELY].[VAZON] = @vazon", Adatbazis.DB.DbForintBer);
                 resJog.Parameters.Add(new ObjectParameter("vazon", Convert.ToString((object)Globalis.AktualisVAzon)));
                 // iUres[i-1] counts employments active at some point in month i: started by the
                 // month's end and not ended before its start. Types '5' and '6' are left out of
@@ -62,7 +62,7 @@ namespace Ber.Grafikon
 
                 // 2 Szám lekérése
                 var resJogKilepo = new ObjectQuery<DbDataRecord>(string.Format("SELECT[JOGVISZONY].[KILEPES]  FROM [JOGVISZONY] INNER JOIN [SZEMELY] ON [JOGVISZONY].[SZEMELYAZ] = [SZEMELY].[SZEMELYAZ]  WHERE[JOGVISZONY].[FoglalkozasJellege] <> '5' AND [JOGVISZONY].[FoglalkozasJellege] <> '6' AND [SZEMELY].[VAZON] = @vazon AND [JOGVISZONY].[KILEPES] is NOT NULL AND [JOGVISZONY].[KILEPES] > DATETIME'{0:yyyy-MM-dd HH:mm}' AND [JOGVISZONY].[KILEPES] < DATETIME'{1:yyyy-MM-dd HH:mm}' ",
-                    new DateTime(Globalis.SzamfejtesiEvInt - 1, 12, 31), new DateTime(Globalis.SzamfejtesiEvInt + 1, 1, 1)), Adatbazis.DB.DbGalnoDor);
+                    new DateTime(Globalis.SzamfejtesiEvInt - 1, 12, 31), new DateTime(Globalis.SzamfejtesiEvInt + 1, 1, 1)), Adatbazis.DB.DbForintBer);
                 resJogKilepo.Parameters.Add(new ObjectParameter("vazon", Convert.ToString((object)Globalis.AktualisVAzon)));
                 
                 // The strict bounds keep only end dates in payroll year SzamfejtesiEvInt. A

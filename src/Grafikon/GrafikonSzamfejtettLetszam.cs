@@ -21,7 +21,7 @@ namespace Ber.Grafikon
 
                 // Counts SZAMFAZON rows per IDOSZAK for the current VAZON. There is one result row
                 // per period that has data.
-                var res = new ObjectQuery<DbDataRecord>("SELECT [SZAMFEJT].[IDOSZAK], COUNT([SZAMFEJT].[SZAMFAZON]) as [LETSZAM]  FROM [SZAMFEJT]  WHERE [SZAMFEJT].[GyorsVAzon] = @vazon  GROUP BY[SZAMFEJT].[IDOSZAK]  ORDER BY[SZAMFEJT].[IDOSZAK]", Adatbazis.DB.DbGalnoDor);
+                var res = new ObjectQuery<DbDataRecord>("SELECT [SZAMFEJT].[IDOSZAK], COUNT([SZAMFEJT].[SZAMFAZON]) as [LETSZAM]  FROM [SZAMFEJT]  WHERE [SZAMFEJT].[GyorsVAzon] = @vazon  GROUP BY[SZAMFEJT].[IDOSZAK]  ORDER BY[SZAMFEJT].[IDOSZAK]", Adatbazis.DB.DbForintBer);
                 res.Parameters.Add(new ObjectParameter("vazon", Convert.ToString((object)Globalis.AktualisVAzon)));
 
                 int[] iUres = new int[12];

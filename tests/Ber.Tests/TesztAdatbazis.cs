@@ -17,7 +17,7 @@ namespace Ber.Tests
         public static void UjAdatbazis()
         {
             Program.MagyarKultura();
-            Globalis.kozoasApplikaciosAdatok.SQLCEDBEleresiUt = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".sdf");
+            Globalis.kozosApplikaciosAdatok.SQLCEDBEleresiUt = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".sdf");
             Adatbazis.DB.AdatbazisContextFelepitese(ref Adatbazis.DB.DbForintBer);
         }
 

@@ -100,9 +100,9 @@ namespace Ber
                 // Only the low 16 bits of the HRESULT are compared, because a Win32 error wrapped
                 // as an HRESULT carries the error code there. For example, 0x80070070 masked with
                 // 0xFFFF gives 0x70, which is 112, the disk-full code.
-                long HRresult = Marshal.GetHRForException(ex1) & 0xFFFF;
-                if (HRresult == ERROR_HANDLE_DISK_FULL
-                  || HRresult == ERROR_DISK_FULL)
+                long hibakod = Marshal.GetHRForException(ex1) & 0xFFFF;
+                if (hibakod == ERROR_HANDLE_DISK_FULL
+                  || hibakod == ERROR_DISK_FULL)
                 {
                     return "Nincs elég üres hely a lemezen!";
                 }
@@ -184,13 +184,13 @@ namespace Ber
                 // second pass.
                 foreach (string item in Vallalatok)
                 {
-                    VallaltMasolasa(item, true);
+                    VallalatMasolasa(item, true);
                 }
                 BackupDB.SaveChanges();
 
                 foreach (string item in Vallalatok)
                 {
-                    VallaltMasolasa(item, false);
+                    VallalatMasolasa(item, false);
                 }
                 #endregion
                 Program.foForm.progressBar.Value++;
@@ -253,9 +253,9 @@ namespace Ber
                 log.Error(ex1);
                 // The same low-word test as in the quick backup. The disk-full message is only
                 // returned for codes 39 and 112.
-                long HRresult = Marshal.GetHRForException(ex1) & 0xFFFF;
-                if (HRresult == ERROR_HANDLE_DISK_FULL
-                  || HRresult == ERROR_DISK_FULL)
+                long hibakod = Marshal.GetHRForException(ex1) & 0xFFFF;
+                if (hibakod == ERROR_HANDLE_DISK_FULL
+                  || hibakod == ERROR_DISK_FULL)
                 {
                     return "Nincs elég üres hely a lemezen!";
                 }
@@ -466,7 +466,7 @@ namespace Ber
             Program.foForm.progressBar.Value++;
         }
 
-        private void VallaltMasolasa(string VAzon, bool csakVallalat)
+        private void VallalatMasolasa(string VAzon, bool csakVallalat)
         {
             if (!csakVallalat)
                 log.Info(string.Format("Mentés({0})" ,VAzon));
@@ -503,9 +503,9 @@ namespace Ber
             {
                 backupVallalat.BANKSZAM.Add((BANKSZAM)banks.Clone());
             }
-            foreach (BerstatisztikaBellaitas banks in vallalat.BerstatisztikaBellaitas)
+            foreach (BerstatisztikaBellaitas tabla in vallalat.BerstatisztikaBellaitas)
             {
-                backupVallalat.BerstatisztikaBellaitas.Add((BerstatisztikaBellaitas)banks.Clone());
+                backupVallalat.BerstatisztikaBellaitas.Add((BerstatisztikaBellaitas)tabla.Clone());
             }
             foreach (CegAutoAdo tabla in vallalat.CegAutoAdo)
             {
@@ -544,15 +544,15 @@ namespace Ber
             #region Szemelyek
             foreach (SZEMELY szemely in vallalat.SZEMELY)
             {
-                SZEMELY newSZemely = (SZEMELY)szemely.Clone();
-                backupVallalat.SZEMELY.Add(newSZemely);
+                SZEMELY ujSzemely = (SZEMELY)szemely.Clone();
+                backupVallalat.SZEMELY.Add(ujSzemely);
 
                 #region Új kapcsolatok
 
                 foreach (ELTARTOTT eltartott in szemely.ELTARTOTT)
                 {
                     ELTARTOTT uj = (ELTARTOTT)eltartott.Clone();
-                    newSZemely.ELTARTOTT.Add(uj);
+                    ujSzemely.ELTARTOTT.Add(uj);
                     // The source dependant key is recorded against its clone, so that JOGTBELL
                     // references can be redirected after save. Add throws if the same source key
                     // shows up twice for one company.
@@ -561,27 +561,27 @@ namespace Ber
 
                 foreach (EMLEKEZ emlekez in szemely.EMLEKEZ)
                 {
-                    newSZemely.EMLEKEZ.Add((EMLEKEZ)emlekez.Clone());
+                    ujSzemely.EMLEKEZ.Add((EMLEKEZ)emlekez.Clone());
                 }
 
                 foreach (Vegzettseg tanulm in szemely.Vegzettseg)
                 {
-                    newSZemely.Vegzettseg.Add((Vegzettseg)tanulm.Clone());
+                    ujSzemely.Vegzettseg.Add((Vegzettseg)tanulm.Clone());
                 }
 
                 foreach (Csatolmany cs in szemely.Csatolmany)
                 {
-                    newSZemely.Csatolmany.Add((Csatolmany)cs.Clone());
+                    ujSzemely.Csatolmany.Add((Csatolmany)cs.Clone());
                 }
 
                 foreach (SzemelySZJAAdat tabla in szemely.SzemelySZJAAdat)
                 {
-                    newSZemely.SzemelySZJAAdat.Add((SzemelySZJAAdat)tabla.Clone());
+                    ujSzemely.SzemelySZJAAdat.Add((SzemelySZJAAdat)tabla.Clone());
                 }
 
                 foreach (SZJAAdatlapAdat tabla in szemely.SZJAAdatlapAdat)
                 {
-                    newSZemely.SZJAAdatlapAdat.Add((SZJAAdatlapAdat)tabla.Clone());
+                    ujSzemely.SZJAAdatlapAdat.Add((SZJAAdatlapAdat)tabla.Clone());
                 }
 
                 #endregion
@@ -594,7 +594,7 @@ namespace Ber
                     // other UI events run in the middle of the backup.
                     Application.DoEvents();
                     JOGVISZONY uj = (JOGVISZONY)item.Clone();
-                    newSZemely.JOGVISZONY.Add(uj);
+                    ujSzemely.JOGVISZONY.Add(uj);
 
                     #region Több kapcsolatok
 

@@ -36,7 +36,7 @@ namespace Ber
 					throw new Exception("Nem nyitható meg az állomány!");
 				}
 
-				KijelolAsNyomtatavny();
+				KijelolAsNyomtatvany();
 
 				CegNev = AktualisNyomtatvany.nyomtatvanyinformacio.adozo.nev;
 				Azonosito = AktualisNyomtatvany.nyomtatvanyinformacio.adozo.adoszam + " " + AktualisNyomtatvany.nyomtatvanyinformacio.adozo.adoazonosito;
@@ -57,7 +57,7 @@ namespace Ber
 		/// Selects the company sheet; every later field read goes to the currently selected sheet,
 		/// so callers must select it before reading company data.
 		/// </summary>
-		private void KijelolAsNyomtatavny()
+		private void KijelolAsNyomtatvany()
 		{
 			AktualisNyomtatvany = Nyomtatvanyok.nyomtatvany.FirstOrDefault(n => n.nyomtatvanyinformacio.nyomtatvanyazonosito == "1608A");
 			if(AktualisNyomtatvany == null)
@@ -121,7 +121,7 @@ namespace Ber
 		private void AtveszVallalat(string VAzon)
 		{
 			vallalat = new VALLAL();
-			KijelolAsNyomtatavny();
+			KijelolAsNyomtatvany();
 
 			vallalat.VAzon = VAzon;
 			vallalat.VNEV = StringErtek("vallalat_nev");
@@ -147,7 +147,7 @@ namespace Ber
 			vallalat.LEPCSO = StringErtek("szekhely_lepcsohaz");
 			vallalat.EMELET = StringErtek("szekhely_emelet");
 			vallalat.AJTO = StringErtek("szekhely_ajto");
-			vallalat.VANLEVCIM = StringErtek("levelezesi_iranyitoszam") == "" ? false : true;
+			vallalat.VANLEVCIM = StringErtek("levelezesi_iranyitoszam") != "";
 			vallalat.LIRSZAM = StringErtek("levelezesi_iranyitoszam");
 			vallalat.LHELYSEG = StringErtek("levelezesi_varos");
 			vallalat.LUTCA = StringErtek("levelezesi_kozter_nev");
@@ -162,7 +162,7 @@ namespace Ber
 			vallalat.KSHSZAM = "";
 			vallalat.TELEFON = StringErtek("ugyintezo_telefonszama");
 			vallalat.UGYINT = StringErtek("ugyintezo_neve");
-			vallalat.TBKIFHELY = "N";
+			vallalat.TBKIFHELY = Allando.TBKifizetoHely.NemN;
 			vallalat.KELLKTG = "1";
 			vallalat.TBFOLYO = "";
 			vallalat.BETSZABSZ = 70;
@@ -180,7 +180,7 @@ namespace Ber
 			vallalat.TBj56ATipus = "";
 			vallalat.TBj56AAzonosito = "";
 			vallalat.TBj56AAllam = "";
-			vallalat.VanBevEllenjegyz = StringErtek("ellenjegyzo_neve") == "" ? false : true;
+			vallalat.VanBevEllenjegyz = StringErtek("ellenjegyzo_neve") != "";
 			vallalat.BevEllenjegyzNev = StringErtek("ellenjegyzo_neve");
 			vallalat.BevEllenjegyzAdoszm = StringErtek("ellenjegyzo_adoazonosito");
 			vallalat.BevEllenjegyzIgszam = StringErtek("ellenjegyzo_igazolvany");
@@ -247,7 +247,7 @@ namespace Ber
 			szemely.AUTONEV = StringErtek("anyja_szuletesi_knev");
 			szemely.SZULHELY = StringErtek("szuletesi_hely");
 			szemely.SZULIDO = DatumErtek("szuletesi_ido");
-			szemely.NEME = StringErtek("neme") == "1" ? true : false;
+			szemely.NEME = StringErtek("neme") == "1";
 
 			szemely.IRSZAM = "";
 			szemely.HELYSEG = "";
@@ -307,7 +307,7 @@ namespace Ber
 				szemely.EKHOMaximum = null;
 			}
 
-			szemely.EGTTagallambanBiztositott = StringErtek("EKHO_EGT_jovedelem") != "" ? true : false;
+			szemely.EGTTagallambanBiztositott = StringErtek("EKHO_EGT_jovedelem") != "";
 			szemely.HozottEKHO = null;
 			szemely.MODDATE = DateTime.Now;
 			szemely.MODNEV = Globalis.Felhasznalo.Nev;
@@ -361,7 +361,7 @@ namespace Ber
 					// Only code "46" is taken from the second per-relation set, and it is imported
 					// as a trainee relation that reads all its values from the "9" suffixed
 					// fields.
-					if(jogviszonyAzon != "" && jogviszonyAzon == "46")
+					if(jogviszonyAzon == "46")
 					{
 						AtveszJogviszony(i, szemely, false, true);
 					}
@@ -381,17 +381,17 @@ namespace Ber
 			}
 		}
 
-		private void AtveszJogviszony(int jogviszonySzam, SZEMELY szemely, bool egyebJogviszobny, bool szakmunkas)
+		private void AtveszJogviszony(int jogviszonySzam, SZEMELY szemely, bool egyebJogviszony, bool szakmunkas)
 		{
 			var jogviszony = new JOGVISZONY();
-			string xx = "8";
+			string utotag = "8";
 			if(szakmunkas)
 			{
-				xx = "9";
+				utotag = "9";
 			}
-			jogviszony.ALKMINAZON = StringErtek("alk_minosege_azonosito" + xx, jogviszonySzam);
+			jogviszony.ALKMINAZON = StringErtek("alk_minosege_azonosito" + utotag, jogviszonySzam);
 			string fogjel, fogmod;
-			if(!egyebJogviszobny)
+			if(!egyebJogviszony)
 			{
 				AlkminbolFogjelMod(jogviszony.ALKMINAZON, out fogjel, out fogmod);
 
@@ -405,10 +405,10 @@ namespace Ber
 			}
 
 			// nyugdijkód (utólag módosítjuk)
-			szemely.NYUGDKOD = StringErtek("nyugdijkod" + xx, jogviszonySzam);
+			szemely.NYUGDKOD = StringErtek("nyugdijkod" + utotag, jogviszonySzam);
 			// Any value but "0", including an empty field, marks the relation as pensioner and
 			// asks the user to check.
-			if(szemely.NYUGDKOD != "0")
+			if(szemely.NYUGDKOD != Allando.NyugdijKod08.NemReszesul0)
 			{
 				jogviszony.FOGMOD = Allando.FoglalkoztatasModja.Nyugdijas3;
 				Hibauzenet("Ellenőrizze a nyugdíjjal kapcsolatos beállításokat!");
@@ -444,13 +444,13 @@ namespace Ber
 			// The two-digit year before the first two characters is widened by a pivot: below 50
 			// becomes 20xx, otherwise 19xx; e.g. "150301" gives "20150301", "870301" gives
 			// "19870301".
-			if(Segedeszkoz.toDecimal(StringErtek("jogviszony_tol_rovid_fejlec" + xx, jogviszonySzam).Left(2)) < 50)
+			if(Segedeszkoz.toDecimal(StringErtek("jogviszony_tol_rovid_fejlec" + utotag, jogviszonySzam).Left(2)) < 50)
 			{
-				jogviszony.BELEPES = KonvertalDatum("20" + StringErtek("jogviszony_tol_rovid_fejlec" + xx, jogviszonySzam));
+				jogviszony.BELEPES = KonvertalDatum("20" + StringErtek("jogviszony_tol_rovid_fejlec" + utotag, jogviszonySzam));
 			}
 			else
 			{
-				jogviszony.BELEPES = KonvertalDatum("19" + StringErtek("jogviszony_tol_rovid_fejlec" + xx, jogviszonySzam));
+				jogviszony.BELEPES = KonvertalDatum("19" + StringErtek("jogviszony_tol_rovid_fejlec" + utotag, jogviszonySzam));
 			}
 			if(jogviszony.BELEPES == null)
 			{
@@ -531,15 +531,15 @@ namespace Ber
 				var munkaidoTeljes = DecimalErtek("heti_munkaido_teljes", jogviszonySzam);
 				var munkaidoTeljesIg = DatumErtek("heti_munkaido_teljes_ig", jogviszonySzam);
 				var munkaidoResz = DecimalErtek("heti_munkaido_resz", jogviszonySzam);
-				var munkaidoResztIg = DatumErtek("heti_munkaido_resz_ig", jogviszonySzam);
+				var munkaidoReszIg = DatumErtek("heti_munkaido_resz_ig", jogviszonySzam);
 				bool teljesKesobb = true;
 				// The weekly hours whose end date is later decide full or part time; with no end
 				// dates full time is assumed, with only a part-time end date part time is used.
-				if(munkaidoTeljesIg != null && munkaidoResztIg != null)
+				if(munkaidoTeljesIg != null && munkaidoReszIg != null)
 				{
-					teljesKesobb = munkaidoTeljesIg > munkaidoResztIg;
+					teljesKesobb = munkaidoTeljesIg > munkaidoReszIg;
 				}
-				else if(munkaidoResztIg != null)
+				else if(munkaidoReszIg != null)
 				{
 					teljesKesobb = false;
 				}
@@ -675,7 +675,7 @@ namespace Ber
 			jogviszony.BESZKOVET = true;
 			jogviszony.MunkKeretKezdete = null;
 			jogviszony.HozottEHO = false;
-			jogviszony.JarSzemelyiKedv = StringErtek("szemelyi_kedvezemny", jogviszonySzam) != "" ? true : false;
+			jogviszony.JarSzemelyiKedv = StringErtek("szemelyi_kedvezemny", jogviszonySzam) != "";
 			jogviszony.SzemelyiKedvKezdete = null;
 			jogviszony.SzemelyiKedvVege = null;
 			var elsoHazasok = DecimalErtek("elsohazas_kedvezmeny", jogviszonySzam);
@@ -683,10 +683,10 @@ namespace Ber
 			{
 				Hibauzenet("Ellenőrizze az első házasok kedvezményének beállításait!");
 			}
-			jogviszony.JarHazasKedvezmeny = StringErtek("elsohazas_kedvezmeny", jogviszonySzam) != "" ? true : false;
+			jogviszony.JarHazasKedvezmeny = StringErtek("elsohazas_kedvezmeny", jogviszonySzam) != "";
 			// The marriage allowance runs from the start of January through the end of December of
 			// the following year.
-			if(jogviszony.JarHazasKedvezmeny == true)
+			if(jogviszony.JarHazasKedvezmeny)
 			{
 				jogviszony.HazasKedvMaxOsszeg = 33335;
 				jogviszony.HazasKedvKezdete = Segedeszkoz.HonapEleje(1);
@@ -757,7 +757,7 @@ namespace Ber
 			}
 			jogviszony.Alatt25Felett55Kedv = null;
 			jogviszony.Alatt25Felett55KedvDatumtol = null;
-			jogviszony.MinimumJarulekAlapTagSzocho = "N";
+			jogviszony.MinimumJarulekAlapTagSzocho = Allando.MinJarulekAlapTagSzocho.NincsN;
 
 			jogviszony.MODDATE = DateTime.Now;
 			jogviszony.MODNEV = Globalis.Felhasznalo.Nev;

@@ -101,13 +101,13 @@ namespace Ber
             }
             else if (electraCSRadioButton.Checked)
             {
-                var carasSzoveg = new ElectraCSUtalas(Atutalandok, false);
-                carasSzoveg.Elkeszit(programHelyeTextBox.Text);
+                var elecCS = new ElectraCSUtalas(Atutalandok, false);
+                elecCS.Elkeszit(programHelyeTextBox.Text);
             }
             else if (MKBelectraCSRadioButton.Checked)
             {
-                var carasSzoveg = new ElectraCSUtalas(Atutalandok, true);
-                carasSzoveg.Elkeszit(programHelyeTextBox.Text);
+                var elecCS = new ElectraCSUtalas(Atutalandok, true);
+                elecCS.Elkeszit(programHelyeTextBox.Text);
             }
             else if (tagoltRadioButton.Checked)
             {
@@ -146,8 +146,8 @@ namespace Ber
             }
             else if (CommRadioButton.Checked)
             {
-                var rafi = new CommerzbankUtalas(Atutalandok);
-                rafi.Elkeszit(programHelyeTextBox.Text);
+                var comm = new CommerzbankUtalas(Atutalandok);
+                comm.Elkeszit(programHelyeTextBox.Text);
             }
             else if (CitiadioButton.Checked)
             {

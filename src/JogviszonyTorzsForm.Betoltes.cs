@@ -8,7 +8,7 @@ namespace Ber
     {
         private readonly JOGVISZONY jogviszony;
 
-        private readonly VALLAL vallalt;
+        private readonly VALLAL vallalat;
 
         public JogviszonyTorzsForm(JOGVISZONY jogviszony)
         {
@@ -17,11 +17,11 @@ namespace Ber
             EscGomb = megseButton;
             CtrlEnterGomb = okButton;
             this.jogviszony = jogviszony;
-            vallalt = Adatbazis.DB.vallalat;
+            vallalat = Adatbazis.DB.vallalat;
             Text = "Jogviszony: " + Segedeszkoz.TeljesNev(jogviszony.SZEMELY, Segedeszkoz.NevTipus.Mostani);
             ListakBeallitasa();
             AdatokBetoltese();
-            eltarottPanel.Betoltes(jogviszony);
+            eltartottPanel.Betoltes(jogviszony);
         }
 
         private static string IgenNem(bool? ertek)
@@ -85,7 +85,7 @@ namespace Ber
             Ertek(ostermHavJarAlapTextBox, jogviszony.OSTHAVI);
             OstermMagasabbLista.KivalasztottAzon = Convert.ToString(jogviszony.OstermeloMagasJarNegyedev);
             NincsSzochoJarulekChBox.Text = Jelolt(jogviszony.NincsSzochoEsEgyeniJarulek);
-            KozfoglMunkaSzNapChBoxChBox.Text = IgenNem(jogviszony.KozfoglMunkszunDijazas);
+            KozfoglMunkaSzNapChBox.Text = IgenNem(jogviszony.KozfoglMunkszunDijazas);
             minJarAlapTextBoxListaUserControl.KivalasztottAzon = jogviszony.MinimumJarulekAlap;
             minJarAlapTagSzochoLista.KivalasztottAzon = jogviszony.MinimumJarulekAlapTagSzocho;
             adoLevonListaControl.KivalasztottAzon = jogviszony.ELLEVONMOD;
@@ -183,7 +183,7 @@ namespace Ber
 
         private void okButton_Click(object sender, EventArgs e)
         {
-            errorProviderAll.SetError(eltarottPanel, eltarottPanel.Hiba());
+            errorProviderAll.SetError(eltartottPanel, eltartottPanel.Hiba());
             Control hibas;
             if (!NincsHiba(this, errorProviderAll, out hibas))
             {

@@ -20,7 +20,7 @@ namespace Ber
         {
             this.tabControl = new TabControl();
             this.eltartottakTabPage = new TabPage();
-            this.eltarottPanel = new EltartottPanel();
+            this.eltartottPanel = new EltartottPanel();
             this.okButton = new Button();
             this.megseButton = new Button();
             this.alapadatokTabPage = new TabPage();
@@ -167,7 +167,7 @@ namespace Ber
             this.label67 = new Label();
             this.kovetelBeszamolTextBox = new ChooseBox();
             this.label68 = new Label();
-            this.KozfoglMunkaSzNapChBoxChBox = new ChooseBox();
+            this.KozfoglMunkaSzNapChBox = new ChooseBox();
             this.kedvezmenyekTabPage = new TabPage();
             this.label69 = new Label();
             this.rehabChooseBox = new ChooseBox();
@@ -857,15 +857,15 @@ namespace Ber
             this.label68.Location = new Point(548, 148);
             this.label68.Name = "label68";
             this.label68.Text = "Közfoglalkoztatott munkaszüneti díjazás (I/N):";
-            this.KozfoglMunkaSzNapChBoxChBox.Location = new Point(778, 145);
-            this.KozfoglMunkaSzNapChBoxChBox.Name = "KozfoglMunkaSzNapChBoxChBox";
-            this.KozfoglMunkaSzNapChBoxChBox.Size = new Size(24, 21);
-            this.KozfoglMunkaSzNapChBoxChBox.TabIndex = 72;
+            this.KozfoglMunkaSzNapChBox.Location = new Point(778, 145);
+            this.KozfoglMunkaSzNapChBox.Name = "KozfoglMunkaSzNapChBox";
+            this.KozfoglMunkaSzNapChBox.Size = new Size(24, 21);
+            this.KozfoglMunkaSzNapChBox.TabIndex = 72;
             // 
             // ostermeloTabPage
             // 
             this.ostermeloTabPage.AutoScroll = true;
-            this.ostermeloTabPage.Controls.AddRange(new Control[] { this.label56, this.ostermIgszTextBox, this.label57, this.ostermCsalGazdSzamTextBox, this.label58, this.ostermRegszTextBox, this.label59, this.ostermAdoTextBox, this.label60, this.ostermMegjTextBox, this.label61, this.elozo8millTextBox, this.label62, this.magJarAlapTextBox, this.label63, this.ostermHavJarAlapTextBox, this.label64, this.OstermMagasabbLista, this.label65, this.szakmTanJarFizModListaControl, this.label66, this.szakmTanKepzesiIdoListaControl, this.label67, this.kovetelBeszamolTextBox, this.label68, this.KozfoglMunkaSzNapChBoxChBox });
+            this.ostermeloTabPage.Controls.AddRange(new Control[] { this.label56, this.ostermIgszTextBox, this.label57, this.ostermCsalGazdSzamTextBox, this.label58, this.ostermRegszTextBox, this.label59, this.ostermAdoTextBox, this.label60, this.ostermMegjTextBox, this.label61, this.elozo8millTextBox, this.label62, this.magJarAlapTextBox, this.label63, this.ostermHavJarAlapTextBox, this.label64, this.OstermMagasabbLista, this.label65, this.szakmTanJarFizModListaControl, this.label66, this.szakmTanKepzesiIdoListaControl, this.label67, this.kovetelBeszamolTextBox, this.label68, this.KozfoglMunkaSzNapChBox });
             this.ostermeloTabPage.Name = "ostermeloTabPage";
             this.ostermeloTabPage.Text = "Őstermelő, tanuló";
             this.ostermeloTabPage.UseVisualStyleBackColor = true;
@@ -1256,14 +1256,14 @@ namespace Ber
             this.szabadsagTabPage.Text = "Szabadság";
             this.szabadsagTabPage.UseVisualStyleBackColor = true;
             // 
-            // eltarottPanel
+            // eltartottPanel
             // 
-            this.eltarottPanel.Dock = DockStyle.Fill;
-            this.eltarottPanel.Name = "eltarottPanel";
+            this.eltartottPanel.Dock = DockStyle.Fill;
+            this.eltartottPanel.Name = "eltartottPanel";
             // 
             // eltartottakTabPage
             // 
-            this.eltartottakTabPage.Controls.Add(this.eltarottPanel);
+            this.eltartottakTabPage.Controls.Add(this.eltartottPanel);
             this.eltartottakTabPage.Name = "eltartottakTabPage";
             this.eltartottakTabPage.Text = "Eltartottak";
             this.eltartottakTabPage.UseVisualStyleBackColor = true;
@@ -1310,7 +1310,7 @@ namespace Ber
 
         private TabControl tabControl;
         private TabPage eltartottakTabPage;
-        private EltartottPanel eltarottPanel;
+        private EltartottPanel eltartottPanel;
         private Button okButton;
         private Button megseButton;
         private TabPage alapadatokTabPage;
@@ -1457,7 +1457,7 @@ namespace Ber
         private Label label67;
         private ChooseBox kovetelBeszamolTextBox;
         private Label label68;
-        private ChooseBox KozfoglMunkaSzNapChBoxChBox;
+        private ChooseBox KozfoglMunkaSzNapChBox;
         private TabPage kedvezmenyekTabPage;
         private Label label69;
         private ChooseBox rehabChooseBox;

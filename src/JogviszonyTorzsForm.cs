@@ -42,20 +42,20 @@ namespace Ber
 			// The personal tax-method list depends on the company's tax method: SZJA offers two
 			// options, EVA and KATA each offer only their own one, and any other method gets the
 			// full list.
-			if (vallalt.AdofizetesModja.ToString()== Allando.AdofizetesModja.SZJA2)
+			if (vallalat.AdofizetesModja.ToString()== Allando.AdofizetesModja.SZJA2)
             {
                 List<ListBoxDataSource> szjaListaSZJA = new List<ListBoxDataSource>();
                 szjaListaSZJA.Add(Allando.EgyeniSZJAFizetesModja.VallalSZJA1);
                 szjaListaSZJA.Add(Allando.EgyeniSZJAFizetesModja.Atalanyado2);
                 egyeniSZJAListaControl.ListaMegadas(szjaListaSZJA);
             }
-            else if (vallalt.AdofizetesModja.ToString() == Allando.AdofizetesModja.EVA3)
+            else if (vallalat.AdofizetesModja.ToString() == Allando.AdofizetesModja.EVA3)
             {
                 List<ListBoxDataSource> szjaListaSZJA = new List<ListBoxDataSource>();
                 szjaListaSZJA.Add(Allando.EgyeniSZJAFizetesModja.EVA3);
                 egyeniSZJAListaControl.ListaMegadas(szjaListaSZJA);
             }
-            else if (vallalt.AdofizetesModja.ToString() == Allando.AdofizetesModja.KATA4)
+            else if (vallalat.AdofizetesModja.ToString() == Allando.AdofizetesModja.KATA4)
             {
                 List<ListBoxDataSource> szjaListaSZJA = new List<ListBoxDataSource>();
                 szjaListaSZJA.Add(Allando.EgyeniSZJAFizetesModja.KATA4);
@@ -124,7 +124,7 @@ namespace Ber
 				jogviszony.BeosztasNelkOrakKezelese = BeosztasNelkOrakKezeleseChBox.Text=="I";
 				// The cost centre is looked up among the company's own cost centres by the
 				// selected code; if none matches, the link is set to null.
-				jogviszony.KTGHELY1 = vallalt.KTGHELY.FirstOrDefault(k => k.Kod == kltsHelyListaControl.KivalasztottAzon);
+				jogviszony.KTGHELY1 = vallalat.KTGHELY.FirstOrDefault(k => k.Kod == kltsHelyListaControl.KivalasztottAzon);
 				// A zero day is stored as an empty string, not "0", so an unset payday stays blank
 				// in the database.
 				jogviszony.KIFNAP = kifNapTextBox.ValueDecimal == 0m ? "" : kifNapTextBox.Value;
@@ -147,7 +147,7 @@ namespace Ber
 				// The quarter is optional: with nothing selected it is stored as null.
 				jogviszony.OstermeloMagasJarNegyedev = OstermMagasabbLista.KivalasztottAzon == "" ? (int?)null : int.Parse(OstermMagasabbLista.KivalasztottAzon);
 				jogviszony.NincsSzochoEsEgyeniJarulek = NincsSzochoJarulekChBox.Text == "X";
-				jogviszony.KozfoglMunkszunDijazas = KozfoglMunkaSzNapChBoxChBox.Text == "I";
+				jogviszony.KozfoglMunkszunDijazas = KozfoglMunkaSzNapChBox.Text == "I";
 				jogviszony.MinimumJarulekAlap = minJarAlapTextBoxListaUserControl.KivalasztottAzon;
 				jogviszony.MinimumJarulekAlapTagSzocho = minJarAlapTagSzochoLista.KivalasztottAzon;
                 jogviszony.ELLEVONMOD = adoLevonListaControl.KivalasztottAzon;
@@ -289,7 +289,7 @@ namespace Ber
 
 				// The dependants panel writes its own entries before the single SaveDB call below,
 				// so both are saved together.
-				eltarottPanel.AdatokMentese();
+				eltartottPanel.AdatokMentese();
 
 				Adatbazis.DB.SaveDB(true, true, false);
 			}

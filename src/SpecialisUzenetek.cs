@@ -31,11 +31,11 @@ namespace Ber
             KisvallakozasAtiras();
             BankSzamlaUniqueTorlese();
             EVAAdonemkodValtozasa();
-            KonterelemSorrendValtozas();
+            KontirElemSorrendValtozas();
             BelepoTagNyilatkozat();
             NyomtatvanyUjSor1();
             JogcimUjSorok1();
-            KarrirHid08as();
+            KarrierHid08as();
             UjNyilatkozatok();
         }
 
@@ -59,18 +59,18 @@ namespace Ber
             vallalat_adatai.UtolsoLekezeltUzenetSzama = 1;
             Adatbazis.DB.SaveDB(true, true, false);
 
-            NAPTAR naptar_sorok = Adatbazis.DB.DbForintBer.NAPTAR.FirstOrDefault(n => n.ID == 1);
+            NAPTAR naptar_sor = Adatbazis.DB.DbForintBer.NAPTAR.FirstOrDefault(n => n.ID == 1);
             // The MODNEV value "mk" on calendar row 1 marks the conversion as done, as a second
             // guard beside the counter.
-            if (naptar_sorok != null && naptar_sorok.MODNEV != "mk")
+            if (naptar_sor != null && naptar_sor.MODNEV != "mk")
             {
-                naptar_sorok.MODNEV = "mk";
+                naptar_sor.MODNEV = "mk";
                 MsgBoxDialogResult valasz =MsgBox.Kerdes("Kilépő adatlap sorainak konvertálása?", "Kérdés", MessageBoxDefaultButton.Button1);
                 if (valasz == MsgBoxDialogResult.Yes)
                 {
-                    foreach (NemRend emelolap_sor in Adatbazis.DB.DbForintBer.NemRend)
+                    foreach (NemRend nemrend_sor in Adatbazis.DB.DbForintBer.NemRend)
                     {
-                        emelolap_sor.ADLAPSOR = AdatokAtveteleElozoEvForm.ujKileposor(emelolap_sor.ADLAPSOR);
+                        nemrend_sor.ADLAPSOR = AdatokAtveteleElozoEvForm.ujKileposor(nemrend_sor.ADLAPSOR);
                     }
 
                     foreach (EGYEBJUT egyebjut_sor in Adatbazis.DB.DbForintBer.EGYEBJUT)
@@ -82,9 +82,9 @@ namespace Ber
                             egyebjut_sor.LevonhatoFT = 111000;
                     }
 
-                    foreach (Levonas levonas_sorok in Adatbazis.DB.DbForintBer.Levonas)
+                    foreach (Levonas levonas_sor in Adatbazis.DB.DbForintBer.Levonas)
                     {
-                        levonas_sorok.ADLAPSOR = AdatokAtveteleElozoEvForm.ujKileposor(levonas_sorok.ADLAPSOR);
+                        levonas_sor.ADLAPSOR = AdatokAtveteleElozoEvForm.ujKileposor(levonas_sor.ADLAPSOR);
                     }
                 }
                 // Saves the MODNEV mark even when the user declined the conversion.
@@ -259,7 +259,7 @@ namespace Ber
             Adatbazis.DB.SaveDB(true, true, false);
         }
 
-        static void KonterelemSorrendValtozas()
+        static void KontirElemSorrendValtozas()
         {
             VALLAL vallalat_adatai = Adatbazis.DB.DbForintBer.VALLAL.FirstOrDefault(v => v.VAzon == Adatbazis.DB.PeldaCegVAzon);
             if (vallalat_adatai == null)
@@ -319,7 +319,7 @@ namespace Ber
             Adatbazis.DB.SaveDB(true, true, false);
         }
 
-        static void KarrirHid08as()
+        static void KarrierHid08as()
         {
             VALLAL vallalat_adatai = Adatbazis.DB.DbForintBer.VALLAL.FirstOrDefault(v => v.VAzon == Adatbazis.DB.PeldaCegVAzon);
             if (vallalat_adatai == null)

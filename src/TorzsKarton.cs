@@ -29,7 +29,7 @@ namespace Ber
             if (jogviszony != null)
             {
                 szemely = jogviszony.SZEMELY;
-            };
+            }
 
             RiportFileNev = "torzskarton.rtf";
         }

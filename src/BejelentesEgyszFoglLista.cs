@@ -58,10 +58,10 @@ namespace Ber
                 }
                 felsorolas += string.Format("- foglalkoztatás napjainak száma: {0}\r\n", LedolgozottNapok.toStringHu());
                 // Any value other than GarantalberminimumG is printed as minimum wage.
-                string BerKezdoText = "minimálbér";
+                string KotelezoBerSzoveg = "minimálbér";
                 if (jog.EgyszKotelezoenFizBer == Allando.KotelezoenFizetendoBer.GarantalberminimumG)
-                    BerKezdoText = "garantált bérminimum";
-                felsorolas += string.Format("- kötelezően fizetendő bér: {0}\r\n", BerKezdoText);
+                    KotelezoBerSzoveg = "garantált bérminimum";
+                felsorolas += string.Format("- kötelezően fizetendő bér: {0}\r\n", KotelezoBerSzoveg);
                 felsorolas += "\r\n";
 
                 Sorsz++;

@@ -65,10 +65,10 @@ namespace Ber
             // Adds up the days of absence type 17 across every current payroll run of this
             // employment up to and including this period, so the leave figures are cumulative to
             // date and not just for this month. Runs not flagged AKTUALIS are left out.
-            decimal MegsemmisitettFelmAlap = sz.JOGVISZONY.SZAMFEJT.Where(r => r.AKTUALIS && r.IDOSZAK <= sz.IDOSZAK).SelectMany(szt => szt.SZTAVOL).Where(t => t.TAVOKAZ == 17).Sum(t => (decimal?)t.NapokSzama) ?? 0;
+            decimal FizetettSzabadsag = sz.JOGVISZONY.SZAMFEJT.Where(r => r.AKTUALIS && r.IDOSZAK <= sz.IDOSZAK).SelectMany(szt => szt.SZTAVOL).Where(t => t.TAVOKAZ == (int)Allando.Tavollet.Fiz_szabadsag_Penzben17).Sum(t => (decimal?)t.NapokSzama) ?? 0;
             // Uses the same cumulative window as the line above, over irregular items of type
             // SzabadsagMegv5. A null NAPOK sum falls back to 0.
-            decimal SzabadsMeg5FSzazTul = sz.JOGVISZONY.SZAMFEJT.Where(r => r.AKTUALIS && r.IDOSZAK <= sz.IDOSZAK).SelectMany(szt => szt.SZNEMREND).Where(nr => nr.NEMRJELL == Allando.NemRendszJelleg.SzabadsagMegv5).Sum(nr => nr.NAPOK) ?? 0;
+            decimal MegvaltottSzabadsag = sz.JOGVISZONY.SZAMFEJT.Where(r => r.AKTUALIS && r.IDOSZAK <= sz.IDOSZAK).SelectMany(szt => szt.SZNEMREND).Where(nr => nr.NEMRJELL == Allando.NemRendszJelleg.SzabadsagMegv5).Sum(nr => nr.NAPOK) ?? 0;
             // Sums the SzabadsagMegv7 items over the same window. This total is subtracted from
             // taken leave and added back to remaining leave further down, so it works as a
             // correction in the opposite direction to the two sums above.
@@ -85,32 +85,32 @@ namespace Ber
             // Sums the social security benefits separately because they are added into the total
             // wage line below. An empty SZTBEL collection gives 0, not null.
             decimal ellatas = sz.SZTBEL.Sum(tb => (decimal?)tb.ELLATAS) ?? 0;
-            string alap = "";
+            string teljesitmenyberSzoveg = "";
             // The performance-pay text is set only for the two performance-based wage forms. For
             // any other form it stays empty, but it is still appended to the base-wage text and
             // passed on unchanged in Teljesitmenyber.
             if (sz.BerezesiForma == Allando.BerezesiForma.IdoesTelj2)
-                alap = "Teljesítménybér: " + sz.TeljesitmenyBer.toStringHu(0) + " Ft (" + sz.TeljesitmenySzazalek.toStringHu(0) + " %)";
+                teljesitmenyberSzoveg = "Teljesítménybér: " + sz.TeljesitmenyBer.toStringHu(0) + " Ft (" + sz.TeljesitmenySzazalek.toStringHu(0) + " %)";
             else if (sz.BerezesiForma == Allando.BerezesiForma.Teljesitmeny3)
-                alap = "Teljesítménybér: " + sz.TeljesitmenyBer.toStringHu(0) + " Ft";
+                teljesitmenyberSzoveg = "Teljesítménybér: " + sz.TeljesitmenyBer.toStringHu(0) + " Ft";
             string mkszoveg = "";
             if (Tipus == Szamfejtes.Tipus.Alkalmazott)
             {
-                int? m = sz.KERETHO;
+                int? keretHo = sz.KERETHO;
                 // The working-time frame text is built only when a frame length in months is set,
                 // a different working schedule applies, the frame is shown, and the run is not a
                 // mid-month (HOKOZI) settlement. In every other case the report gets an empty
                 // string.
-                if (m != null && m > 0 && (sz.ELTEROMUNK == true && LatszikMKeret && !sz.HOKOZI))
+                if (keretHo != null && keretHo > 0 && (sz.ELTEROMUNK == true && LatszikMKeret && !sz.HOKOZI))
                 {
-                    decimal mkieskjuval, mkiedolg, mkbekjuval;
+                    decimal osszesTeljesitendo, eddigTeljesitett, hatralevo;
                     // When no frame start can be determined, the first day of the year is used
                     // instead.
                     DateTime kezd = SzamfejtesAlkalmazott.MunkaidokeretKezdete(sz) ?? Allando.EvElsoNapja;
                     // The frame covers KERETHO whole months, ending the day before the next period
                     // starts. For example, a start of 2024-01-01 with 4 months gives 2024-01-01 to
                     // 2024-04-30.
-                    DateTime veg = kezd.AddMonths((int)(sz.KERETHO ?? 0));
+                    DateTime veg = kezd.AddMonths(sz.KERETHO ?? 0);
                     veg = veg.AddDays(-1);
                     // If the employee leaves inside the frame, the frame is cut at the leaving
                     // date, so the hours count only up to that day.
@@ -119,15 +119,15 @@ namespace Ber
                     // Returns the total hours to be worked in the frame and the hours worked so
                     // far. The text below shows their difference as the hours still to be worked,
                     // and that figure can be negative.
-                    SzamfejtesAlkalmazott.TulorakSzama(kezd, veg, out mkieskjuval, out mkiedolg, out mkbekjuval, false, sz);
+                    SzamfejtesAlkalmazott.TulorakSzama(kezd, veg, out osszesTeljesitendo, out eddigTeljesitett, out hatralevo, false, sz);
                     // A frame that started in an earlier year prints both years. Otherwise only
                     // the payroll year and the two months are printed.
                     if (kezd < Allando.EvElsoNapja)
-                        mkszoveg = "Munkaidőkeret (" + kezd.Year + "." + kezd.Month.ToString("D2") + "-" + veg.Year + "." + veg.Month.ToString("D2") + ". hó) órái: összes teljesítendő " + mkieskjuval.toStringHu(0, 2)
-                                   + "; eddig teljesített " + mkiedolg.toStringHu(0, 2) + "; még teljesítendő " + (mkieskjuval - mkiedolg).toStringHu(0, 2) + ".";
+                        mkszoveg = "Munkaidőkeret (" + kezd.Year + "." + kezd.Month.ToString("D2") + "-" + veg.Year + "." + veg.Month.ToString("D2") + ". hó) órái: összes teljesítendő " + osszesTeljesitendo.toStringHu(0, 2)
+                                   + "; eddig teljesített " + eddigTeljesitett.toStringHu(0, 2) + "; még teljesítendő " + (osszesTeljesitendo - eddigTeljesitett).toStringHu(0, 2) + ".";
                     else
-                        mkszoveg = "Munkaidőkeret (" + Globalis.szamfejtesiEv + "." + kezd.Month.ToString("D2") + "-" + veg.Month.ToString("D2") + ". hó) órái: összes teljesítendő " + mkieskjuval.toStringHu(0, 2)
-                                   + "; eddig teljesített " + mkiedolg.toStringHu(0, 2) + "; még teljesítendő " + (mkieskjuval - mkiedolg).toStringHu(0, 2) + ".";
+                        mkszoveg = "Munkaidőkeret (" + Globalis.szamfejtesiEv + "." + kezd.Month.ToString("D2") + "-" + veg.Month.ToString("D2") + ". hó) órái: összes teljesítendő " + osszesTeljesitendo.toStringHu(0, 2)
+                                   + "; eddig teljesített " + eddigTeljesitett.toStringHu(0, 2) + "; még teljesítendő " + (osszesTeljesitendo - eddigTeljesitett).toStringHu(0, 2) + ".";
                 }
             }
             string alapber = "";
@@ -165,7 +165,7 @@ namespace Ber
             }
             // Always appends the performance text, even when it is empty. This leaves a trailing
             // space when there is no performance part.
-            alapber += " " + alap;
+            alapber += " " + teljesitmenyberSzoveg;
             List<object> ujdef = new List<object>();
             // The property names of this anonymous object are the field names that the RDLC
             // "DataSet" expects. Renaming any of them breaks the bindings in the report layout.
@@ -176,7 +176,7 @@ namespace Ber
                 Koltsghelykod = sz.KTGHELY != null ? sz.KTGHELY.Kod : "",
                 Koltshelyneve = sz.KTGHELY != null ? sz.KTGHELY.KTGNEV : "",
                 AlapberezesTeljerezes = alapber,
-                Teljesitmenyber = alap,
+                Teljesitmenyber = teljesitmenyberSzoveg,
                 LedolgozottNap = sz.KeziLedolgozottNapokSzama ?? sz.LedolgozottNapokSzama,
                 LedolgozottOra = sz.KeziLedolgozottOrakSzama ?? sz.LedolgozottOrakSzama,
                 LedolgozottBer = sz.KeziAlapBer ?? sz.AlapBer,
@@ -185,8 +185,8 @@ namespace Ber
                 KerekitesiKulonbozet = KerekitesiKulonb,
                 Beszamla = Bankszamla(sz),
                 OsszesSzabadsag = (int)sz.OsszesLehetsegesSzabadsag,
-                KivettSzabadsag = MegsemmisitettFelmAlap + SzabadsMeg5FSzazTul - TulvettSzabadsag,
-                KivehetoSzabadsag = sz.OsszesLehetsegesSzabadsag - MegsemmisitettFelmAlap - SzabadsMeg5FSzazTul + TulvettSzabadsag,
+                KivettSzabadsag = FizetettSzabadsag + MegvaltottSzabadsag - TulvettSzabadsag,
+                KivehetoSzabadsag = sz.OsszesLehetsegesSzabadsag - FizetettSzabadsag - MegvaltottSzabadsag + TulvettSzabadsag,
                 LatszikSzabadsag = LatszikSzabadsag,
                 LatszikLedogIdo = LatszikLedolgIdo,
                 LatszikAtvettemSzoveg = LatszikAtvettemSzoveg,
@@ -198,7 +198,7 @@ namespace Ber
                 Munkaidokeretszoveg = mkszoveg
             });
             adatforras.Value = ujdef;
-            ReportDataSource Berleteregiazonban = TavolletiDijakReszletezes(sz);
+            ReportDataSource munkaNapOra = TavolletiDijakReszletezes(sz);
             ReportDataSource Munkavallalodef = ReszletekMunkavallaloi(sz);
             ReportDataSource Egyenidef = EgyeniJarulekok(sz);
             ReportDataSource Munkaltatodef = MunkaltatoiJarulekok(sz);
@@ -310,10 +310,10 @@ namespace Ber
                 egyebSpecialis.Megnevezes = sz.EgyebJogviszonyMegnevezese;
                 egyebSpecialis.BruttoOsszeg = ej.KeziOsszeg ?? ej.OSSZEG ?? 0;
                 egyebSpecialis.Jovedelem = ej.KeziAdoAlap ?? ej.AdoAlap;
-                int a = sz.EgyebSzerzodesTipusa ?? 0;
+                int szerzodesTipusa = sz.EgyebSzerzodesTipusa ?? 0;
                 // The contract-type code is stored as a number but compared as a string against
                 // the constant.
-                if (a.ToString() == Allando.SzerzodesTipusaEgyebSzamf.Felhasznalasi2)
+                if (szerzodesTipusa.ToString() == Allando.SzerzodesTipusaEgyebSzamf.Felhasznalasi2)
                 {
                     // The brutto amount is split by the percentage FelhasznalioSzerzodesDijarany.
                     // For example, 100 000 Ft at 50 gives 50 000 Ft of author's fee and 50 000 Ft
@@ -330,21 +330,21 @@ namespace Ber
             List<object> eg = new List<object>();
             if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
             {
-                Egyszerusitett ctl = new Egyszerusitett();
-                Allando.FoglalkoztatasModja dij = new Allando.FoglalkoztatasModja();
-                ctl.Tipus = dij.KeresSzoveg(sz.FOGMOD);
+                Egyszerusitett egyszerusitettSor = new Egyszerusitett();
+                Allando.FoglalkoztatasModja foglalkoztatasModja = new Allando.FoglalkoztatasModja();
+                egyszerusitettSor.Tipus = foglalkoztatasModja.KeresSzoveg(sz.FOGMOD);
                 // Guards against dividing by zero when no days were worked. In that case FtNaponta
                 // stays 0.
                 if ((sz.KeziLedolgozottNapokSzama ?? sz.LedolgozottNapokSzama) != 0)
-                    ctl.FtNaponta = sz.EgyszerusitettKozteher / (sz.KeziLedolgozottNapokSzama ?? sz.LedolgozottNapokSzama);
-                ctl.Nap = sz.KeziLedolgozottNapokSzama ?? sz.LedolgozottNapokSzama;
-                ctl.Osszeg = sz.EgyszerusitettKozteher;
-                eg.Add(ctl);
+                    egyszerusitettSor.FtNaponta = sz.EgyszerusitettKozteher / (sz.KeziLedolgozottNapokSzama ?? sz.LedolgozottNapokSzama);
+                egyszerusitettSor.Nap = sz.KeziLedolgozottNapokSzama ?? sz.LedolgozottNapokSzama;
+                egyszerusitettSor.Osszeg = sz.EgyszerusitettKozteher;
+                eg.Add(egyszerusitettSor);
             }
             egyszerusitett.Value = eg;
             // Each source's Name must match a dataset in the chosen RDLC. The order of this list
             // does not matter to the binding.
-            return new List<ReportDataSource> { adatforras, Munkavallalodef, Berleteregiazonban, tavollet, berpotlek, nemrendszeres, egyebjuttatas, levonas, Egyenidef, Munkaltatodef, egyebspeci, egyszerusitett, tbellatas };
+            return new List<ReportDataSource> { adatforras, Munkavallalodef, munkaNapOra, tavollet, berpotlek, nemrendszeres, egyebjuttatas, levonas, Egyenidef, Munkaltatodef, egyebspeci, egyszerusitett, tbellatas };
         }
 
         private ReportDataSource MunkaltatoiJarulekok(SZAMFEJT sz)
@@ -510,11 +510,11 @@ namespace Ber
         private ReportDataSource TavolletiDijakReszletezes(SZAMFEJT sz)
         {
             ReportDataSource Munkanapora = new ReportDataSource() { Name = "MunkaNapOra" };
-            List<MunkaNapOra> mn1 = new List<MunkaNapOra>();
+            List<MunkaNapOra> munkaNapOrak = new List<MunkaNapOra>();
 
             // Only paid absences are grouped, by type. When a group has a manual amount, that
             // amount replaces the calculated one.
-            var aa = sz.SZTAVOL
+            var fizetettTavolletek = sz.SZTAVOL
                 .Where(t => t.FIZETETT == true)
                 .GroupBy(tav => tav.TAVOKAZ, (TAVOKAZ, t) =>
                     new
@@ -526,14 +526,14 @@ namespace Ber
                         Osszeg = t.Sum(tav => (decimal?)tav.KeziOsszeg ?? (decimal?)tav.OSSZEG) ?? 0,
                     });
 
-            var fizszab = aa.FirstOrDefault(s => s.Key == (int)Allando.Tavollet.Fiz_szabadsag_Penzben17);
+            var fizszab = fizetettTavolletek.FirstOrDefault(s => s.Key == (int)Allando.Tavollet.Fiz_szabadsag_Penzben17);
             // A group is listed only when its hours are not zero. The hours shown come from the
             // run's manual or stored field, not from the group sum.
             if ((fizszab != null) && (fizszab.Orak != 0))
-                mn1.Add(new MunkaNapOra { Nev = "Fizetett szabadság", NapErtek = fizszab.Napok.toStringHu(0, 2), OraErtek = sz.KeziFizSzabadsagOra ?? sz.FizSzabadsagOra ?? 0, 
+                munkaNapOrak.Add(new MunkaNapOra { Nev = "Fizetett szabadság", NapErtek = fizszab.Napok.toStringHu(0, 2), OraErtek = sz.KeziFizSzabadsagOra ?? sz.FizSzabadsagOra ?? 0, 
                     ErtekNev = "díj", Ertek = fizszab.Osszeg });
 
-            var betegszab = aa.FirstOrDefault(s => s.Key == (int)Allando.Tavollet.Beteg_szabadsag_Penzben16);
+            var betegszab = fizetettTavolletek.FirstOrDefault(s => s.Key == (int)Allando.Tavollet.Beteg_szabadsag_Penzben16);
             if ((betegszab != null) && (betegszab.Orak != 0))
             {
                 MunkaNapOra beteg = new MunkaNapOra { Nev = "Betegszabadság", NapErtek = betegszab.Napok.toStringHu(0, 2), OraErtek = sz.KeziBetegSzabadsagOra ?? sz.BetegSzabadsagOra ?? 0, ErtekNev = "díj", Ertek = betegszab.Osszeg };
@@ -541,43 +541,43 @@ namespace Ber
                 // used instead.
                 if (beteg.OraErtek == 0 && betegszab.Orak != 0)
                     beteg.OraErtek = betegszab.Orak;
-                mn1.Add(beteg);
+                munkaNapOrak.Add(beteg);
             }
 
             if(sz.BetegszabadsagKorrekcioPenz != 0)
-                mn1.Add(new MunkaNapOra { Nev = "Betegszabadság korrekció", NapErtek = sz.BetegszabadsagKorrekcioNap.ToString(), OraErtek = 0, ErtekNev = "összeg", Ertek = sz.BetegszabadsagKorrekcioPenz });
+                munkaNapOrak.Add(new MunkaNapOra { Nev = "Betegszabadság korrekció", NapErtek = sz.BetegszabadsagKorrekcioNap.ToString(), OraErtek = 0, ErtekNev = "összeg", Ertek = sz.BetegszabadsagKorrekcioPenz });
 
-            var unnap = aa.FirstOrDefault(s => s.Key == (int)Allando.Tavollet.Unnepnap_es_munkaszuneti_nap_ledolg18);
+            var unnap = fizetettTavolletek.FirstOrDefault(s => s.Key == (int)Allando.Tavollet.Unnepnap_es_munkaszuneti_nap_ledolg18);
             if ((unnap != null) && (unnap.Orak != 0))
-                mn1.Add(new MunkaNapOra { Nev = "Munkaszüneti nap", NapErtek = unnap.Napok.toStringHu(), OraErtek = sz.KeziFizUnnOra ?? sz.FizUnnOra ?? 0, ErtekNev = "díj", Ertek = unnap.Osszeg });
+                munkaNapOrak.Add(new MunkaNapOra { Nev = "Munkaszüneti nap", NapErtek = unnap.Napok.toStringHu(), OraErtek = sz.KeziFizUnnOra ?? sz.FizUnnOra ?? 0, ErtekNev = "díj", Ertek = unnap.Osszeg });
 
-            var igtav = aa.FirstOrDefault(s => s.Key == (int)Allando.Tavollet.Igazolt_tavollet19);
+            var igtav = fizetettTavolletek.FirstOrDefault(s => s.Key == (int)Allando.Tavollet.Igazolt_tavollet19);
             if ((igtav != null) && (igtav.Orak != 0))
-                mn1.Add(new MunkaNapOra { Nev = "Igazolt távollét", NapErtek = igtav.Napok.toStringHu(), OraErtek = sz.KeziFizIgazolTavolOra ?? sz.FizIgazoltTavolOra ?? 0, ErtekNev = "díj", Ertek = igtav.Osszeg });
+                munkaNapOrak.Add(new MunkaNapOra { Nev = "Igazolt távollét", NapErtek = igtav.Napok.toStringHu(), OraErtek = sz.KeziFizIgazolTavolOra ?? sz.FizIgazoltTavolOra ?? 0, ErtekNev = "díj", Ertek = igtav.Osszeg });
 
-            var apak = aa.FirstOrDefault(s => s.Key == (int)Allando.Tavollet.Apak_munkaido_kedvezmenye21);
+            var apak = fizetettTavolletek.FirstOrDefault(s => s.Key == (int)Allando.Tavollet.Apak_munkaido_kedvezmenye21);
             if ((apak != null) && (apak.Orak != 0))
-                mn1.Add(new MunkaNapOra { Nev = "Apák munkaidő kedvezménye", NapErtek = apak.Napok.toStringHu(), OraErtek = sz.KeziFizApakMunkKedvOra ?? sz.FizApakMunkKedvOra ?? 0, ErtekNev = "díj", Ertek = apak.Osszeg });
+                munkaNapOrak.Add(new MunkaNapOra { Nev = "Apák munkaidő kedvezménye", NapErtek = apak.Napok.toStringHu(), OraErtek = sz.KeziFizApakMunkKedvOra ?? sz.FizApakMunkKedvOra ?? 0, ErtekNev = "díj", Ertek = apak.Osszeg });
                 
-            var allasido = aa.FirstOrDefault(s => s.Key == (int)Allando.Tavollet.Allasido22);
+            var allasido = fizetettTavolletek.FirstOrDefault(s => s.Key == (int)Allando.Tavollet.Allasido22);
             if ((allasido != null) && (allasido.Orak != 0))
-                mn1.Add(new MunkaNapOra { Nev = "Állásidő", NapErtek = allasido.Napok.toStringHu(), OraErtek = sz.KeziFizAllasidoOra ?? sz.FizAllasidoOra ?? 0, ErtekNev = "díj", Ertek = allasido.Osszeg });
+                munkaNapOrak.Add(new MunkaNapOra { Nev = "Állásidő", NapErtek = allasido.Napok.toStringHu(), OraErtek = sz.KeziFizAllasidoOra ?? sz.FizAllasidoOra ?? 0, ErtekNev = "díj", Ertek = allasido.Osszeg });
 
-            var ker = aa.FirstOrDefault(s => s.Key == (int)Allando.Tavollet.Keresokepes_tavollet_unnep23);
+            var ker = fizetettTavolletek.FirstOrDefault(s => s.Key == (int)Allando.Tavollet.Keresokepes_tavollet_unnep23);
             if ((ker != null) && (ker.Orak != 0))
-                mn1.Add(new MunkaNapOra { Nev = "Keresőképt.munkaszüneti napon", NapErtek = ker.Napok.toStringHu(), OraErtek = sz.KeziFizKereseptelenTavolOra ?? sz.FizKereseptelenTavolOra ?? 0, ErtekNev = "díj", Ertek = ker.Osszeg });
+                munkaNapOrak.Add(new MunkaNapOra { Nev = "Keresőképt.munkaszüneti napon", NapErtek = ker.Napok.toStringHu(), OraErtek = sz.KeziFizKereseptelenTavolOra ?? sz.FizKereseptelenTavolOra ?? 0, ErtekNev = "díj", Ertek = ker.Osszeg });
 
-            var felm = aa.FirstOrDefault(s => s.Key == (int)Allando.Tavollet.Felmentesi2_tavollet20);
+            var felm = fizetettTavolletek.FirstOrDefault(s => s.Key == (int)Allando.Tavollet.Felmentesi2_tavollet20);
             // Both time-off rows depend on a paid absence of this type existing. The total row
             // carries the monthly amount next to the cumulative day count.
             if (felm != null)
             {
                 if ((felm.Orak != 0))
-                    mn1.Add(new MunkaNapOra { Nev = "Felmentési idő tárgyhó", NapErtek = felm.Napok.toStringHu(), OraErtek = felm.Orak, ErtekNev = "", Ertek = 0 });
+                    munkaNapOrak.Add(new MunkaNapOra { Nev = "Felmentési idő tárgyhó", NapErtek = felm.Napok.toStringHu(), OraErtek = felm.Orak, ErtekNev = "", Ertek = 0 });
                 if (sz.FelmentesiIdoOsszesNapok != 0)
-                    mn1.Add(new MunkaNapOra { Nev = "Felmentési idő összesen:", NapErtek = sz.FelmentesiIdoOsszesNapok.ToString(), OraErtek = 0, ErtekNev = "díj", Ertek = felm.Osszeg });
+                    munkaNapOrak.Add(new MunkaNapOra { Nev = "Felmentési idő összesen:", NapErtek = sz.FelmentesiIdoOsszesNapok.ToString(), OraErtek = 0, ErtekNev = "díj", Ertek = felm.Osszeg });
             }
-            Munkanapora.Value = mn1;
+            Munkanapora.Value = munkaNapOrak;
             return Munkanapora;
         }
         public struct Tavollet

@@ -40,18 +40,18 @@ namespace Ber
             var AdatForrasValue = new ReportDataSource();
             AdatForrasValue.Name = AdatForrasNev;
 
-            string idoszamKiiras = "Időszak: ";
+            string idoszakKiiras = "Időszak: ";
 
 
             int HonapTol = 1;
             int HonapIg = 12;
             // In monthly mode both bounds are the current month, so the period shown is that
             // month's first to last day.
-            if (havi == true)
+            if (havi)
                 HonapTol = HonapIg = Globalis.AktualisHonapInt;
 
             var listaAdatok = Adatbazis.DB.Szamfejtesek(Szamfejtes.Tipus.Egyszerusitett, (short)HonapTol, (short)HonapIg, false, "", false).ToList();
-            idoszamKiiras += Segedeszkoz.HonapEleje(HonapTol).toStringSpecHu() + " - " + Segedeszkoz.HonapVege(HonapIg).toStringSpecHu();
+            idoszakKiiras += Segedeszkoz.HonapEleje(HonapTol).toStringSpecHu() + " - " + Segedeszkoz.HonapVege(HonapIg).toStringSpecHu();
             List<object> tablazat = new List<object>();
 
             // Sorted by surname, then first name, then payroll start, so one person's periods stay
@@ -72,7 +72,7 @@ namespace Ber
                 {
                     var adat = new { 
                         CegNev = Segedeszkoz.VAzonMegjelenitFormara(Adatbazis.DB.vallalat.VAzon) + " " + Adatbazis.DB.vallalat.VNEV,
-                        Idoszak = idoszamKiiras,
+                        Idoszak = idoszakKiiras,
                         SzemelyNev = item.TeljesNev(),
                         DatumTol = item.SzamfejtesKezdet.toStringSpecHu(),
                         DatumIg = item.SzamfejtesVeg.toStringSpecHu(),

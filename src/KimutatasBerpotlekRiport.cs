@@ -68,7 +68,7 @@ namespace Ber
             // The filter on code list and current runs goes to the database, then ToList
             // materialises the rows so the company, period and projection below run in memory over
             // lazily loaded navigation properties.
-            var q = from p in DB.DbForintBer.SZBERPOT.Where(p => KodLista.Contains(p.POTAZON) && p.SZAMFEJT.AKTUALIS == true).ToList()
+            var q = from p in DB.DbForintBer.SZBERPOT.Where(p => KodLista.Contains(p.POTAZON) && p.SZAMFEJT.AKTUALIS).ToList()
                     where p.SZAMFEJT.JOGVISZONY.SZEMELY.VALLAL.VAzon == Globalis.AktualisVAzon && (_riportIdoszak == RiportIdoszak.Eves || p.SZAMFEJT.IDOSZAK == Honap)
                     select new
                     {

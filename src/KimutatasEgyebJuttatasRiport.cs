@@ -75,7 +75,7 @@ namespace Ber
 
             // Besides current runs, interim runs (HOKOZI) are left out, so only regular payroll
             // runs feed this report.
-            var q = from p in DB.DbForintBer.SZEJUT.Where(p => KodLista.Contains(p.EGYEBAZ) && p.SZAMFEJT.AKTUALIS == true && p.SZAMFEJT.HOKOZI == false).ToList()
+            var q = from p in DB.DbForintBer.SZEJUT.Where(p => KodLista.Contains(p.EGYEBAZ) && p.SZAMFEJT.AKTUALIS && !p.SZAMFEJT.HOKOZI).ToList()
                     where p.SZAMFEJT.JOGVISZONY.SZEMELY.VALLAL.VAzon == Globalis.AktualisVAzon && (_riportIdoszak == RiportIdoszak.Eves || p.SZAMFEJT.IDOSZAK == Honap) && (!CsakBerenkivuli || p.SzamitasiMod == (string)Allando.EgyebjutSzamitasiMod.NemPenzbeni3)
                     select new
                     {

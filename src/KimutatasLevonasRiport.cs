@@ -63,7 +63,7 @@ namespace Ber
             // pulls the matching rows into memory, so the company and period checks below run in
             // memory and can follow navigation properties.
             var adatok = (from p in DB.DbForintBer.SZLEVON
-                     where ((KodLista.Contains(p.LEVAZON)) && (p.SZAMFEJT.AKTUALIS == true))
+                     where ((KodLista.Contains(p.LEVAZON)) && (p.SZAMFEJT.AKTUALIS))
                      select p
                     ).ToList()
                     .Where(p =>

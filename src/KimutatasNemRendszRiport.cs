@@ -52,7 +52,7 @@ namespace Ber
             // Settlements flagged as mid-month (HOKOZI) are excluded here, unlike in the deduction
             // report. Only company and period are filtered in memory after ToList.
             var adatok = (from p in DB.DbForintBer.SZNEMREND
-                     where ((KodLista.Contains(p.NEMRAZ)) && (p.SZAMFEJT.AKTUALIS == true) && (p.SZAMFEJT.HOKOZI == false))
+                     where ((KodLista.Contains(p.NEMRAZ)) && (p.SZAMFEJT.AKTUALIS) && (!p.SZAMFEJT.HOKOZI))
                      select p
                     ).ToList()
                     .Where(p =>

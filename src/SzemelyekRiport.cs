@@ -33,8 +33,8 @@ namespace Ber
             Adatbazis.DB.AlaptablakSzamfejtesekFrissitese(true);
             ReportDataSource adatforras = new ReportDataSource();
             adatforras.Name = this.AdatForrasNev;
-            var jogos = new FoglalkoztatasJellege();
-            var koz = new List<Object>();
+            var foglalkoztatasJellege = new FoglalkoztatasJellege();
+            var sorok = new List<Object>();
             // Each employment record becomes its own row, so a person with several JOGVISZONY
             // entries appears once per record; ordering is by surname only, so rows sharing a
             // surname have no defined order.
@@ -45,7 +45,7 @@ namespace Ber
                 var taj = Segedeszkoz.TAJFormazas(item.SZEMELY.TAJ);
                 var adoazon = item.SZEMELY.ADOAZON;
                 var cim = Segedeszkoz.TeljesCim(item.SZEMELY);
-                var fogljell = jogos.KeresSzoveg(item.FoglalkozasJellege);
+                var fogljell = foglalkoztatasJellege.KeresSzoveg(item.FoglalkozasJellege);
                 var belep = item.BELEPES.toStringSpecHu();
                 var kiLep = item.KILEPES.toStringSpecHu();
                 // Wages are taken at the end of the current month; a record with no wage on that
@@ -68,9 +68,9 @@ namespace Ber
                     Haviber = haviBer,
                     Oraber = oraBer
                 };
-                koz.Add(v);
+                sorok.Add(v);
             }
-            adatforras.Value = koz;
+            adatforras.Value = sorok;
             return new List<ReportDataSource>() { adatforras };
         }
     }

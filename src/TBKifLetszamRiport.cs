@@ -33,7 +33,7 @@ namespace Ber
             var szamfejtesek = Adatbazis.DB.AktualisSzamfejtesek((short)Globalis.AktualisHonapInt, (short)Globalis.AktualisHonapInt, false, false).ToList();
             // Insured employment types; type Egyeb5 counts only when the pension contribution base
             // is positive.
-            var lettiFelsz = szamfejtesek.Where(
+            var alkalmazottSzamfejtesek = szamfejtesek.Where(
                 sz => sz.FOGJEL == Allando.FoglalkoztatasJellege.Alkalmazott2
                 || sz.FOGJEL == Allando.FoglalkoztatasJellege.SzakmunkasTanulo3
                 || sz.FOGJEL == Allando.FoglalkoztatasJellege.Kozfoglalkoztatott4
@@ -41,39 +41,39 @@ namespace Ber
                 || (sz.FOGJEL == Allando.FoglalkoztatasJellege.Egyeb5 && sz.NyugdijJarulekAlap > 0));
             // People are counted once even if they have several payroll records or legal
             // relationships this month.
-            var alk = lettiFelsz.Select(sz => sz.JOGVISZONY).Select(j => j.SZEMELY).Distinct().Count();
+            var alk = alkalmazottSzamfejtesek.Select(sz => sz.JOGVISZONY).Select(j => j.SZEMELY).Distinct().Count();
 
             // Members of partnership businesses; every matching record must have its person and
             // business loaded.
-            var lettiFelszVall = szamfejtesek.Where(
+            var vallalkozoSzamfejtesek = szamfejtesek.Where(
                 sz => sz.FOGJEL == Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1
                 && sz.JOGVISZONY.SZEMELY.VALLAL.VTIPUS == Allando.VallalkozasTipusa.Tarsas1);
-            var vall = lettiFelszVall.Select(sz => sz.JOGVISZONY).Select(j => j.SZEMELY).Distinct().Count();
+            var vall = vallalkozoSzamfejtesek.Select(sz => sz.JOGVISZONY).Select(j => j.SZEMELY).Distinct().Count();
             
             adat.Add(new ar<string, int, int>("5. A kifizetőhely létszáma összesen", alk, vall));
 
-            var egybe = lettiFelsz.Where(
+            var kulfoldiMentes = alkalmazottSzamfejtesek.Where(
                 sz => sz.FOGMOD == Allando.FoglalkoztatasModja.KulfoldiSZMentes4)
                 .Select(sz => sz.JOGVISZONY).Select(j => j.SZEMELY).Distinct().Count();
-            var egybeVall = lettiFelszVall.Where(sz => sz.FOGMOD == Allando.FoglalkoztatasModja.KulfoldiSZMentes4)
+            var kulfoldiMentesVall = vallalkozoSzamfejtesek.Where(sz => sz.FOGMOD == Allando.FoglalkoztatasModja.KulfoldiSZMentes4)
                 .Select(sz => sz.JOGVISZONY).Select(j => j.SZEMELY).Distinct().Count();
 
-            var toppenz = lettiFelsz.Where(
+            var nyugdijas = alkalmazottSzamfejtesek.Where(
                 sz => sz.FOGMOD == Allando.FoglalkoztatasModja.Nyugdijas3)
                 .Select(sz => sz.JOGVISZONY).Select(j => j.SZEMELY).Distinct().Count();
-            var toppenzVall = lettiFelszVall.Where(sz => sz.FOGMOD == Allando.FoglalkoztatasModja.Nyugdijas3)
+            var nyugdijasVall = vallalkozoSzamfejtesek.Where(sz => sz.FOGMOD == Allando.FoglalkoztatasModja.Nyugdijas3)
                 .Select(sz => sz.JOGVISZONY).Select(j => j.SZEMELY).Distinct().Count();
             
             // Line 6 is the total minus the foreign-exempt and pensioner people, e.g. 20 - 1 - 3 =
             // 16.
             adat.Add(new ar<string, int, int>("6. Ebből: - pénzbeli egészségbiztosítási járulékot fizetők", 
-                alk - egybe - toppenz, vall - egybeVall - toppenzVall));
+                alk - kulfoldiMentes - nyugdijas, vall - kulfoldiMentesVall - nyugdijasVall));
             // Pensioners get only accident sick pay, so the same count appears again on line 7.
             adat.Add(new ar<string, int, int>("7.            – csak baleseti táppénzre jogosultak",
-                toppenz, toppenzVall));
+                nyugdijas, nyugdijasVall));
             
             rds.Value = adat;
-            return new List<ReportDataSource>() { rds }; ;
+            return new List<ReportDataSource>() { rds };
         }
     }
 }

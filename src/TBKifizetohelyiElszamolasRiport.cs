@@ -100,11 +100,10 @@ namespace Ber
             // month; unused codes add 0.
             foreach (var bevkod in Adatbazis.DB.DbForintBer.TBELLATAS.Select(tb => tb.BEVKOD).Distinct())
             {
-                var beallasosszeg = BeallasKodOeeszege(bevkod);
-                MezoErtekek[bevkod] += beallasosszeg;
+                MezoErtekek[bevkod] += BevallasKodOsszege(bevkod);
             }
 
-            var osszbehatarol = 
+            var ellatasokOsszesen = 
                   MezoErtekek["601001"] + MezoErtekek["601002"] + MezoErtekek["601003"] 
                 + MezoErtekek["601004"] + MezoErtekek["601005"] + MezoErtekek["601006"]
                 + MezoErtekek["601007"] + MezoErtekek["601010"] + MezoErtekek["601011"]
@@ -118,16 +117,15 @@ namespace Ber
 
             // Cost reimbursement is 2% of the total benefit base, e.g. a base of 500 000 adds 10
             // 000.
-            MezoErtekek["601201"] += osszbehatarol * 0.02M;
+            MezoErtekek["601201"] += ellatasokOsszesen * 0.02M;
             Mezok["601203"] = "";
 
             // Gross total: the reimbursement and line 601203 plus the benefit base.
-            MezoErtekek["E32"] = MezoErtekek["601201"] + MezoErtekek["601203"] + osszbehatarol;
+            MezoErtekek["E32"] = MezoErtekek["601201"] + MezoErtekek["601203"] + ellatasokOsszesen;
 
-            var osszadokotelezettsegu = MezoErtekek["E32"]
+            MezoErtekek["E40"] = MezoErtekek["E32"]
                 - (MezoErtekek["605001"] + MezoErtekek["606001"] + MezoErtekek["608001"]
                 + MezoErtekek["609001"] + MezoErtekek["607001"]);
-            MezoErtekek["E40"] = osszadokotelezettsegu;
             
             // The employer's share is one third of the amount under this code, e.g. 90 000 gives
             // 30 000; the next line does the same for 601103.
@@ -135,12 +133,11 @@ namespace Ber
             MezoErtekek["602002"] = MezoErtekek["601103"] * 1.0M / 3.0M;
             // Net amount: the gross total plus 601303 and 601113, minus the deductions, the
             // one-third shares and the 604 codes.
-            var kozobviben = MezoErtekek["E32"] + MezoErtekek["601303"] + MezoErtekek["601113"]
+            MezoErtekek["E48"] = MezoErtekek["E32"] + MezoErtekek["601303"] + MezoErtekek["601113"]
                 - (MezoErtekek["605001"] + MezoErtekek["606001"] + MezoErtekek["608001"]
                 + MezoErtekek["609001"] + MezoErtekek["607001"] + MezoErtekek["602001"] + MezoErtekek["602002"]
                 + MezoErtekek["603001"] + MezoErtekek["604001"] + MezoErtekek["604003"] + MezoErtekek["604004"]
                 + MezoErtekek["604002"]);
-            MezoErtekek["E48"] = kozobviben;
 
             //(3) Jelölése a kifizetőhelyi elszámolásban
             MezoErtekek["F11"] = MezoErtekek["E32"];
@@ -280,7 +277,7 @@ namespace Ber
             return t * 0.02M;
         }
 
-        private decimal BeallasKodOeeszege(string kod)
+        private decimal BevallasKodOsszege(string kod)
         {
             // Summing nullable values gives null instead of an exception when no row matches, and
             // the method then returns 0.

@@ -62,9 +62,9 @@ namespace Velsavex
             {
                 // The nullable cast makes Sum return null on an empty set, which ?? turns into 0
                 // for employees with no leave absence in current payroll runs.
-                decimal alapszab = jogv.SZAMFEJT.Where(sz => sz.AKTUALIS).SelectMany(sz => sz.SZTAVOL).Where(t => t.TAVOKAZ == (int)Allando.Tavollettipus.Szabadság).Sum(t => (decimal?)t.NapokSzama) ?? 0;
-                decimal Ennyit5 = jogv.SZAMFEJT.Where(sz => sz.AKTUALIS).SelectMany(sz => sz.SZNEMREND).Where(nr => nr.NEMRJELL == (string)Allando.NemRendszJelleg.SzabadsagMegv5).Sum(nr => nr.NAPOK) ?? 0;
-                decimal Ennyit7 = jogv.SZAMFEJT.Where(sz => sz.AKTUALIS).SelectMany(sz => sz.SZNEMREND).Where(nr => nr.NEMRJELL == (string)Allando.NemRendszJelleg.TulvettSzabadsag7).Sum(nr => nr.NAPOK) ?? 0;
+                decimal kivettSzabadsag = jogv.SZAMFEJT.Where(sz => sz.AKTUALIS).SelectMany(sz => sz.SZTAVOL).Where(t => t.TAVOKAZ == (int)Allando.Tavollettipus.Szabadság).Sum(t => (decimal?)t.NapokSzama) ?? 0;
+                decimal szabadsagMegvaltas = jogv.SZAMFEJT.Where(sz => sz.AKTUALIS).SelectMany(sz => sz.SZNEMREND).Where(nr => nr.NEMRJELL == (string)Allando.NemRendszJelleg.SzabadsagMegv5).Sum(nr => nr.NAPOK) ?? 0;
+                decimal tulvettSzabadsag = jogv.SZAMFEJT.Where(sz => sz.AKTUALIS).SelectMany(sz => sz.SZNEMREND).Where(nr => nr.NEMRJELL == (string)Allando.NemRendszJelleg.TulvettSzabadsag7).Sum(nr => nr.NAPOK) ?? 0;
                 int idoarany = Segedeszkoz.IdoaranyosSzabadsag(jogv, jogv.ALAPSZAB, jogv.SZABGYER, jogv.SzabadsagEgyebAranyositando, jogv.SZABELEV, jogv.SZABEGY, jogv.BELEPES, jogv.KILEPES);
                 // Column order here must match the report's DataSet fields: leave carried over,
                 // basic, child, other pro-rated, other, pro-rata, taken, cash difference,
@@ -79,9 +79,9 @@ namespace Velsavex
                    jogv.SzabadsagEgyebAranyositando ?? 0, 
                    jogv.SZABEGY ?? 0, 
                    idoarany,
-                   alapszab,
-                   Ennyit5 - Ennyit7,
-                   idoarany - alapszab - Ennyit5 + Ennyit7); 
+                   kivettSzabadsag,
+                   szabadsagMegvaltas - tulvettSzabadsag,
+                   idoarany - kivettSzabadsag - szabadsagMegvaltas + tulvettSzabadsag); 
                 sourceData.Add(sorAdatok);
             }
             rds.Value = sourceData;

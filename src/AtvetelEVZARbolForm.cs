@@ -76,10 +76,10 @@ namespace Ber
             {
                 this.Cursor = Cursors.WaitCursor;
                 string Eleresiut = eleresiUtTextBox.Text;
-                string ForrasTablaNev = "select " + EVZARMezok + " from evzar";
+                string ForrasLekerdezes = "select " + EVZARMezok + " from evzar";
                 // The table name is "evzar" plus the last two digits of the previous payroll year,
                 // so a previous year of 2023 reads table evzar23 from the folder in the text box.
-                DataTable Forrastabla = Segedeszkoz.BeolvasDBFTable(Eleresiut, (ForrasTablaNev + Segedeszkoz.Right(Globalis.ElozoSzamfejtesiEvInt.ToString(), 2)));
+                DataTable Forrastabla = Segedeszkoz.BeolvasDBFTable(Eleresiut, (ForrasLekerdezes + Segedeszkoz.Right(Globalis.ElozoSzamfejtesiEvInt.ToString(), 2)));
                 var HibasVAzonok = new List<string>();
 
                 foreach (DataRow sor in Forrastabla.Rows)
@@ -90,7 +90,7 @@ namespace Ber
                     // Only the first 10 characters of SZEMSZAM are compared against ADOAZON, while
                     // the grid shows the full value.
                     string ADOAZON = sor["SZEMSZAM"].ToString().Left(10); //SZEMSZAM/ADOAZON
-                    bool Eladom = sor["MADAM"].ToString() == "I";
+                    bool MunkaltatoiAdomegallapitas = sor["MADAM"].ToString() == "I";
 
                     var vallalTalalt = Adatbazis.DB.DbForintBer.VALLAL.FirstOrDefault(v => v.VAzon == VAzon);
                     if (vallalTalalt == null)
@@ -115,7 +115,7 @@ namespace Ber
                         }
                         else
                         {
-                            szemelyTalalt.MunkaltatoiAdomegallapitasValasztott = Eladom;
+                            szemelyTalalt.MunkaltatoiAdomegallapitasValasztott = MunkaltatoiAdomegallapitas;
                             // This saves every pending change, including this employee's
                             // assessment choice, before the amounts are converted.
                             Adatbazis.DB.SaveDB(true, true);

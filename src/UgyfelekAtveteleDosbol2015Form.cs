@@ -12,7 +12,7 @@ namespace Ber
     {
         public UgyfelekAtveteleDosbol2015Form() : base(2015, "SZEMSZAM,VEZNEV,UTONEV,ELTSZAM,KEDVELT,GYERKAT,GYERKMOD,CSJKNEM")
         {
-            TesztUjVAzonTextBox.Validating += TesztUjVAzonTextBox_Validated;
+            TesztUjVAzonTextBox.Validating += TesztUjVAzonTextBox_Validating;
             AtutalLevonasKodTextBox.Enter += AtutalLevonasKodTextBox_Enter;
         }
 
@@ -21,7 +21,7 @@ namespace Ber
             string SZEMSZAM = dr["SZEMSZAM"].ToString();
             TP_AllaskerJarAdatokAtvetele(jogviszony, SZEMSZAM);
             KeresetiAdatokAtvetele(jogviszony, SZEMSZAM);
-            string figyelmeztetes = EltartotakAtveszt(jogviszony, szemely, (Int16?)KonvertalInt(dr["ELTSZAM"].ToString(), "eltartottak száma", 0),
+            string figyelmeztetes = EltartottakAtvetele(jogviszony, szemely, (Int16?)KonvertalInt(dr["ELTSZAM"].ToString(), "eltartottak száma", 0),
                 (Int16?)KonvertalInt(dr["KEDVELT"].ToString(), "kedvezményezett eltartottak száma", 0), KonvertalDecimal(dr["GYERKAT"].ToString(), "eltartott kedvezmény megosztás mértéke", 0),
                 (Int16)(KonvertalInt(dr["GYERKMOD"].ToString(), "eltartott kedvezmény megosztás módja", 1) ?? 1), dr["CSJKNEM"].ToString() != "N");
             if (figyelmeztetes != "") Hibauzenet(figyelmeztetes);
@@ -35,13 +35,13 @@ namespace Ber
         private void TP_AllaskerJarAdatokAtvetele(JOGVISZONY jogviszony, string SZEMSZAM)
         {
             DataTable dtalktb15, dttagtb15;
-            decimal EgeszJaradekAlapPenztariEro = 0, honapokszama = 0;
+            decimal BiztAlap = 0, honapokszama = 0;
             EGBiztJarulekElozoEv ebj;
             MunkPJarulekNegyedevek mpn;
             decimal JarulekAlapNM;
 
             int honap;
-            decimal NemRendszeresJarulekAlap = 0, TIG9LevonNap = 0, NemrendParamSzorzo = 0;
+            decimal NemRendszeresJarulekAlap = 0, TavolletNapok = 0, KataOsszeg = 0;
 
             try
             {
@@ -62,14 +62,14 @@ namespace Ber
                 {
                     Segedeszkoz.NegyedEv negyedev;
                     honap = KonvertalInt(dr["HONAP"].ToString(), "TP adat", 0) ?? 0;
-                    EgeszJaradekAlapPenztariEro = KonvertalDecimal(dr["EBALAP"].ToString(), "TP adat", 0) ?? 0;
+                    BiztAlap = KonvertalDecimal(dr["EBALAP"].ToString(), "TP adat", 0) ?? 0;
                     // Both bases start from EBALAP; each is zeroed below when its own flag column
                     // (EUJARP or EUJARM) is zero.
-                    JarulekAlapNM = EgeszJaradekAlapPenztariEro;
+                    JarulekAlapNM = BiztAlap;
 
-                    if ((KonvertalDecimal(dr["EUJARP"].ToString(), "TP adat", 0) ?? 0) == 0) EgeszJaradekAlapPenztariEro = 0;
+                    if ((KonvertalDecimal(dr["EUJARP"].ToString(), "TP adat", 0) ?? 0) == 0) BiztAlap = 0;
                     if ((KonvertalDecimal(dr["EUJARM"].ToString(), "TP adat", 0) ?? 0) == 0) JarulekAlapNM = 0;
-                    TIG9LevonNap = KonvertalDecimal(dr["TAVOL"].ToString(), "TP adat", 0) ?? 0;
+                    TavolletNapok = KonvertalDecimal(dr["TAVOL"].ToString(), "TP adat", 0) ?? 0;
 
                     NemRendszeresJarulekAlap = 0;
                     for (int i = 1; i <= 6; i++)
@@ -89,8 +89,8 @@ namespace Ber
                         // the next line never goes negative. Base 300000 with NEMREND sum 50000
                         // gives 50000 irregular and 250000 regular; a NEMREND sum of 400000 gives
                         // 300000 and 0.
-                        ebj.NemRendszeresJarulekAlap += Math.Min(NemRendszeresJarulekAlap, EgeszJaradekAlapPenztariEro);
-                        ebj.RendszeresJarulekAlap += EgeszJaradekAlapPenztariEro - Math.Min(NemRendszeresJarulekAlap, EgeszJaradekAlapPenztariEro);
+                        ebj.NemRendszeresJarulekAlap += Math.Min(NemRendszeresJarulekAlap, BiztAlap);
+                        ebj.RendszeresJarulekAlap += BiztAlap - Math.Min(NemRendszeresJarulekAlap, BiztAlap);
 
                         // Quarters are keyed by the year before the payroll year, matching the
                         // deletion and lookup above.
@@ -103,7 +103,7 @@ namespace Ber
                         // Share of the month not covered by TAVOL days, e.g. 6 absent days in a
                         // 30-day month gives 1 - 6/30 = 0.8. Months whose base is zero add no
                         // month count.
-                        honapokszama = 1 - TIG9LevonNap / Segedeszkoz.NaptariNapokSzama(Globalis.SzamfejtesiEvInt - 1, honap);
+                        honapokszama = 1 - TavolletNapok / Segedeszkoz.NaptariNapokSzama(Globalis.SzamfejtesiEvInt - 1, honap);
                         if (JarulekAlapNM != 0) mpn.HonapokSzama += honapokszama;
                     }
                 }
@@ -121,26 +121,26 @@ namespace Ber
                 foreach (DataRow dr in dttagtb15.Rows)
                 {
                     honap = KonvertalInt(dr["HONAP"].ToString(), "TP adat", 0) ?? 0;
-                    EgeszJaradekAlapPenztariEro = KonvertalDecimal(dr["EBALAP"].ToString(), "TP adat", 0) ?? 0;
-                    if ((KonvertalDecimal(dr["EUJARP"].ToString(), "TP adat", 0) ?? 0) == 0) EgeszJaradekAlapPenztariEro = 0;
-                    NemrendParamSzorzo = KonvertalDecimal(dr["KATA"].ToString(), "TP adat", 0) ?? 0;
+                    BiztAlap = KonvertalDecimal(dr["EBALAP"].ToString(), "TP adat", 0) ?? 0;
+                    if ((KonvertalDecimal(dr["EUJARP"].ToString(), "TP adat", 0) ?? 0) == 0) BiztAlap = 0;
+                    KataOsszeg = KonvertalDecimal(dr["KATA"].ToString(), "TP adat", 0) ?? 0;
 
                     // The message names ALKTB even though the row comes from TAGTB15.
                     if (honap < 1 || honap > 12) { Hibauzenet("Érvénytelen hónap a ALKTB táblában!"); }
                     else
                     {
                         ebj = jogviszony.EGBiztJarulekElozoEv.FirstOrDefault(eg => eg.Ho == honap);
-                        if ((ebj == null)) { ebj = new EGBiztJarulekElozoEv(); ebj.Ho = honap; jogviszony.EGBiztJarulekElozoEv.Add(ebj); }
+                        if (ebj == null) { ebj = new EGBiztJarulekElozoEv(); ebj.Ho = honap; jogviszony.EGBiztJarulekElozoEv.Add(ebj); }
 
-                        ebj.RendszeresJarulekAlap += EgeszJaradekAlapPenztariEro;
+                        ebj.RendszeresJarulekAlap += BiztAlap;
 
                         // Only these two exact KATA values add a fixed amount to the regular base;
                         // any other value adds nothing.
-                        if (NemrendParamSzorzo == 50000)
+                        if (KataOsszeg == 50000)
                         {
                             ebj.RendszeresJarulekAlap += 81300;
                         }
-                        else if (NemrendParamSzorzo == 75000)
+                        else if (KataOsszeg == 75000)
                         {
                             ebj.RendszeresJarulekAlap += 136250;
                         }
@@ -195,7 +195,7 @@ namespace Ber
             toolTip.Show("Ha kitölti, akkor az ilyen kódú levonás esetén a jogviszonyoknál átutalásos bérfizetést jelöl és beírja a bankszámlaszámot.", AtutalLevonasKodTextBox, 0, AtutalLevonasKodTextBox.Height);
         }
 
-        private void TesztUjVAzonTextBox_Validated(object sender, System.ComponentModel.CancelEventArgs e)
+        private void TesztUjVAzonTextBox_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
             if (TesztUjVAzonTextBox.ValueDecimal == 0) errorProviderAll.SetError(TesztUjVAzonTextBox, "Nem lehet nulla!");
             else errorProviderAll.SetError(TesztUjVAzonTextBox, "");
@@ -225,11 +225,11 @@ namespace Ber
         }
 
         //A bevallásokhoz kell, hogy 2012-től a részletesebbet mentsük az eltartottat
-        internal static String EltartotakAtveszt(JOGVISZONY ujJogviszony, SZEMELY ujSzemely, Int16? EltartottakSzama, Int16? KedvezEltartottakSzama, decimal? EltartottKedvMegosztasErteke, Int16 EltartottKedvMegosztasMod
+        internal static String EltartottakAtvetele(JOGVISZONY ujJogviszony, SZEMELY ujSzemely, Int16? EltartottakSzama, Int16? KedvezEltartottakSzama, decimal? EltartottKedvMegosztasErteke, Int16 EltartottKedvMegosztasMod
             , bool CsaladiKedvJarulekokbol)
         {
             String figyelmeztetes = "";
-            Boolean AGF = false;
+            Boolean KeziBeallitasKell = false;
             var kedv = Allando.EltartottTipus.NemSzamit0;
             int gyerekek_sz = ujSzemely.ELTARTOTT.Where(el => el.ELTKOD == (string)Allando.EltartottTipus.Kedvezmenyezett1).Count();
 
@@ -242,7 +242,7 @@ namespace Ber
             }
             else
             {
-                AGF = true;
+                KeziBeallitasKell = true;
             }
 
             foreach (ELTARTOTT el in ujSzemely.ELTARTOTT)
@@ -267,7 +267,7 @@ namespace Ber
                 (EltartottKedvMegosztasMod.ToString() == (string)Allando.EltartottMegosztasMod.Osszeg2 && EltartottKedvMegosztasErteke > Segedeszkoz.SZJAGyermekKedvezmeny(gyerekek_sz) * gyerekek_sz) //FIGYELEM: A GYERMEKKEDVEZMÉNY MINDIG AZ AKTUÁLIS ÉVES!!!
                 )
             {
-                AGF = true;
+                KeziBeallitasKell = true;
             }
 
             if (ujSzemely.ELTARTOTT.Count() > 0)
@@ -286,7 +286,7 @@ namespace Ber
             }
 
             // Simplified employment (EgyszerusitettFoglalkoztatas6) never gets the warning.
-            if (AGF && ujJogviszony.FoglalkozasJellege != (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
+            if (KeziBeallitasKell && ujJogviszony.FoglalkozasJellege != (string)Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6)
             {
                 figyelmeztetes = "2016-ban a bevallásokhoz részletesebb adatok kellenek. Kérjük, állítsa be a" +
                     " jogviszony 'Eltartott' fülön a családi kedvezményre vonatkozó részletes adatokat!";

@@ -15,11 +15,11 @@ namespace Ber
       string.Join(",", Enumerable.Range(1, 12).Select(h => "CSJKNEM" + h.ToString("D2") + ",GYERKAT" + h.ToString("D2") + ",GYERKJV" + h.ToString("D2")));
 
     private Dictionary<int, string[]> eltartottKodokCache;
-    private DateTime eltartottNyilatkozatValtozasDatum, eltartottNyilatkozatNyilatkozatDatum;
+    private DateTime eltartottNyilatkozatValtozasDatum, eltartottNyilatkozatDatum;
 
     public UgyfelekAtveteleDosbol2016Form() : base(2016, RegiJogviszonyMezok)
     {
-      TesztUjVAzonTextBox.Validating += TesztUjVAzonTextBox_Validated;
+      TesztUjVAzonTextBox.Validating += TesztUjVAzonTextBox_Validating;
       AtutalLevonasKodTextBox.Enter += AtutalLevonasKodTextBox_Enter;
     }
 
@@ -38,8 +38,8 @@ namespace Ber
           eltartottKodokCache[eltartott.ELTARTAZ] = Enumerable.Range(1, 12).Select(h => regiEltartott["ELTKOD" + h.ToString("D2")].ToString()).ToArray();
       }
       eltartottNyilatkozatValtozasDatum = KonvertalDatum(regiJogviszony["NYILVALT"].ToString(), "NYILVALT") ?? DateTime.MinValue;
-      eltartottNyilatkozatNyilatkozatDatum = KonvertalDatum(regiJogviszony["NYILDAT"].ToString(), "NYILDAT") ?? DateTime.MinValue;
-      EltartotakAtveszt(regiJogviszony, jogviszony, szemely);
+      eltartottNyilatkozatDatum = KonvertalDatum(regiJogviszony["NYILDAT"].ToString(), "NYILDAT") ?? DateTime.MinValue;
+      EltartottakAtvetele(regiJogviszony, jogviszony, szemely);
     }
 
     private DateTime? KonvertalDatum(string ertek, string mezonev)
@@ -110,33 +110,33 @@ namespace Ber
             Hibauzenet("Érvénytelen hónap a ALKTB táblában!");
             continue;
           }
-          var ejavShs = jogviszony.EGBiztJarulekElozoEv.FirstOrDefault(eg => eg.Ho == honap);
-          if (ejavShs == null)
+          var ebj = jogviszony.EGBiztJarulekElozoEv.FirstOrDefault(eg => eg.Ho == honap);
+          if (ebj == null)
           {
-            ejavShs = new EGBiztJarulekElozoEv();
-            ejavShs.Ho = honap;
-            jogviszony.EGBiztJarulekElozoEv.Add(ejavShs);
+            ebj = new EGBiztJarulekElozoEv();
+            ebj.Ho = honap;
+            jogviszony.EGBiztJarulekElozoEv.Add(ebj);
           }
           // The non-regular part is capped at the insured base, so for EBALAP 200000 and NEMREND
           // sum 250000 this adds 200000 here and 0 to the regular part. The two lines together
           // always add exactly BiztAlap.
-          ejavShs.NemRendszeresJarulekAlap += Math.Min(NemRendszeresKereset, BiztAlap);
-          ejavShs.RendszeresJarulekAlap += BiztAlap - Math.Min(NemRendszeresKereset, BiztAlap);
+          ebj.NemRendszeresJarulekAlap += Math.Min(NemRendszeresKereset, BiztAlap);
+          ebj.RendszeresJarulekAlap += BiztAlap - Math.Min(NemRendszeresKereset, BiztAlap);
 
           {
             // Months are mapped to quarters of the year before the payroll year, and the quarter
             // row is found or created by year and quarter, so several months of one quarter add up
             // in one row.
             Segedeszkoz.NegyedEv negyedev = Segedeszkoz.NegyedEvKiszamol(0, new DateTime(Globalis.SzamfejtesiEvInt - 1, honap, 1), false);
-            MunkPJarulekNegyedevek mpFelmerulesHo = jogviszony.MunkPJarulekNegyedevek.FirstOrDefault(mu =>  mu.Ev == Globalis.SzamfejtesiEvInt - 1 && mu.Negyed == negyedev.Negyed);
-            if (mpFelmerulesHo == null)
+            MunkPJarulekNegyedevek mpn = jogviszony.MunkPJarulekNegyedevek.FirstOrDefault(mu =>  mu.Ev == Globalis.SzamfejtesiEvInt - 1 && mu.Negyed == negyedev.Negyed);
+            if (mpn == null)
             {
-              mpFelmerulesHo = new MunkPJarulekNegyedevek();
-              mpFelmerulesHo.Ev = Globalis.SzamfejtesiEvInt - 1;
-              mpFelmerulesHo.Negyed = negyedev.Negyed;
-              jogviszony.MunkPJarulekNegyedevek.Add(mpFelmerulesHo);
+              mpn = new MunkPJarulekNegyedevek();
+              mpn.Ev = Globalis.SzamfejtesiEvInt - 1;
+              mpn.Negyed = negyedev.Negyed;
+              jogviszony.MunkPJarulekNegyedevek.Add(mpn);
             }
-            mpFelmerulesHo.JarulekAlap += RendszeresJarulekAlap;
+            mpn.JarulekAlap += RendszeresJarulekAlap;
             // seg is the worked share of the month: with 30 calendar days and TAVOL = 6, seg = 1 -
             // 6/30 = 0.8. HonapokSzama sums these shares across the quarter.
             decimal seg = 1 - TAVOLLET / Segedeszkoz.NaptariNapokSzama(Globalis.SzamfejtesiEvInt - 1, honap);
@@ -145,7 +145,7 @@ namespace Ber
             // HonapokSzama.
             if (RendszeresJarulekAlap != 0)
             {
-              mpFelmerulesHo.HonapokSzama += seg;
+              mpn.HonapokSzama += seg;
             }
           }
 
@@ -174,22 +174,22 @@ namespace Ber
             continue;
           }
 
-          var ejavShs = jogviszony.EGBiztJarulekElozoEv.FirstOrDefault(eg => eg.Ho == honap);
-          if (ejavShs == null)
+          var ebj = jogviszony.EGBiztJarulekElozoEv.FirstOrDefault(eg => eg.Ho == honap);
+          if (ebj == null)
           {
-            ejavShs = new EGBiztJarulekElozoEv();
-            ejavShs.Ho = honap;
-            jogviszony.EGBiztJarulekElozoEv.Add(ejavShs);
+            ebj = new EGBiztJarulekElozoEv();
+            ebj.Ho = honap;
+            jogviszony.EGBiztJarulekElozoEv.Add(ebj);
           }
           // TAGTB16 rows add onto the same month rows that the ALKTB16 loop filled, so the two
           // tables are summed per month.
-          ejavShs.RendszeresJarulekAlap += BiztAlap;
+          ebj.RendszeresJarulekAlap += BiztAlap;
           // Only the exact KATA values 50000 and 75000 add a fixed amount; any other value adds
           // nothing.
           if (KAT == 50000)
-            ejavShs.RendszeresJarulekAlap += 81300;
+            ebj.RendszeresJarulekAlap += 81300;
           else if (KAT == 75000)
-            ejavShs.RendszeresJarulekAlap += 136250;
+            ebj.RendszeresJarulekAlap += 136250;
         }
       }
       catch (Exception ex)
@@ -238,7 +238,7 @@ namespace Ber
       toolTip.Show("Ha kitölti, akkor az ilyen kódú levonás esetén a jogviszonyoknál átutalásos bérfizetést jelöl és beírja a bankszámlaszámot.", AtutalLevonasKodTextBox, 0, AtutalLevonasKodTextBox.Height);
     }
 
-    private void TesztUjVAzonTextBox_Validated(object sender, CancelEventArgs e)
+    private void TesztUjVAzonTextBox_Validating(object sender, CancelEventArgs e)
     {
       if (TesztUjVAzonTextBox.ValueDecimal == 0)
       {
@@ -252,22 +252,22 @@ namespace Ber
 
     private short IdoaranyosSzabadsagIdeiglenes(short? Alap, DateTime? Belepes)
     {
-      DateTime beleptido = new DateTime(Globalis.SzamfejtesiEvInt - 1,1,1);
-      DateTime kilepesTido = new DateTime(Globalis.SzamfejtesiEvInt - 1, 12, 31);
+      DateTime ejanelso = new DateTime(Globalis.SzamfejtesiEvInt - 1,1,1);
+      DateTime ejutolso = new DateTime(Globalis.SzamfejtesiEvInt - 1, 12, 31);
 
-      if ((Belepes < beleptido) || (Belepes > kilepesTido))
-        Belepes = beleptido;
+      if ((Belepes < ejanelso) || (Belepes > ejutolso))
+        Belepes = ejanelso;
 
       // A null or out-of-year start date counts from the first day of the previous year. The days
       // to year end are divided by 366 in every year, so a full non-leap year gives 365/366 of
       // Alap. For example, Alap 20 starts at 20 * 365/366 = 19.95 and rounds to 20.
-      decimal Eltelt = (decimal)(kilepesTido - (Belepes ?? beleptido)).TotalDays + 1;
+      decimal Eltelt = (decimal)(ejutolso - (Belepes ?? ejanelso)).TotalDays + 1;
       Eltelt = Eltelt.HaNegativLegyenNulla();
       decimal szorzo = Eltelt / 366;
       return (short)Math.Round((szorzo * (Alap ?? 0)).HaNegativLegyenNulla(), MidpointRounding.AwayFromZero);
     }
 
-    private void EltartotakAtveszt(DataRow regiJogviszony, JOGVISZONY jogviszony, Ber.SZEMELY szemely)
+    private void EltartottakAtvetele(DataRow regiJogviszony, JOGVISZONY jogviszony, Ber.SZEMELY szemely)
     {
       //ELTARTOTTAK ÖSSZESÍTŐ ADATAI
       jogviszony.Magzat1Szam = (int?)KonvertalDecimal(regiJogviszony["MAGZAT1"].ToString(), "Magzatok száma(1)", 0);//int?
@@ -303,8 +303,8 @@ namespace Ber
       //Ha a Nyilatkozat adata ki van töltve, akkor azt beállítom, hogy a státusz jó legyen
       if (eltartottNyilatkozatValtozasDatum != DateTime.MinValue)
         jogviszony.EltartottKedvNyilatDatum = eltartottNyilatkozatValtozasDatum;
-      if (eltartottNyilatkozatNyilatkozatDatum != DateTime.MinValue)
-        jogviszony.EltartottKedvNyilatBekovDatum = eltartottNyilatkozatNyilatkozatDatum;
+      if (eltartottNyilatkozatDatum != DateTime.MinValue)
+        jogviszony.EltartottKedvNyilatBekovDatum = eltartottNyilatkozatDatum;
 
       //ELTARTOTTAK
       foreach (ELTARTOTT ELT in szemely.ELTARTOTT)

@@ -26,10 +26,10 @@ namespace Ber.Grafikon
                 // 1 Szám lekérése
                 var resJog = new ObjectQuery<DbDataRecord>("SELECT[JOGVISZONY].[BELEPES], [JOGVISZONY].[KILEPES] FROM [JOGVISZONY] INNER JOIN [SZEMELY] ON [JOGVISZONY].[SZEMELYAZ] = [SZEMELY].[SZEMELYAZ]  WHERE[JOGVISZONY].[FoglalkozasJellege] <> '5' AND [JOGVISZONY].[FoglalkozasJellege] <> '6' AND [SZEMELY].[VAZON] = @vazon", Adatbazis.DB.DbForintBer);
                 resJog.Parameters.Add(new ObjectParameter("vazon", Convert.ToString((object)Globalis.AktualisVAzon)));
-                // iUres[i-1] counts employments active at some point in month i: started by the
+                // iLetszam[i-1] counts employments active at some point in month i: started by the
                 // month's end and not ended before its start. Types '5' and '6' are left out of
                 // all three queries, so numerator and denominator cover the same employments.
-                int[] iUres = new int[12];
+                int[] iLetszam = new int[12];
                 foreach (DbDataRecord item in resJog)
                 {
                     DateTime? dateTimeBelepes = null;
@@ -57,7 +57,7 @@ namespace Ber.Grafikon
                             {
                                 continue;
                             }
-                            iUres[i - 1]++;
+                            iLetszam[i - 1]++;
                         }
                     }
                 }
@@ -95,20 +95,20 @@ namespace Ber.Grafikon
                     }
                 }
 
-                double[] sorX = new double[12];
+                double[] sorY = new double[12];
                 for (int i = 0; i < 12; i++)
                 {
                     // A month with no active employment stays 0 instead of dividing by zero.
-                    if (iUres[i] != 0)
+                    if (iLetszam[i] != 0)
                     {
                         // Example: 2 joiners, 4 leavers and 50 active gives 0.12. The "0.## %"
                         // format multiplies by 100, so the label shows 12 %.
-                        sorX[i] = ((((double)iBelepo[i]) + ((double)iKilepo[i])) / iUres[i]);
+                        sorY[i] = ((((double)iBelepo[i]) + ((double)iKilepo[i])) / iLetszam[i]);
                     }
                 }
 
                 chart.Series[0].LabelFormat = "0.## %";
-                chart.Series[0].Points.DataBindXY(XLista, sorX.ToList());
+                chart.Series[0].Points.DataBindXY(XLista, sorY.ToList());
                 Megjelenit();
             }
             catch (Exception ex)

@@ -24,7 +24,7 @@ namespace Ber.Grafikon
                 var res = new ObjectQuery<DbDataRecord>("SELECT [SZAMFEJT].[IDOSZAK], COUNT([SZAMFEJT].[SZAMFAZON]) as [LETSZAM]  FROM [SZAMFEJT]  WHERE [SZAMFEJT].[GyorsVAzon] = @vazon  GROUP BY[SZAMFEJT].[IDOSZAK]  ORDER BY[SZAMFEJT].[IDOSZAK]", Adatbazis.DB.DbForintBer);
                 res.Parameters.Add(new ObjectParameter("vazon", Convert.ToString((object)Globalis.AktualisVAzon)));
 
-                int[] iUres = new int[12];
+                int[] iLetszam = new int[12];
                 foreach (DbDataRecord item in res)
                 {
                     // IDOSZAK must convert to 1 to 12. Any other value makes the index below
@@ -32,11 +32,11 @@ namespace Ber.Grafikon
                     int honap = Segedeszkoz.toInt(item["IDOSZAK"].ToString());
                     int letszam = Segedeszkoz.toInt(item["LETSZAM"].ToString());
                     // Months missing from the result stay 0.
-                    iUres[honap - 1] = letszam;
+                    iLetszam[honap - 1] = letszam;
                 }
 
                 // YLista must be replaced before base.Betolt, which binds it to the month names.
-                YLista = iUres.ToList();
+                YLista = iLetszam.ToList();
 
                 base.Betolt();
                 Megjelenit();

@@ -250,18 +250,18 @@ namespace Ber
                     return;
 
                 szem.JogviszonySorszam = jogviszonySzama;
-                bool emitLap = false;
+                bool lapKell = false;
                 if (sz.Kilepes.HasValue &&
                     sz.Kilepes.In(sz.SzamfejtesKezdet, sz.SzamfejtesVeg))
                 {
-                    emitLap = true;
+                    lapKell = true;
                     szem["mukaviszony_megszunes_datum"].Value = datumforma(sz.Kilepes.Value, false);
                 }
                 if (Lap08M_08_NemfizetettTavollet(sz, szem, sz.SzamfejtesKezdet, sz.SzamfejtesVeg, true))
                 {
-                    emitLap = true;
+                    lapKell = true;
                 }
-                if (emitLap)
+                if (lapKell)
                 {
                     MLapFejlec("08", sz, szem);
                     szem["biztositas_tol_fejlec8"].Value = datumforma(sz.SzamfejtesKezdet, false);
@@ -269,7 +269,7 @@ namespace Ber
                     // A missing pension code is written as "0".
                     szem["nyugdijkod8"].Value = sz.AlkMinNyugdijKod ?? "0";
                     szem["alk_minosege_azonosito8"].Value = AlkalmazasMinosegeKod(sz);
-                    szem["jogviszony_tol_rovid_fejlec8"].Value = JogviszonyTolRovidFejelc(sz);
+                    szem["jogviszony_tol_rovid_fejlec8"].Value = JogviszonyTolRovidFejlec(sz);
                     // Relationship number is zero-padded to three digits, e.g. 7 becomes "007".
                     szem["jogviszony_sorszam8"].Value = jogviszonySzama.ToString("D3");
                 }

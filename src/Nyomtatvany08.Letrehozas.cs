@@ -127,7 +127,7 @@ namespace Ber
             szem["biztositas_ig_fejlec8"].Value = datumforma(ig, false);
             szem["nyugdijkod8"].Value = sz.AlkMinNyugdijKod ?? "0";
             szem["alk_minosege_azonosito8"].Value = AlkalmazasMinosegeKod(sz);
-            szem["jogviszony_tol_rovid_fejlec8"].Value = JogviszonyTolRovidFejelc(sz);
+            szem["jogviszony_tol_rovid_fejlec8"].Value = JogviszonyTolRovidFejlec(sz);
             szem["jogviszony_sorszam8"].Value = jogviszonySzama.ToString("D3");
             if (sz.Kilepes.In(tol, ig))
                 szem["mukaviszony_megszunes_datum"].Value = datumforma(sz.Kilepes, false);
@@ -166,7 +166,7 @@ namespace Ber
         /// <summary>
         /// A jogviszony kezdete rövid formában (ééhhnn)
         /// </summary>
-        private string JogviszonyTolRovidFejelc(SZAMFEJT sz)
+        private string JogviszonyTolRovidFejlec(SZAMFEJT sz)
         {
             return sz.JOGVISZONY.BELEPES.HasValue ? sz.JOGVISZONY.BELEPES.Value.ToString("yyMMdd") : "";
         }

@@ -12,8 +12,8 @@ namespace Ber
             if (sz.FOGJEL == Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6.ToString())
                 return;
 
-            SZEMELY sz3 = sz.JOGVISZONY.SZEMELY;
-            List<ELTARTOTT> neve = sz3.ELTARTOTT.ToList();
+            SZEMELY szemely = sz.JOGVISZONY.SZEMELY;
+            List<ELTARTOTT> eltartottLista = szemely.ELTARTOTT.ToList();
 
             // Expected children are added as synthetic dependants, one per unborn child. This only
             // happens when the pregnancy period overlaps the payroll period. A missing start date
@@ -24,7 +24,7 @@ namespace Ber
                 {
                     ELTARTOTT el = new ELTARTOTT();
                     el.JogosultsagJogcim = Allando.EltartottJogJogcim.Magzat7.ToString();
-                    neve.Add(el);
+                    eltartottLista.Add(el);
                 }
             }
 
@@ -34,27 +34,27 @@ namespace Ber
                 {
                     ELTARTOTT el = new ELTARTOTT();
                     el.JogosultsagJogcim = Allando.EltartottJogJogcim.Magzat7.ToString();
-                    neve.Add(el);
+                    eltartottLista.Add(el);
                 }
             }
 
-            List<ELTARTOTT> nevek = new List<ELTARTOTT>();
-            foreach (ELTARTOTT el in neve)
+            List<ELTARTOTT> kiirandoEltartottak = new List<ELTARTOTT>();
+            foreach (ELTARTOTT el in eltartottLista)
             {
-                string motteltkod = el.ELTKODHonap(Honap, sz.JOGAZON);
+                string eltkod = el.ELTKODHonap(Honap, sz.JOGAZON);
                 // Synthetic unborn-child entries have no monthly code history, so they are always
                 // forced to the beneficiary code.
                 if (el.JogosultsagJogcim == Allando.EltartottJogJogcim.Magzat7.ToString())
-                    motteltkod = Allando.EltartottTipus.Kedvezmenyezett1.ToString();
+                    eltkod = Allando.EltartottTipus.Kedvezmenyezett1.ToString();
                 // A dependant is listed when it counts this month, or when its code differs from
                 // last month's. A drop to "not counted" still has to be reported on the sheet.
-                if (motteltkod != Allando.EltartottTipus.NemSzamit0.ToString() || el.ELTKODHonap(Honap - 1, sz.JOGAZON) != motteltkod)
-                    nevek.Add(el);
+                if (eltkod != Allando.EltartottTipus.NemSzamit0.ToString() || el.ELTKODHonap(Honap - 1, sz.JOGAZON) != eltkod)
+                    kiirandoEltartottak.Add(el);
             }
 
             // Nothing is written unless there is an allowance amount or at least one dependant to
             // list.
-            if (sz.EltartottKedvezmenyErteke == 0 && nevek.Count == 0)
+            if (sz.EltartottKedvezmenyErteke == 0 && kiirandoEltartottak.Count == 0)
                 return;
 
             // The header page is written as page 1 before the sharing data, so the spouse and
@@ -64,7 +64,7 @@ namespace Ber
             MLapFejlec("0401", sz, szem);
             szem["oldalszam_0401"].ValueD = 1;
 
-            if ((sz.EltartottKedvezmenyErteke + sz.CsaladiKedvNyugdijjarOsszeg + sz.CsaladiKedvPenzbenijarOsszeg + sz.CsaladiKedvTermbenijarOsszeg != 0) || nevek.Count > 0)
+            if ((sz.EltartottKedvezmenyErteke + sz.CsaladiKedvNyugdijjarOsszeg + sz.CsaladiKedvPenzbenijarOsszeg + sz.CsaladiKedvTermbenijarOsszeg != 0) || kiirandoEltartottak.Count > 0)
             {
                 // "1" means the allowance is not shared with a spouse: either there is no sharing,
                 // or the amount is claimed in the employee's own relationship. Any other mode
@@ -77,28 +77,28 @@ namespace Ber
                 if (!szem["tenyleges_levont_adoeloleg"].KiVanToltve) szem["tenyleges_levont_adoeloleg"].ValueD = 0;
                 if (sz.EltartottKedvMegosztasMod.ToString() != Allando.EltartottMegosztasMod.Nincs1.ToString() && sz.EltartottKedvMegosztasMod.ToString() !=  Allando.EltartottMegosztasMod.OsszegSajatJogv4.ToString())             //haza nem önálló
                 {
-                    szem["csaladik_hazast_adoazon"].Value = sz3.HazasTAdoazonosito;
-                    szem["csaladik_hazast_nev"].Value = (sz3.HazasTVezeteknev + " " + sz3.HazasTUtonev).Trim();
+                    szem["csaladik_hazast_adoazon"].Value = szemely.HazasTAdoazonosito;
+                    szem["csaladik_hazast_nev"].Value = (szemely.HazasTVezeteknev + " " + szemely.HazasTUtonev).Trim();
                     if (sz.EltartottKedvMegosztasMod == Allando.EltartottMegosztasMod.Osszeg2.ToString())
                         szem["csaladik_erv_osszeg"].ValueD = sz.EltartottKedvMegosztasErteke ?? 0;
                     else if (sz.EltartottKedvMegosztasMod == Allando.EltartottMegosztasMod.GyerekekSzama3.ToString())
                     {
-                        decimal Ossz;
+                        decimal kedvezmenyMaximuma;
                         // When the sharing is by number of children, the stated amount is the
                         // maximum allowance computed for the relationship, not a stored value.
-                        Szamfejtes.CsaladiKedvezmenyMaximuma(out Ossz, sz.JOGVISZONY);
-                        szem["csaladik_erv_osszeg"].ValueD = Ossz;
+                        Szamfejtes.CsaladiKedvezmenyMaximuma(out kedvezmenyMaximuma, sz.JOGVISZONY);
+                        szem["csaladik_erv_osszeg"].ValueD = kedvezmenyMaximuma;
                     }
                 }
             }
 
             // The pages share one enumerator ordered by birth date, so each page picks up where
             // the previous one stopped. A null birth date sorts first.
-            IEnumerator<ELTARTOTT> eltartottak = nevek.OrderBy(el => el.SZULIDO).GetEnumerator();
+            IEnumerator<ELTARTOTT> eltartottak = kiirandoEltartottak.OrderBy(el => el.SZULIDO).GetEnumerator();
             // Dependants are placed three to a page, so the page count rounds up: 7 dependants
             // give (7 + 2) / 3 = 3 pages, and 0 dependants give 0 pages, leaving only the header
             // page written above.
-            for (int iter = 1; iter <= (nevek.Count + 2) / 3; iter++)
+            for (int iter = 1; iter <= (kiirandoEltartottak.Count + 2) / 3; iter++)
             {
                 szem.JogviszonySorszam = iter;
                 //minden kitöltött lapnál kötelező:
@@ -115,7 +115,7 @@ namespace Ber
                     // This must match the code chosen in the filter loop above; otherwise a listed
                     // unborn child would print a different code.
                     if (el.JogosultsagJogcim == Allando.EltartottJogJogcim.Magzat7.ToString())
-                        eltkod = Allando.EltartottTipus.Kedvezmenyezett1.ToString(); ;
+                        eltkod = Allando.EltartottTipus.Kedvezmenyezett1.ToString();
 
                     szem[i.ToString() + "_" + "csaladik_gyer_adoazon"].Value = el.ADOAZON;
                     szem[i.ToString() + "_" + "csaladik_gyer_nev"].Value = Segedeszkoz.TeljesNevEltartott(el, Segedeszkoz.NevTipus.Mostani);
@@ -140,8 +140,8 @@ namespace Ber
                     // checked from February on.
                     if (Honap != 1)           //Ha az eltartottkód változott, akkor ezt be kell írni
                     {
-                        string motteltkod = el.ELTKODHonap(Honap - 1, sz.JOGAZON);
-                        if (eltkod != motteltkod)              //változott
+                        string elozoEltkod = el.ELTKODHonap(Honap - 1, sz.JOGAZON);
+                        if (eltkod != elozoEltkod)              //változott
                         {
                             // A changed status needs a change date that falls in the current
                             // month. If it does not, an error is recorded and the change date is
@@ -200,7 +200,7 @@ namespace Ber
 
             // Deductions and payments are grouped by their return line. Manual amounts override
             // computed ones within each item, and items with no line number are dropped.
-            var bf = sz.SZEJUT.GroupBy
+            var adatlapSorok = sz.SZEJUT.GroupBy
             (
                 g => new { g.AdatlapSor },
                 (key, group) => new
@@ -212,36 +212,36 @@ namespace Ber
                 }
             ).Where(g => g.AdatlapSor != "" && g.AdatlapSor != null).ToList();
 
-            szem["osztalek_brutto_osszeg"].ValueD_Ures += bf.Where(e => e.AdatlapSor == "167").Sum(e => e.Osszeg).Kerekit();
+            szem["osztalek_brutto_osszeg"].ValueD_Ures += adatlapSorok.Where(e => e.AdatlapSor == "167").Sum(e => e.Osszeg).Kerekit();
             // The tax fields are only filled when this payroll actually has a line-167 item. The
             // nonzero check alone could be true from an earlier run's total.
             if (szem["osztalek_brutto_osszeg"].ValueD != 0)
             {
-                if (bf.Where(e => e.AdatlapSor == "167").Count() != 0)
+                if (adatlapSorok.Where(e => e.AdatlapSor == "167").Count() != 0)
                 {
                     szem["osztalek_SZJA"].ValueD += (sz.NemOsszevonandoSZJA_ + sz.SZJALenemvonhatoOsszeg).Kerekit();
                     // When no non-deductible code is set, the other dividend advance tax is
                     // subtracted from the withheld amount.
-                    szem["osztalek_elolegkent_levont_SZJA"].ValueD += sz.NemOsszevonandoSZJA_.Kerekit() - (sz.SZJALenemvonhatoKod.NullOrEmpty() ? (sz.EgyebOsztalekElolegAdoja).Kerekit() : 0);
+                    szem["osztalek_elolegkent_levont_SZJA"].ValueD += sz.NemOsszevonandoSZJA_.Kerekit() - (sz.SZJALenemvonhatoKod.NullOrEmpty() ? sz.EgyebOsztalekElolegAdoja.Kerekit() : 0);
 
                 }
             }
-            szem["privatizacio_brutto_osszeg"].ValueD_Ures += bf.Where(e => e.AdatlapSor == "168").Sum(e => e.Osszeg).Kerekit();
+            szem["privatizacio_brutto_osszeg"].ValueD_Ures += adatlapSorok.Where(e => e.AdatlapSor == "168").Sum(e => e.Osszeg).Kerekit();
             if (szem["privatizacio_brutto_osszeg"].ValueD != 0)
             {
-                if (bf.Where(e => e.AdatlapSor == "168").Count() != 0)
+                if (adatlapSorok.Where(e => e.AdatlapSor == "168").Count() != 0)
                 {
 
-                    szem["privatizacio_ado_alapja"].ValueD += bf.Where(e => e.AdatlapSor == "168").Sum(e => e.Adoalap).Kerekit();
+                    szem["privatizacio_ado_alapja"].ValueD += adatlapSorok.Where(e => e.AdatlapSor == "168").Sum(e => e.Adoalap).Kerekit();
                     szem["privatizacio_ado"].ValueD += (sz.NemOsszevonandoSZJA_ + sz.SZJALenemvonhatoOsszeg).Kerekit();
                     szem["privatizacio_levont_ado"].ValueD += sz.NemOsszevonandoSZJA_.Kerekit();
 
                 }
             }
-            szem["vallakozasbol_kivont_brutto_osszeg"].ValueD_Ures += bf.Where(e => e.AdatlapSor == "173").Sum(e => e.Osszeg).Kerekit();
+            szem["vallakozasbol_kivont_brutto_osszeg"].ValueD_Ures += adatlapSorok.Where(e => e.AdatlapSor == "173").Sum(e => e.Osszeg).Kerekit();
             if (szem["vallakozasbol_kivont_brutto_osszeg"].ValueD != 0)
             {
-                if (bf.Where(e => e.AdatlapSor == "173").Count() != 0)
+                if (adatlapSorok.Where(e => e.AdatlapSor == "173").Count() != 0)
                 {
 
                     szem["vallakozasbol_kivont_ado"].ValueD += (sz.NemOsszevonandoSZJA_ + sz.SZJALenemvonhatoOsszeg).Kerekit();
@@ -249,12 +249,12 @@ namespace Ber
 
                 }
             }
-            szem["arfolyam_nyer_brutto_osszeg"].ValueD_Ures += bf.Where(e => e.AdatlapSor == "165").Sum(e => e.Osszeg).Kerekit();
+            szem["arfolyam_nyer_brutto_osszeg"].ValueD_Ures += adatlapSorok.Where(e => e.AdatlapSor == "165").Sum(e => e.Osszeg).Kerekit();
             if (szem["arfolyam_nyer_brutto_osszeg"].ValueD != 0)
             {
-                if (bf.Where(e => e.AdatlapSor == "165").Count() != 0)
+                if (adatlapSorok.Where(e => e.AdatlapSor == "165").Count() != 0)
                 {
-                    szem["arfolyam_nyer_ado_alapja"].ValueD += bf.Where(e => e.AdatlapSor == "165").Sum(e => e.Adoalap).Kerekit();
+                    szem["arfolyam_nyer_ado_alapja"].ValueD += adatlapSorok.Where(e => e.AdatlapSor == "165").Sum(e => e.Adoalap).Kerekit();
                     szem["arfolyam_nyer_ado"].ValueD += (sz.NemOsszevonandoSZJA_ + sz.SZJALenemvonhatoOsszeg).Kerekit();
                     szem["arfolyam_nyer__levont_ado"].ValueD += sz.NemOsszevonandoSZJA_.Kerekit();
                 }

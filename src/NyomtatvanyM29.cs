@@ -21,7 +21,7 @@ namespace Ber
         }
 
         /// <summary>
-        /// Éves adó: (18-D + 176-C - 610-B - első házasok kedvezménye) 15%-a kerekítve,, levonva a személyi kedvezményt. Az első
+        /// Éves adó: (18-D + 176-C - 610-B - első házasok kedvezménye) 15%-a kerekítve, levonva a személyi kedvezményt. Az első
         /// házasok kedvezménye a kézzel megadott összeg (ExtraDecimal1), ha üres, a 611-B. A személyek számát adja.
         /// </summary>
         public override int Letrehoz()

@@ -41,7 +41,7 @@ namespace Ber
             int sorszam = 1;
             // Counts 1301 sheets across all people. It is passed by reference so each new 1301
             // sheet gets the next number in one running sequence.
-            int Potlaposszesito = 0;
+            int potlapokSzama = 0;
             int elozoszemelyazon = -1;
             foreach (BejelentesBiztositottakrol.Valtozas valtozas in valtozasok)
             {
@@ -51,7 +51,7 @@ namespace Ber
                 // must come grouped by person. If the same person appears again after someone
                 // else, a second set of 1301 sheets is made.
                 if(valtozas.jogviszony.SZEMELYAZ != elozoszemelyazon)
-                    Letrehoz1301asLap(elemek, ref Potlaposszesito, valtozas);
+                    Letrehoz1301asLap(elemek, ref potlapokSzama, valtozas);
 
                 NyomtatvanybaFeltolt(ref ny, ref elemek, valtozas.jogviszony.SZEMELY, true);
                 elozoszemelyazon = valtozas.jogviszony.SZEMELYAZ;
@@ -59,7 +59,7 @@ namespace Ber
             
             // The 1301 sheet total is known only after the loop, so it is written last and flushed
             // with a separate upload.
-            elemek["potlapszam"].ValueD_Ures = (decimal)Potlaposszesito;
+            elemek["potlapszam"].ValueD_Ures = potlapokSzama;
             NyomtatvanybaFeltolt(ref ny, ref elemek, null, true);
 
             // Saves the database after the form is built, whatever the error count.
@@ -67,7 +67,7 @@ namespace Ber
             
             // The return value is the number of collected errors; 0 means the form was filled
             // without errors.
-            return hibaLista.Count();
+            return hibaLista.Count;
         }
 
         private void FejlecKitoltes(nyomtatvany ny)
@@ -104,7 +104,7 @@ namespace Ber
             ny["székhely_ajtó"].Value = vallalat.AJTO;
             // This counts change sheets only; the 1301 sheets are counted separately in
             // potlapszam.
-            ny["potlapok_szama"].ValueD = (decimal)valtozasok.Count;
+            ny["potlapok_szama"].ValueD = valtozasok.Count;
             ny["kelt_hely"].Value = vallalat.HELYSEG;
             ny["kelt_datum"].Value = datumforma(Globalis.AktualisSzamfejtesiDatum, false);
             ny["ugyintezo_neve"].Value = vallalat.UGYINT;
@@ -134,7 +134,6 @@ namespace Ber
                 ny["bejelentes_jellege"].Value = "V";
             ny["biztositott_adoazon"].Value = valtozas.jogviszony.SZEMELY.ADOAZON;
             ny["TAJ"].Value = valtozas.jogviszony.SZEMELY.TAJ;
-            ny["biztositott_adoazon"].Value = valtozas.jogviszony.SZEMELY.ADOAZON;
             ny["vez_nev"].Value = valtozas.jogviszony.SZEMELY.VEZNEV;
             ny["utonev_1"].Value = Segedeszkoz.Nev1(valtozas.jogviszony.SZEMELY.UTONEV);
             ny["utonev_2"].Value = Segedeszkoz.Nev2(valtozas.jogviszony.SZEMELY.UTONEV);

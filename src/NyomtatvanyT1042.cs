@@ -39,14 +39,14 @@ namespace Ber
             {
                 // Each relationship gets its own sheet number before its data is flushed under
                 // that person.
-                LetrehozFoLap(elemek, lapsorszam++, jogviszony);
+                Letrehoz26osLap(elemek, lapsorszam++, jogviszony);
                 NyomtatvanybaFeltolt(ref ny, ref elemek, jogviszony.SZEMELY, true);
             }
 
      
             Adatbazis.DB.SaveDB(true, true, false);
             
-            return hibaLista.Count();
+            return hibaLista.Count;
         }
 
         private void FejlecKitoltes(nyomtatvany ny)
@@ -75,7 +75,7 @@ namespace Ber
             return hibaLista.Count;
         }
 
-        public int LetrehozFoLap(NyomtatvanyElemDictionary ny, int lapSorszam, JOGVISZONY jogviszony)
+        public int Letrehoz26osLap(NyomtatvanyElemDictionary ny, int lapSorszam, JOGVISZONY jogviszony)
         {
             ny.JogviszonySorszam = lapSorszam;
 
@@ -90,9 +90,9 @@ namespace Ber
             // the field blank.
             ny["mas_tagallam_bizt"].Value = jogviszony.MasikTagallambanBiztositott == true ? "X" : "";
             ny["bejelentes_jelleg"].Value = "U";
-            string fogmod = SzamfejtesEgyszerusitett.FoglModbolEgyszFoglJellegKod(jogviszony.FOGMOD);
+            string foglJellegKod = SzamfejtesEgyszerusitett.FoglModbolEgyszFoglJellegKod(jogviszony.FOGMOD);
             // Prefixes the kind code returned by the helper with a zero.
-            ny["fogl_kod"].Value = "0" + fogmod;
+            ny["fogl_kod"].Value = "0" + foglJellegKod;
             ny["fogl_kezdet"].Value = jogviszony.BELEPES.HasValue ? datumforma(jogviszony.BELEPES.Value, false) : "";
 
             // Worked days come from the first payroll record. With no payroll record, the count
@@ -106,7 +106,7 @@ namespace Ber
             {
                 // A missing entry date is replaced by the first day of the year, a missing exit
                 // date by the last day of the year, before the days are counted.
-                ny["napok_szama"].ValueD = Segedeszkoz.NaptariNapokSzama(jogviszony.BELEPES.HasValue ? jogviszony.BELEPES.GetValueOrDefault() : Allando.EvElsoNapja, jogviszony.KILEPES.HasValue ? jogviszony.KILEPES.GetValueOrDefault() : Allando.EvUtolsoNapja);
+                ny["napok_szama"].ValueD = Segedeszkoz.NaptariNapokSzama(jogviszony.BELEPES ?? Allando.EvElsoNapja, jogviszony.KILEPES ?? Allando.EvUtolsoNapja);
             }
 
         

@@ -14,20 +14,20 @@ namespace Ber
     class NyomtatvanyTarifaAdat
     {
         Ber.Tarifa.tarifa_2008 Tarifa;
-        bool Letszam50feletti,ReszmunkLatszamm10alatt ,EtkezesreszeMunkaido;
+        bool Letszam50feletti,ReszmunkLetszam10alatt ,EtkezesreszeMunkaido;
         string Telepules,AllamiArany,KulfoldiArany;
 
         public NyomtatvanyTarifaAdat()
         {
             Tarifa = new Tarifa.tarifa_2008();
         }
-        public bool Letrehoz(string telepules, bool letszam50feletti, bool reszmunkLatszamm10alatt, bool etkezesreszeMunkaido, string allamiArany, string kulfoldiArany)
+        public bool Letrehoz(string telepules, bool letszam50feletti, bool reszmunkLetszam10alatt, bool etkezesreszeMunkaido, string allamiArany, string kulfoldiArany)
         {
             
 
             Telepules = telepules;
             Letszam50feletti = letszam50feletti;
-            ReszmunkLatszamm10alatt = reszmunkLatszamm10alatt;
+            ReszmunkLetszam10alatt = reszmunkLetszam10alatt;
             EtkezesreszeMunkaido = etkezesreszeMunkaido;
             AllamiArany = allamiArany;
             KulfoldiArany = kulfoldiArany;
@@ -87,7 +87,7 @@ namespace Ber
         /// callers must pass them in at zero, because they are only ever incremented here. Returns
         /// an empty list if no payroll entry qualifies.
         /// </summary>
-        List<Tarifa.datarow> AdatsorokKitoltese(ref int telejes, ref int teljesFizikai, ref int teljesSzellemi, ref int resz, ref int reszFizikai, ref int reszSzellemi)
+        List<Tarifa.datarow> AdatsorokKitoltese(ref int teljes, ref int teljesFizikai, ref int teljesSzellemi, ref int resz, ref int reszFizikai, ref int reszSzellemi)
         {
             List<Tarifa.datarow> datarows = new List<Ber.Tarifa.datarow>();
             IEnumerable<SZAMFEJT> szamfej = Adatbazis.DB.Szamfejtesek(5, 5, false, false);
@@ -117,14 +117,14 @@ namespace Ber
                             // Working-time type and job code are taken as of the end of month 5,
                             // using the first entry the helpers return. If a helper returns an
                             // empty sequence, First() throws and the whole form fails.
-                            string AktualisMunkidoTipus = Segedeszkoz.OsszefuzMunkaido(sz.JOGVISZONY, Segedeszkoz.HonapVege(5), Segedeszkoz.HonapVege(5),false).First().Kod;
+                            string AktualisMunkaidoTipus = Segedeszkoz.OsszefuzMunkaido(sz.JOGVISZONY, Segedeszkoz.HonapVege(5), Segedeszkoz.HonapVege(5),false).First().Kod;
                             string AktualisFEOR = Segedeszkoz.OsszefuzFEOR(sz.JOGVISZONY, Segedeszkoz.HonapVege(5), Segedeszkoz.HonapVege(5)).First().Kod;
 
                             // Every type other than TeljesT counts as part-time here. Later, only
                             // ReszR gets the special sampling treatment and a V02 part-time code.
-                            if (AktualisMunkidoTipus == Allando.MunkaidoTipus.TeljesT)
+                            if (AktualisMunkaidoTipus == Allando.MunkaidoTipus.TeljesT)
                             {
-                                telejes++;
+                                teljes++;
                                 // A job code starting with "03" or 5–9 is manual. One starting
                                 // with "01", "02" or 1–4 is office. Because "03" is checked first
                                 // here, it never reaches the office branch, even though it starts
@@ -153,7 +153,7 @@ namespace Ber
                             // report everyone who passed the filters.
                             if (Letszam50feletti)
                             {
-                                if (ReszmunkLatszamm10alatt && AktualisMunkidoTipus==Allando.MunkaidoTipus.ReszR)                                
+                                if (ReszmunkLetszam10alatt && AktualisMunkaidoTipus==Allando.MunkaidoTipus.ReszR)                                
                                     Bentvan = true;                                
                                 else
                                 {
@@ -180,7 +180,7 @@ namespace Ber
                                 // The row number only increases for rows actually written, so
                                 // numbering stays 1, 2, 3… with no gaps for filtered or unsampled
                                 // people.
-                                datarow.data = AdatsorKitoltese(sz, sorszam++, AktualisMunkidoTipus, AktualisFEOR).ToArray();
+                                datarow.data = AdatsorKitoltese(sz, sorszam++, AktualisMunkaidoTipus, AktualisFEOR).ToArray();
                                 datarows.Add(datarow);
                             }
 
@@ -244,9 +244,9 @@ namespace Ber
 
             // Tenure is counted in months up to the end of month 5, inclusive of the starting
             // month, hence the +1. It is written as YYMM. For example, 29 months becomes "0205".
-            int  MunkavisyonyidoTotal =Segedeszkoz.MonthDifference(Segedeszkoz.HonapVege(5),sz.Belepes)+1;
+            int  MunkaviszonyHonapokSzama =Segedeszkoz.MonthDifference(Segedeszkoz.HonapVege(5),sz.Belepes)+1;
 
-            datarow.Add(UjMezo("V06", (MunkavisyonyidoTotal/12).ToString("D2") + (MunkavisyonyidoTotal%12).ToString("D2")));
+            datarow.Add(UjMezo("V06", (MunkaviszonyHonapokSzama/12).ToString("D2") + (MunkaviszonyHonapokSzama%12).ToString("D2")));
             
 
             // When the contract ended by fixed-term expiry, the full base leave is reported. In
@@ -255,16 +255,16 @@ namespace Ber
             {
                 if (sz.JOGVISZONY.KILEPOK != null)
                     if (sz.JOGVISZONY.KILEPOK.Value.ToString() == Allando.KilepesOk.HatarozSzerzLejar8)                    
-                        datarow.Add(UjMezo("V07", ((short)(sz.JOGVISZONY.ALAPSZAB??0)).ToString("D2")));
+                        datarow.Add(UjMezo("V07", (sz.JOGVISZONY.ALAPSZAB ?? 0).ToString("D2")));
                     else
-                        datarow.Add(UjMezo("V07", Segedeszkoz.IdoaranyosSzabadsag(sz.JOGVISZONY, (int?)sz.JOGVISZONY.ALAPSZAB, (int?)sz.JOGVISZONY.SZABGYER, sz.JOGVISZONY.SzabadsagEgyebAranyositando, 0, (int?)sz.JOGVISZONY.SZABEGY, sz.JOGVISZONY.BELEPES, sz.JOGVISZONY.KILEPES).ToString("D2")));
+                        datarow.Add(UjMezo("V07", Segedeszkoz.IdoaranyosSzabadsag(sz.JOGVISZONY, sz.JOGVISZONY.ALAPSZAB, sz.JOGVISZONY.SZABGYER, sz.JOGVISZONY.SzabadsagEgyebAranyositando, 0, sz.JOGVISZONY.SZABEGY, sz.JOGVISZONY.BELEPES, sz.JOGVISZONY.KILEPES).ToString("D2")));
                 else
-                    datarow.Add(UjMezo("V07", Segedeszkoz.IdoaranyosSzabadsag(sz.JOGVISZONY, (int?)sz.JOGVISZONY.ALAPSZAB, (int?)sz.JOGVISZONY.SZABGYER, sz.JOGVISZONY.SzabadsagEgyebAranyositando, 0, (int?)sz.JOGVISZONY.SZABEGY, sz.JOGVISZONY.BELEPES, sz.JOGVISZONY.KILEPES).ToString("D2")));
+                    datarow.Add(UjMezo("V07", Segedeszkoz.IdoaranyosSzabadsag(sz.JOGVISZONY, sz.JOGVISZONY.ALAPSZAB, sz.JOGVISZONY.SZABGYER, sz.JOGVISZONY.SzabadsagEgyebAranyositando, 0, sz.JOGVISZONY.SZABEGY, sz.JOGVISZONY.BELEPES, sz.JOGVISZONY.KILEPES).ToString("D2")));
 
             }
             else
                 datarow.Add(UjMezo("V07",
-                    Segedeszkoz.IdoaranyosSzabadsag(sz.JOGVISZONY, (int?)sz.JOGVISZONY.ALAPSZAB, (int?)sz.JOGVISZONY.SZABGYER, sz.JOGVISZONY.SzabadsagEgyebAranyositando, 0, (int?)sz.JOGVISZONY.SZABEGY, sz.JOGVISZONY.BELEPES, sz.JOGVISZONY.KILEPES).ToString("D2")));
+                    Segedeszkoz.IdoaranyosSzabadsag(sz.JOGVISZONY, sz.JOGVISZONY.ALAPSZAB, sz.JOGVISZONY.SZABGYER, sz.JOGVISZONY.SzabadsagEgyebAranyositando, 0, sz.JOGVISZONY.SZABEGY, sz.JOGVISZONY.BELEPES, sz.JOGVISZONY.KILEPES).ToString("D2")));
 
 
 
@@ -376,17 +376,17 @@ namespace Ber
 
             // Only commission-type non-regular income counts here. A manually entered amount
             // overrides the computed one.
-            decimal NemRendszeresJovedelemOsszesen = sz.SZNEMREND.Where(nr => nr.NEMRJELL == Allando.NemRendszJelleg.Jutalek4).Sum(nr => (decimal?)(nr.KeziOsszeg??nr.OSSZEG))??0;
+            decimal NemRendszeresJovedelemOsszesen = sz.SZNEMREND.Where(nr => nr.NEMRJELL == Allando.NemRendszJelleg.Jutalek4).Sum(nr => nr.KeziOsszeg ?? nr.OSSZEG)??0;
             datarow.Add(UjMezo("V20", ((int)NemRendszeresJovedelemOsszesen.Kerekit()).ToString("D7")));
 
             decimal PotlekOsszeg = sz.SZBERPOT.Where(b => b.POTLEK.POTLJELL == Allando.BerpotlekJelleg.Tulora1).Sum(b => b.KeziOsszeg ?? b.Osszeg) ?? 0;
             datarow.Add(UjMezo("V21", ((int)PotlekOsszeg.Kerekit()).ToString("D6")));
 
 
-            decimal MuszakpotlekSzj34Osszeg = sz.SZBERPOT.Where(b => b.POTLEK.POTLJELL == Allando.BerpotlekJelleg.Muszakpotlek2).Sum(b => b.KeziOsszeg ?? b.Osszeg) ?? 0; ;
+            decimal MuszakpotlekSzj34Osszeg = sz.SZBERPOT.Where(b => b.POTLEK.POTLJELL == Allando.BerpotlekJelleg.Muszakpotlek2).Sum(b => b.KeziOsszeg ?? b.Osszeg) ?? 0;
             datarow.Add(UjMezo("V22", ((int)MuszakpotlekSzj34Osszeg.Kerekit()).ToString("D6")));
 
-            decimal EgyebSzj35Osszeg = sz.SZBERPOT.Where(b => b.POTLEK.POTLJELL == Allando.BerpotlekJelleg.Egyeb0).Sum(b => b.KeziOsszeg ?? b.Osszeg) ?? 0; ;
+            decimal EgyebSzj35Osszeg = sz.SZBERPOT.Where(b => b.POTLEK.POTLJELL == Allando.BerpotlekJelleg.Egyeb0).Sum(b => b.KeziOsszeg ?? b.Osszeg) ?? 0;
             datarow.Add(UjMezo("V23", ((int)EgyebSzj35Osszeg.Kerekit()).ToString("D6")));
 
 
@@ -394,7 +394,7 @@ namespace Ber
             // used, with manual entries overriding. Items that are neither merged nor non-merged
             // use their amount. Non-merged items are left out.
             decimal EgyebJovedelem = sz.SZEJUT.Where(szj => szj.SzamitasiMod == Allando.EgyebjutSzamitasiMod.Osszevon1).Sum(szj => (decimal?)(szj.KeziAdoAlap ?? szj.AdoAlap)) ?? 0;
-            EgyebJovedelem += sz.SZEJUT.Where(szj => szj.SzamitasiMod != Allando.EgyebjutSzamitasiMod.Osszevon1 && szj.SzamitasiMod != Allando.EgyebjutSzamitasiMod.NemOsszevon2).Sum(szj => (decimal?)(szj.KeziOsszeg ?? szj.OSSZEG)) ?? 0; ;
+            EgyebJovedelem += sz.SZEJUT.Where(szj => szj.SzamitasiMod != Allando.EgyebjutSzamitasiMod.Osszevon1 && szj.SzamitasiMod != Allando.EgyebjutSzamitasiMod.NemOsszevon2).Sum(szj => szj.KeziOsszeg ?? szj.OSSZEG) ?? 0;
             datarow.Add(UjMezo("V24", ((int)EgyebJovedelem.Kerekit()).ToString("D7")));
 
 

@@ -53,7 +53,7 @@ namespace Ber
                 jogviszonyok = sz.JOGVISZONY.Where(j => j.FoglalkozasJellege != Allando.FoglalkoztatasJellege.EgyszerusitettFoglalkoztatas6 && (!j.KILEPES.HasValue || j.KILEPES > Allando.EvUtolsoNapja));
             }
 
-            if ((sz.VALLAL.VTIPUS == Allando.VallalkozasTipusa.Egyeni2 || sz.VALLAL.VTIPUS == Allando.VallalkozasTipusa.Ostermelo3))
+            if (sz.VALLAL.VTIPUS == Allando.VallalkozasTipusa.Egyeni2 || sz.VALLAL.VTIPUS == Allando.VallalkozasTipusa.Ostermelo3)
             {
                 jogviszonyok = jogviszonyok.Where(j => j.FoglalkozasJellege != Allando.FoglalkoztatasJellege.Ostermelo_Vallakozo1);
             }
@@ -162,9 +162,9 @@ namespace Ber
             // Sum of the D-column income rows brought from former employers (1-7, 14, 16, 17); row
             // 8 is copied above but not added here. The total is written to 18-D and is also the
             // base of the annual tax below.
-            var szjAD = Segedeszkoz.toDecimal(kilepo.Mezok["1-D"]) + Segedeszkoz.toDecimal(kilepo.Mezok["2-D"]) + Segedeszkoz.toDecimal(kilepo.Mezok["3-D"]) + Segedeszkoz.toDecimal(kilepo.Mezok["4-D"]) + Segedeszkoz.toDecimal(kilepo.Mezok["5-D"]) + Segedeszkoz.toDecimal(kilepo.Mezok["6-D"]) + Segedeszkoz.toDecimal(kilepo.Mezok["7-D"]) + Segedeszkoz.toDecimal(kilepo.Mezok["14-D"]) + Segedeszkoz.toDecimal(kilepo.Mezok["16-D"]) + Segedeszkoz.toDecimal(kilepo.Mezok["17-D"]);
+            var osszevontJovedelem = Segedeszkoz.toDecimal(kilepo.Mezok["1-D"]) + Segedeszkoz.toDecimal(kilepo.Mezok["2-D"]) + Segedeszkoz.toDecimal(kilepo.Mezok["3-D"]) + Segedeszkoz.toDecimal(kilepo.Mezok["4-D"]) + Segedeszkoz.toDecimal(kilepo.Mezok["5-D"]) + Segedeszkoz.toDecimal(kilepo.Mezok["6-D"]) + Segedeszkoz.toDecimal(kilepo.Mezok["7-D"]) + Segedeszkoz.toDecimal(kilepo.Mezok["14-D"]) + Segedeszkoz.toDecimal(kilepo.Mezok["16-D"]) + Segedeszkoz.toDecimal(kilepo.Mezok["17-D"]);
 
-            AdatlapMezoHozzaad(cimke: "18-D", szamErtek: szjAD);
+            AdatlapMezoHozzaad(cimke: "18-D", szamErtek: osszevontJovedelem);
 
             // The source and target labels differ for 65 and 49; the rows are stored under 65-B
             // and 45-B.
@@ -231,13 +231,13 @@ namespace Ber
                 // Each monthly cell is the payroll total for that month plus the matching
                 // "IV_<month>-<column>" figure summed from the former-employer data. A missing
                 // label or a null sum adds 0.
-                var szjA = kilepoMezok.Where(h => h.Cimke == "IV_" + honap + "-A").FirstOrDefault();
-                if (szjA != null) szfNyugAlap += szjA.Osszeg ?? 0;
+                var hozottA = kilepoMezok.Where(h => h.Cimke == "IV_" + honap + "-A").FirstOrDefault();
+                if (hozottA != null) szfNyugAlap += hozottA.Osszeg ?? 0;
                 AdatlapMezoHozzaad("IV_" + honap + "-A", szfNyugAlap);
                 szjANyugCs += szfNyugAlap;
 
-                var szjAB = kilepoMezok.Where(h => h.Cimke == "IV_" + honap + "-B").FirstOrDefault();
-                if (szjAB != null) szfNyugElvonas += szjAB.Osszeg ?? 0;
+                var hozottB = kilepoMezok.Where(h => h.Cimke == "IV_" + honap + "-B").FirstOrDefault();
+                if (hozottB != null) szfNyugElvonas += hozottB.Osszeg ?? 0;
                 AdatlapMezoHozzaad("IV_" + honap + "-B", szfNyugElvonas);
                 szjAJarulekCs += szfNyugElvonas;
 
@@ -248,14 +248,14 @@ namespace Ber
                 // figure would be taken out of column D as well.
                 szfJarulekAlap -= eCsaladiKedvElvonasHo;
 
-                var szjAC = kilepoMezok.Where(h => h.Cimke == "IV_" + honap + "-C").FirstOrDefault();
-                if (szjAC != null) eCsaladiKedvElvonasHo += szjAC.Osszeg ?? 0;
+                var hozottC = kilepoMezok.Where(h => h.Cimke == "IV_" + honap + "-C").FirstOrDefault();
+                if (hozottC != null) eCsaladiKedvElvonasHo += hozottC.Osszeg ?? 0;
                 AdatlapMezoHozzaad("IV_" + honap + "-C", eCsaladiKedvElvonasHo);
                 szjACsaladiKed += eCsaladiKedvElvonasHo;
 
-                var szjAD2 = kilepoMezok.Where(h => h.Cimke == "IV_" + honap + "-D").FirstOrDefault();
+                var hozottD = kilepoMezok.Where(h => h.Cimke == "IV_" + honap + "-D").FirstOrDefault();
 
-                if (szjAD2 != null) szfJarulekAlap += szjAD2.Osszeg ?? 0;
+                if (hozottD != null) szfJarulekAlap += hozottD.Osszeg ?? 0;
                 AdatlapMezoHozzaad("IV_" + honap + "-D", szfJarulekAlap);
                 szjAJarulekAlapCs += szfJarulekAlap;
 
@@ -269,17 +269,17 @@ namespace Ber
             #endregion SZJA30 havi bontásu adatok
 
             decimal kedvHozottEv = Segedeszkoz.toDecimal(kilepo.Mezok["49-B"]);
-            decimal fizetettAdoEloleg = Segedeszkoz.toDecimal(kilepo.Mezok["610-B"]);
-            decimal elszamoltAdo = Segedeszkoz.toDecimal(kilepo.Mezok["611-B"]);
-            decimal adalapEv = Segedeszkoz.toDecimal(kilepo.Mezok["65-D"]);
-            decimal munkavallalosAdoalap = Segedeszkoz.toDecimal(kilepo.Mezok["67-E"]);
-            decimal Level = Segedeszkoz.toDecimal(kilepo.Mezok["176-C"]);
+            decimal csaladiKedvezmeny = Segedeszkoz.toDecimal(kilepo.Mezok["610-B"]);
+            decimal elsoHazasokKedvezmenye = Segedeszkoz.toDecimal(kilepo.Mezok["611-B"]);
+            decimal levontAdoelolegEv = Segedeszkoz.toDecimal(kilepo.Mezok["65-D"]);
+            decimal kulonadozoLevontAdo = Segedeszkoz.toDecimal(kilepo.Mezok["67-E"]);
+            decimal kulonadozoAdoalap = Segedeszkoz.toDecimal(kilepo.Mezok["176-C"]);
 
             //EVES ADO szamitasa
-            decimal evesAdo = ((szjAD + Level - fizetettAdoEloleg - elszamoltAdo) * 0.15m).Kerekit() - kedvHozottEv;
+            decimal evesAdo = ((osszevontJovedelem + kulonadozoAdoalap - csaladiKedvezmeny - elsoHazasokKedvezmenye) * 0.15m).Kerekit() - kedvHozottEv;
 
             //NEMA Adatlap: Levontadó
-            decimal NAdatlapLevontAdoeloleg = adalapEv + munkavallalosAdoalap;
+            decimal NAdatlapLevontAdoeloleg = levontAdoelolegEv + kulonadozoLevontAdo;
 
             //Mezők frissítése
 
@@ -372,19 +372,19 @@ namespace Ber
 
             #region EHKedv
 
-            SzJAAdat.M29_EHKedv01 = ElsoHazasKedvemzney(szemely, 1);
-            SzJAAdat.M29_EHKedv02 = ElsoHazasKedvemzney(szemely, 2);
-            SzJAAdat.M29_EHKedv03 = ElsoHazasKedvemzney(szemely, 3);
-            SzJAAdat.M29_EHKedv04 = ElsoHazasKedvemzney(szemely, 4);
-            SzJAAdat.M29_EHKedv05 = ElsoHazasKedvemzney(szemely, 5);
-            SzJAAdat.M29_EHKedv06 = ElsoHazasKedvemzney(szemely, 6);
+            SzJAAdat.M29_EHKedv01 = ElsoHazasKedvezmeny(szemely, 1);
+            SzJAAdat.M29_EHKedv02 = ElsoHazasKedvezmeny(szemely, 2);
+            SzJAAdat.M29_EHKedv03 = ElsoHazasKedvezmeny(szemely, 3);
+            SzJAAdat.M29_EHKedv04 = ElsoHazasKedvezmeny(szemely, 4);
+            SzJAAdat.M29_EHKedv05 = ElsoHazasKedvezmeny(szemely, 5);
+            SzJAAdat.M29_EHKedv06 = ElsoHazasKedvezmeny(szemely, 6);
 
-            SzJAAdat.M29_EHKedv07 = ElsoHazasKedvemzney(szemely, 7);
-            SzJAAdat.M29_EHKedv08 = ElsoHazasKedvemzney(szemely, 8);
-            SzJAAdat.M29_EHKedv09 = ElsoHazasKedvemzney(szemely, 9);
-            SzJAAdat.M29_EHKedv10 = ElsoHazasKedvemzney(szemely, 10);
-            SzJAAdat.M29_EHKedv11 = ElsoHazasKedvemzney(szemely, 11);
-            SzJAAdat.M29_EHKedv12 = ElsoHazasKedvemzney(szemely, 12);
+            SzJAAdat.M29_EHKedv07 = ElsoHazasKedvezmeny(szemely, 7);
+            SzJAAdat.M29_EHKedv08 = ElsoHazasKedvezmeny(szemely, 8);
+            SzJAAdat.M29_EHKedv09 = ElsoHazasKedvezmeny(szemely, 9);
+            SzJAAdat.M29_EHKedv10 = ElsoHazasKedvezmeny(szemely, 10);
+            SzJAAdat.M29_EHKedv11 = ElsoHazasKedvezmeny(szemely, 11);
+            SzJAAdat.M29_EHKedv12 = ElsoHazasKedvezmeny(szemely, 12);
 
             #endregion EHKedv
 
@@ -505,7 +505,7 @@ namespace Ber
         /// <param name="sz"></param>
         /// <param name="honap"></param>
         /// <returns></returns>
-        public static string ElsoHazasKedvemzney(SZEMELY sz, int honap)
+        public static string ElsoHazasKedvezmeny(SZEMELY sz, int honap)
         {
             var jv = HazasRelevansJogviszony(sz);
 

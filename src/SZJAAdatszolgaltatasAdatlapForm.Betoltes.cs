@@ -64,7 +64,7 @@ namespace Ber
             EscGomb = megseButton;
             CtrlEnterGomb = okButton;
             AdatokGridLetrehozasa();
-            AdatokGrifFeltoltese();
+            AdatokGridFeltoltese();
             AdatokBetoltese();
         }
 

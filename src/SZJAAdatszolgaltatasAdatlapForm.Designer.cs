@@ -235,7 +235,7 @@ namespace Ber
             }
             foreach (var szamlaszam in new[] { M29_onk_penztarSzmalaszam_TextBox, M29_nyugmegsz_PenztarSzmalaszam_TextBox, M29_nyugszerz_penztarSzmalaszam_TextBox, M29_nyugszerz_adozoSzmalaszam_TextBox })
             {
-                szamlaszam.Validating += new System.ComponentModel.CancelEventHandler(Szamalaszam_TextBox_Validating);
+                szamlaszam.Validating += new System.ComponentModel.CancelEventHandler(Szamlaszam_TextBox_Validating);
             }
             foreach (var adoazon in new[] { CsKedvMegosztAdoazon1TextBox, CsKedvMegosztAdoazon2TextBox, HTAdoazonTextBox })
             {

@@ -111,11 +111,11 @@ namespace Ber
             // ha az adóazonosító nem helyes
             if ((sender as MaskedTextBox).Text != "" && !Segedeszkoz.AdoAzonositoEllenorzes((sender as MaskedTextBox).Text, ref dT))
             {
-                errorProviderAll.SetError((Control)(sender as MaskedTextBox), "Hibás azonosító");
+                errorProviderAll.SetError(sender as MaskedTextBox, "Hibás azonosító");
             }
             else
             {
-                errorProviderAll.SetError((Control)(sender as MaskedTextBox), "");
+                errorProviderAll.SetError(sender as MaskedTextBox, "");
             }
         }
 
@@ -142,11 +142,11 @@ namespace Ber
         {
             if (!Segedeszkoz.AdoszamEllenorzes((sender as MaskedTextBox).Text, true))
             {
-                errorProviderAll.SetError((Control)(sender as MaskedTextBox), "Hibás adószám!");
+                errorProviderAll.SetError(sender as MaskedTextBox, "Hibás adószám!");
             }
             else
             {
-                errorProviderAll.SetError((Control)(sender as MaskedTextBox), "");
+                errorProviderAll.SetError(sender as MaskedTextBox, "");
             }
         }
 
@@ -207,7 +207,7 @@ namespace Ber
         private void ElsoHazasGridView_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
             // Read-only cells hold fixed data and are not checked.
-            if (ElsoHazasokGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].ReadOnly == false)
+            if (!ElsoHazasokGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].ReadOnly)
             {
                 // Only an empty cell or one of the four defined codes is accepted; anything else
                 // only marks the cell and does not cancel the edit.
@@ -258,7 +258,7 @@ namespace Ber
         /// </summary>
         private void M29_nyugmegsz_kifizeztes_CalcBox_Validated(object sender, EventArgs e)
         {
-            if (M29_nyugmegsz_kifizeztes_CalcBox.ValueDecimal > (decimal)300000)
+            if (M29_nyugmegsz_kifizeztes_CalcBox.ValueDecimal > 300000)
             {
                 errorProviderAll.SetError(M29_nyugmegsz_kifizeztes_CalcBox, "Max. 300 000 Ft");
             }
@@ -370,7 +370,7 @@ namespace Ber
         }
 
 
-        private void Szamalaszam_TextBox_Validating(object sender, CancelEventArgs e)
+        private void Szamlaszam_TextBox_Validating(object sender, CancelEventArgs e)
         {
             // The shared helper is called with true for every account number field on this form.
             SzamlaszamValidalas(sender as MaskedTextBox, errorProviderAll, true);
@@ -382,7 +382,7 @@ namespace Ber
         /// </summary>
         private void M29_onk_biztpenzt_egyut_osszeg_CalcBox_TextChanged(object sender, EventArgs e)
         {
-            if (M29_onk_biztpenzt_egyut_osszeg_CalcBox.ValueDecimal > (decimal)150000)
+            if (M29_onk_biztpenzt_egyut_osszeg_CalcBox.ValueDecimal > 150000)
             {
                 errorProviderAll.SetError(M29_onk_biztpenzt_egyut_osszeg_CalcBox, "Max. 150 000 Ft!");
             }
@@ -411,7 +411,7 @@ namespace Ber
         /// </summary>
         private void M29_SzemelyiKedvCalcBox_Leave(object sender, EventArgs e)
         {
-            if (M29_SzemelyiKedvCalcBox.ValueDecimal > (decimal)66600)
+            if (M29_SzemelyiKedvCalcBox.ValueDecimal > 66600)
             {
                 MsgBox.Figyelmeztetes("A beírt érték meghaladja a személyi kedvezmény összegének maximumát!", "Figyelem");
             }

@@ -10,7 +10,7 @@ namespace Ber
     public partial class SZJAAdatszolgaltatasAdatlapForm : OsForm
     {
         #region Gui kitöltése adatból
-        private void AdatokGrifFeltoltese()
+        private void AdatokGridFeltoltese()
         {
             Adatbazis.DB.Ujratolt(szemely.SZJAAdatlapAdat);
             if (szemely == null)
@@ -309,11 +309,11 @@ namespace Ber
             adat.N08Behajtando07 = GridView08.Rows[5].Cells[BEHAJTANDO_08.Index].FormattedValue.ToString().toDecimal();
             adat.N08Behajtando08 = GridView08.Rows[6].Cells[BEHAJTANDO_08.Index].FormattedValue.ToString().toDecimal();
 
-            adat.K37Helyesbit = K37HelyesbitChBox.Text == "I" ? true : false;
+            adat.K37Helyesbit = K37HelyesbitChBox.Text == "I";
             adat.K37Osszeg = K37OsszegCalcBox.ValueDecimal;
 
-            adat.K71Helyesbit = K71HelyesbitChBox.Text == "I" ? true : false;
-            adat.K91Helyesbit = K91HelyesbitChBox.Text == "I" ? true : false;
+            adat.K71Helyesbit = K71HelyesbitChBox.Text == "I";
+            adat.K91Helyesbit = K91HelyesbitChBox.Text == "I";
 
             // K71GridView needs at least three rows and K91GridView at least four. The row index
             // sets the suffix 1, 2, 3 or 4 on the field name.
@@ -361,10 +361,10 @@ namespace Ber
             // Validation runs before saving. If NincsHiba reports a problem, the faulty control is
             // handled and the form stays open without saving.
             ValidateChildren();
-            Control c_ret;
-            if (!NincsHiba(this, errorProviderAll, out c_ret))
+            Control hibas;
+            if (!NincsHiba(this, errorProviderAll, out hibas))
             {
-                HibasKontrolKezeles(c_ret);
+                HibasKontrolKezeles(hibas);
                 return;
             }
 
@@ -457,10 +457,10 @@ namespace Ber
         /// </summary>
         private void N08AdatokMeghataroz()
         {
-            var _n29 = new NyomtatvanyM29(new List<SZEMELY>() { szemely }, false);
-            _n29.Letrehoz();
-            N08_491CalcBox.ValueDecimal = _n29.MezoLekerdezSzemelyD("VI_eves_jov_ado") ?? 0m;
-            N08_492CalcBox.ValueDecimal = _n29.MezoLekerdezSzemelyD("VI_levont_adoeloleg_csjkedv") ?? 0m;
+            var nyomtatvanyM29 = new NyomtatvanyM29(new List<SZEMELY>() { szemely }, false);
+            nyomtatvanyM29.Letrehoz();
+            N08_491CalcBox.ValueDecimal = nyomtatvanyM29.MezoLekerdezSzemelyD("VI_eves_jov_ado") ?? 0m;
+            N08_492CalcBox.ValueDecimal = nyomtatvanyM29.MezoLekerdezSzemelyD("VI_levont_adoeloleg_csjkedv") ?? 0m;
             if (N08_491CalcBox.ValueDecimal > N08_492CalcBox.ValueDecimal)
             {
                 N08_493CalcBox.ValueDecimal = N08_491CalcBox.ValueDecimal - N08_492CalcBox.ValueDecimal;
@@ -485,18 +485,18 @@ namespace Ber
         {
             // The answer decides whether data from terminated employments is taken over when the
             // sheet is rebuilt.
-            var vane = MsgBox.Kerdes("Megszűnt jogviszonyok adatainak átvétele?", "Kérdés", MessageBoxDefaultButton.Button2) == MsgBoxDialogResult.Yes;
+            var megszuntJogviszonyokatIs = MsgBox.Kerdes("Megszűnt jogviszonyok adatainak átvétele?", "Kérdés", MessageBoxDefaultButton.Button2) == MsgBoxDialogResult.Yes;
             using (var t = new HourGlass())
             {
                 SZJAAdatok adatlap = new SZJAAdatok();
                 // This rebuilds the sheet data and saves it immediately. The grid is then
                 // recreated, refilled and reloaded in this order, so the cells exist before values
                 // are put into them.
-                adatlap.Letrehoz(szemely, true, vane);
+                adatlap.Letrehoz(szemely, true, megszuntJogviszonyokatIs);
                 Adatbazis.DB.SaveDB(true, true, false);
 
                 AdatokGridLetrehozasa();
-                AdatokGrifFeltoltese();
+                AdatokGridFeltoltese();
                 AdatokBetoltese();
             }
 

@@ -126,7 +126,7 @@ namespace Ber
                         mkszoveg = "Munkaidőkeret (" + kezd.Year + "." + kezd.Month.ToString("D2") + "-" + veg.Year + "." + veg.Month.ToString("D2") + ". hó) órái: összes teljesítendő " + osszesTeljesitendo.toStringHu(0, 2)
                                    + "; eddig teljesített " + eddigTeljesitett.toStringHu(0, 2) + "; még teljesítendő " + (osszesTeljesitendo - eddigTeljesitett).toStringHu(0, 2) + ".";
                     else
-                        mkszoveg = "Munkaidőkeret (" + Globalis.szamfejtesiEv + "." + kezd.Month.ToString("D2") + "-" + veg.Month.ToString("D2") + ". hó) órái: összes teljesítendő " + osszesTeljesitendo.toStringHu(0, 2)
+                        mkszoveg = "Munkaidőkeret (" + Globalis.SzamfejtesiEvInt + "." + kezd.Month.ToString("D2") + "-" + veg.Month.ToString("D2") + ". hó) órái: összes teljesítendő " + osszesTeljesitendo.toStringHu(0, 2)
                                    + "; eddig teljesített " + eddigTeljesitett.toStringHu(0, 2) + "; még teljesítendő " + (osszesTeljesitendo - eddigTeljesitett).toStringHu(0, 2) + ".";
                 }
             }

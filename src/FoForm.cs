@@ -207,7 +207,7 @@ namespace Ber
             var szemelyek = new CheckedListBox { Name = "szemelyekListBox", Width = 560, Height = 300, CheckOnClick = true, DisplayMember = "Value", ValueMember = "Key" };
             foreach (var adozo in import.AdozoLista())
             {
-                szemelyek.Items.Add(new KeyValuePair<string, string>(adozo.Adozonosito, adozo.Nev + "   " + adozo.Adozonosito + "   TAJ: " + adozo.TAJ + "   " + adozo.SzuletesiIdo), true);
+                szemelyek.Items.Add(new KeyValuePair<string, string>(adozo.Adoazonosito, adozo.Nev + "   " + adozo.Adoazonosito + "   TAJ: " + adozo.TAJ + "   " + adozo.SzuletesiIdo), true);
             }
             var vazon = new TextBox { Name = "vazonTextBox", Width = 120 };
             var ok = new Button { Text = "Átvétel", DialogResult = DialogResult.OK };

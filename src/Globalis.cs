@@ -57,11 +57,6 @@ namespace Ber
 
         public static int AktualisHonapInt = 1;
 
-        public static int szamfejtesiEv
-        {
-            get { return SzamfejtesiEvInt; }
-        }
-
         public static DateTime AktualisSzamfejtesiDatum
         {
             get { return Segedeszkoz.HonapVege(AktualisHonapInt); }

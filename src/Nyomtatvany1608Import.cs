@@ -77,7 +77,7 @@ namespace Ber
 				AktualisNyomtatvany = nyu;
 				var adozo = new Adozo();
 				adozo.Nev = StringErtek("csaladi_vnev") + " " + StringErtek("csaladi_knev");
-				adozo.Adozonosito = StringErtek("szemely_adoazon_jel");
+				adozo.Adoazonosito = StringErtek("szemely_adoazon_jel");
 				adozo.TAJ = StringErtek("tajszam");
 				adozo.SzuletesiIdo = KonvertalDatum(StringErtek("szuletesi_ido")).toStringSpecHu();
 				adozoLista.Add(adozo);

@@ -88,7 +88,7 @@ namespace Ber
     {
         public string Nev { get; set; }
 
-        public string Adozonosito { get; set; }
+        public string Adoazonosito { get; set; }
 
         public string TAJ { get; set; }
 
